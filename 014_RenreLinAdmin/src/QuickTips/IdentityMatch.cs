@@ -1,0 +1,129 @@
+using System;
+using System.ComponentModel;
+using System.Diagnostics;
+using System.Drawing;
+using System.Text;
+using System.Windows.Forms;
+using RenreLin.Helpers;
+using RenreLin.Models;
+using Telerik.WinControls.Themes;
+using Telerik.WinControls.UI;
+
+namespace RenreLin.Admin.QuickTips
+{
+    public class IdentityMatch : RadForm
+    {
+        private IContainer components;
+        private RadLabel Text1;
+        private RadLabel LearnMoreLink;
+        private RadButton Close;
+        private MaterialBlueGreyTheme materialBlueGreyTheme1;
+
+        public IdentityMatch()
+        {
+            InitializeComponent();
+        }
+
+        private void LearnMoreLink_Click(object sender, EventArgs e)
+        {
+            // Any SourceType other than exactly "pro", and any TargetType other than exactly
+            // "onprem", null included, falls through to the talmenex-ready and entra guides.
+            string _sourceType = Globals.Environment.SourceType == "pro" ? "talmenex-pro" : "talmenex-ready";
+            string _targetType = Globals.Environment.TargetType == "onprem" ? "active-directory" : "entra";
+
+            Process.Start($"https://renrelin.com/guide/linking?source={_sourceType}&target={_targetType}");
+        }
+
+        private void Close_Click(object sender, EventArgs e)
+        {
+            // The button field named Close hides Form.Close, so base is needed to reach the
+            // method.
+            base.Close();
+        }
+
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing && components != null)
+            {
+                components.Dispose();
+            }
+            base.Dispose(disposing);
+        }
+
+        private void InitializeComponent()
+        {
+            ComponentResourceManager resources = new ComponentResourceManager(typeof(IdentityMatch));
+            this.Text1 = new RadLabel();
+            this.LearnMoreLink = new RadLabel();
+            this.Close = new RadButton();
+            this.materialBlueGreyTheme1 = new MaterialBlueGreyTheme();
+            ((ISupportInitialize)(this.Text1)).BeginInit();
+            ((ISupportInitialize)(this.LearnMoreLink)).BeginInit();
+            ((ISupportInitialize)(this.Close)).BeginInit();
+            ((ISupportInitialize)(this)).BeginInit();
+            this.SuspendLayout();
+            // 
+            // Text1
+            // 
+            this.Text1.AutoSize = false;
+            this.Text1.Font = new Font("Microsoft Sans Serif", 10.5F);
+            this.Text1.Location = new Point(12, 12);
+            this.Text1.Name = "Text1";
+            this.Text1.Size = new Size(704, 231);
+            this.Text1.TabIndex = 0;
+            this.Text1.Text = resources.GetString("Text1.Text");
+            this.Text1.ThemeName = "MaterialBlueGrey";
+            // 
+            // LearnMoreLink
+            // 
+            this.LearnMoreLink.Anchor = AnchorStyles.Bottom | AnchorStyles.Left;
+            this.LearnMoreLink.AutoSize = false;
+            this.LearnMoreLink.Font = new Font("Microsoft Sans Serif", 10.5F, FontStyle.Italic);
+            this.LearnMoreLink.ForeColor = Color.Blue;
+            this.LearnMoreLink.Location = new Point(12, 281);
+            this.LearnMoreLink.Name = "LearnMoreLink";
+            this.LearnMoreLink.Size = new Size(199, 28);
+            this.LearnMoreLink.TabIndex = 3;
+            this.LearnMoreLink.Text = "To learn more click here";
+            this.LearnMoreLink.ThemeName = "MaterialBlueGrey";
+            this.LearnMoreLink.Click += new EventHandler(this.LearnMoreLink_Click);
+            // 
+            // Close
+            // 
+            this.Close.Anchor = AnchorStyles.Bottom | AnchorStyles.Right;
+            this.Close.DialogResult = DialogResult.OK;
+            this.Close.Font = new Font("Roboto", 10F);
+            this.Close.Location = new Point(645, 273);
+            this.Close.Name = "Close";
+            this.Close.Size = new Size(81, 36);
+            this.Close.TabIndex = 20;
+            this.Close.Text = "Close";
+            this.Close.ThemeName = "MaterialBlueGrey";
+            this.Close.Click += new EventHandler(this.Close_Click);
+            // 
+            // IdentityMatch
+            // 
+            this.AcceptButton = this.Close;
+            this.AutoScaleDimensions = new SizeF(6F, 13F);
+            this.AutoScaleMode = AutoScaleMode.Font;
+            this.ClientSize = new Size(736, 319);
+            this.Controls.Add(this.Close);
+            this.Controls.Add(this.LearnMoreLink);
+            this.Controls.Add(this.Text1);
+            this.FormBorderStyle = FormBorderStyle.FixedDialog;
+            this.Icon = (Icon)(resources.GetObject("$this.Icon"));
+            this.MaximizeBox = false;
+            this.MinimizeBox = false;
+            this.Name = "IdentityMatch";
+            this.RootElement.ApplyShapeToControl = true;
+            this.StartPosition = FormStartPosition.CenterParent;
+            this.Text = "Link Expressions";
+            this.ThemeName = "MaterialBlueGrey";
+            ((ISupportInitialize)(this.Text1)).EndInit();
+            ((ISupportInitialize)(this.LearnMoreLink)).EndInit();
+            ((ISupportInitialize)(this.Close)).EndInit();
+            ((ISupportInitialize)(this)).EndInit();
+            this.ResumeLayout(false);
+        }
+    }
+}

@@ -1,0 +1,10 @@
+namespace RenreLin.Models.Source
+{
+    public interface IPerson
+    {
+        string EmployeeId { get; set; }
+        string FirstName { get; set; }
+        string LastName { get; set; }
+        string CompanyId { get; set; }
+    }
+}
