@@ -9,6 +9,7 @@ using System.Linq;
 using System.Text.RegularExpressions;
 using System.Web;
 using Z.Expressions;
+using Employee = RenreLin.Models.Employee;
 
 namespace RenreLin.Graph
 {

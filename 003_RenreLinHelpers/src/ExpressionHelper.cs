@@ -180,7 +180,7 @@ namespace RenreLin.Helpers
         /// </summary>
         /// <param name="input">Crs we want to change the escape variables</param>
         /// <returns>string with changed \\ to \ instead</returns>
-        public static string StripEscapeBackslashes(string input)
+        public static string StripEscapeBackslashes(this string input)
         {
             if (input == null)
                 return null;

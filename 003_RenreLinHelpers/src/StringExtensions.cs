@@ -442,7 +442,7 @@ namespace RenreLin.Helpers
         /// </summary>
         /// <param name="callingCode">a calling code, with or without a leading '+'</param>
         /// <returns>the ISO3 country code, or "Invalid" when it could not be translated</returns>
-        public static string CountryCallingCodeToIso3(string callingCode)
+        public static string CountryCallingCodeToIso3(this string callingCode)
         {
             if (string.IsNullOrWhiteSpace(callingCode))
                 return "Invalid";

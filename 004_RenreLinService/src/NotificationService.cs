@@ -38,7 +38,7 @@ namespace RenreLin.Service
 
             Logger = new LoggerConfiguration()
                 .MinimumLevel.ControlledBy(levelSwitch)
-                .WriteTo.File(@"C:\RenreLinData\notification\notification-service.log",
+                .WriteTo.File(Models.DataFolder.Combine("notification", "notification-service.log"),
                     restrictedToMinimumLevel: LogEventLevel.Verbose,
                     outputTemplate:
                     "[{Timestamp:yyyy-MM-dd HH:mm:ss} {Level:u3}] {Message}{NewLine}{Exception}",

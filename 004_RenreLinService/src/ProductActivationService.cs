@@ -27,7 +27,7 @@ namespace RenreLin.Service
 
             try
             {
-                evalExists = File.Exists("C:\\RenreLinData\\evaluation.txt");
+                evalExists = File.Exists(Models.DataFolder.Combine("evaluation.txt"));
             }
             catch (Exception)
             {
@@ -50,7 +50,7 @@ namespace RenreLin.Service
                             Version.Parse(evalKey.MinVersion)))
                     {
                         //remove the eval file since an eval key was created
-                        File.Delete("C:\\RenreLinData\\evaluation.txt");
+                        File.Delete(Models.DataFolder.Combine("evaluation.txt"));
                         return 1; //eval key was created
                     }
                 }

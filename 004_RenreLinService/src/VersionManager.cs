@@ -37,7 +37,7 @@ namespace RenreLin.Service
             var levelSwitch = new Serilog.Core.LoggingLevelSwitch(Serilog.Events.LogEventLevel.Verbose);
             Logger = new Serilog.LoggerConfiguration()
                 .MinimumLevel.ControlledBy(levelSwitch)
-                .WriteTo.File("C:\\RenreLinData\\upgrade\\upgrade-.log",
+                .WriteTo.File(Models.DataFolder.Combine("upgrade", "upgrade-.log"),
                 outputTemplate: "[{Timestamp:yyyy-MM-dd HH:mm:ss} {Level:u3}] {Message}{NewLine}{Exception}",
                 rollingInterval: Serilog.RollingInterval.Minute,
                 retainedFileCountLimit: 50)
@@ -58,12 +58,12 @@ namespace RenreLin.Service
         {
             Logger.Information("Loading versions...");
             var path = AssemblyDirectoryHelper.GetAssemblyDirectory();
-            if (!System.IO.Directory.Exists(path + "\\Migrations"))
+            if (!System.IO.Directory.Exists(System.IO.Path.Combine(path, "Migrations")))
             {
-                System.IO.Directory.CreateDirectory(path + "\\Migrations");
-                Logger.Warning("Created the migration directory - " + path + "\\Migrations");
+                System.IO.Directory.CreateDirectory(System.IO.Path.Combine(path, "Migrations"));
+                Logger.Warning("Created the migration directory - " + System.IO.Path.Combine(path, "Migrations"));
             }
-            string[] dir = System.IO.Directory.GetDirectories(path + "\\Migrations\\");
+            string[] dir = System.IO.Directory.GetDirectories(System.IO.Path.Combine(path, "Migrations"));
             Versions = new List<Version>();
             foreach (var migrationPath in dir)
             {

@@ -21,7 +21,14 @@ namespace RenreLin.Logging
         AfterTransform,
         BeforeSubmit,
         AfterSubmit,
-        Error
+        Error,
+        LoadedFromSource,
+        TransformGraph,
+        TransformGraphSuccess,
+        Submitting,
+        Submitted,
+        Completed,
+        Failed = Error
     }
 
     public enum ChangeStates
@@ -32,7 +39,14 @@ namespace RenreLin.Logging
         Error,
         InsertedWithWarnings,
         UpdatedWithWarnings,
-        NotProvisioned
+        NotProvisioned,
+        Insert = Inserted,
+        Update = Updated,
+        Failed = Error,
+        InsertDisable,
+        UpdateDisable,
+        Ignore,
+        AutoProvisionIgnore
     }
 
     public class Logger
@@ -64,7 +78,7 @@ namespace RenreLin.Logging
             get { return Employees.Where(e => e.ChangedState == ChangeStates.Error).ToList(); }
         }
 
-        public Logger(int environmentId, bool enabled)
+        public Logger(int environmentId, bool enabled = true)
         {
             EnvironmentId = environmentId;
 
@@ -95,7 +109,7 @@ namespace RenreLin.Logging
             else
                 LoggingLevelSwitch = new LoggingLevelSwitch(LogEventLevel.Verbose);
 
-            string dbLocation = $"C:\\RenreLinData\\logs\\{environmentId}\\log-{number}.db";
+            string dbLocation = Models.DataFolder.Combine("logs", $"{environmentId}", $"log-{number}.db");
 
             try
             {
@@ -115,15 +129,15 @@ namespace RenreLin.Logging
                 Log.ForContext("schema", "session").ForContext("Mode", LoggingMode).Information(now);
 
                 Log.ForContext("schema", "processLog").Verbose($"Session ID = {number}");
-                Log.ForContext("schema", "processLog").Verbose($"Log DB file = C:\\RenreLinData\\log-{environmentId}.db");
+                Log.ForContext("schema", "processLog").Verbose("Log DB file = " + Models.DataFolder.Combine($"log-{environmentId}.db"));
             }
             catch (SQLiteException exception)
             {
                 // In SQLite, error code 11 means a corrupt database. Only then is that file
                 // deleted, and the exception is not rethrown, so construction goes on to the
                 // retention step.
-                if (exception.ErrorCode == 11 && File.Exists($"C:\\RenreLinData\\log-{environmentId}.db"))
-                    File.Delete($"C:\\RenreLinData\\log-{environmentId}.db");
+                if (exception.ErrorCode == 11 && File.Exists(Models.DataFolder.Combine($"log-{environmentId}.db")))
+                    File.Delete(Models.DataFolder.Combine($"log-{environmentId}.db"));
             }
             catch (Exception)
             {
@@ -137,7 +151,7 @@ namespace RenreLin.Logging
 
         private void ApplyRetentionPolicy(int retainFiles)
         {
-            string log_location = $"C:\\RenreLinData\\logs\\{EnvironmentId}";
+            string log_location = Models.DataFolder.Combine("logs", $"{EnvironmentId}");
 
             DirectoryInfo environmentLogsFolder = new DirectoryInfo(log_location);
 
@@ -422,7 +436,7 @@ namespace RenreLin.Logging
         /// <summary>
         /// Errors and fatals both raise the same Errors counter. The exception may be null.
         /// </summary>
-        public void EmployeeLogError(string employeeId, string message, Exception exception)
+        public void EmployeeLogError(string employeeId, string message, Exception exception = null)
         {
             if (exception != null)
                 ProcessLogger.AddEmployeeError(employeeId, $"{message} - {exception.Message}");

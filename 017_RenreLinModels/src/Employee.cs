@@ -7,7 +7,6 @@ using System.Text;
 using RenreLin.Models.Source;
 using RenreLin.Models.Source.Onboarding;
 using RenreLin.Models.Source.Pro;
-using RenreLin.Models.Source.PS;
 using RenreLin.Models.Source.Ready;
 using RenreLin.Models.Target;
 using RenreLin.Models.Target.AD;

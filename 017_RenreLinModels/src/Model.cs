@@ -11,7 +11,13 @@ namespace RenreLin.Models
         DuplicateMatchesFound,
         InsertComplete,
         UpdateComplete,
-        Error
+        Error,
+        Insert = ToBeInserted,
+        Update = ToBeUpdated,
+        Ambiguous = DuplicateMatchesFound,
+        Failed = Error,
+        Ignore,
+        UpdateSkipped
     }
 
     /// <summary>
@@ -50,7 +56,10 @@ namespace RenreLin.Models
         Custom,
         Process,
         SecondaryJobs,
-        ProvisioningItems
+        ProvisioningItems,
+        Address,
+        Default,
+        Source
     }
 
     /// <summary>
@@ -62,7 +71,14 @@ namespace RenreLin.Models
         StringResult,
         DateTimeResult,
         IntegerResult,
-        LargeIntegerResult
+        LargeIntegerResult,
+        String = StringResult,
+        Boolean = BoolResult,
+        DateTime = DateTimeResult,
+        Int = IntegerResult,
+        Long = LargeIntegerResult,
+        Double,
+        ObjectGuid
     }
 
     public enum ExpressionTypes
@@ -74,6 +90,8 @@ namespace RenreLin.Models
     public enum PingResultTypes
     {
         Success,
-        Failed
+        Failed,
+        Failure = Failed,
+        Optional
     }
 }

@@ -27,7 +27,7 @@ namespace RenreLin.Store
            
             if (!HasNotificationDB())
             {
-                throw new Exception("The notifiation database file (notifications.db) is missing from C:\\RenreLinData.");
+                throw new Exception("The notifiation database file (notifications.db) is missing from " + Models.DataFolder.Root + ".");
             }
 
             PurgeMessages();
@@ -402,17 +402,17 @@ namespace RenreLin.Store
         /// </summary>
         private string LoadConnectionString()
         {
-            if (!Directory.Exists("C:\\RenreLinData"))
+            if (!Directory.Exists(Models.DataFolder.Root))
             {
-                Directory.CreateDirectory("C:\\RenreLinData");
+                Directory.CreateDirectory(Models.DataFolder.Root);
             }
 
-            if (!File.Exists("C:\\RenreLinData\\notifications.db"))
+            if (!File.Exists(Models.DataFolder.Combine("notifications.db")))
             {
-                throw new FileNotFoundException("The notifications.db file is missing", "C:\\RenreLinData\\notifications.db");
+                throw new FileNotFoundException("The notifications.db file is missing", Models.DataFolder.Combine("notifications.db"));
             }
 
-            return $"data source=C:\\RenreLinData\\notifications.db;Version=3;foreign keys=true;";
+            return "data source=" + Models.DataFolder.Combine("notifications.db") + ";Version=3;foreign keys=true;";
         }
 
         public bool ClearFile()

@@ -131,18 +131,18 @@ namespace RenreLin.Store
 
         private static string LoadConnectionString()
         {
-            if (!System.IO.Directory.Exists(@"C:\RenreLinData"))
+            if (!System.IO.Directory.Exists(Models.DataFolder.Root))
             {
-                System.IO.Directory.CreateDirectory(@"C:\RenreLinData");
+                System.IO.Directory.CreateDirectory(Models.DataFolder.Root);
             }
             // The folder is created if absent but the database file never is; its absence throws,
             // and the callers' catch blocks turn that into null or false.
-            if (!System.IO.File.Exists(@"C:\RenreLinData\config.db"))
+            if (!System.IO.File.Exists(Models.DataFolder.Combine("config.db")))
             {
-                throw new System.IO.FileNotFoundException("The config.db file is missing", @"C:\RenreLinData\config.db");
+                throw new System.IO.FileNotFoundException("The config.db file is missing", Models.DataFolder.Combine("config.db"));
             }
 
-            return "data source=C:\\RenreLinData\\config.db;Version=3;foreign keys=true;";
+            return "data source=" + Models.DataFolder.Combine("config.db") + ";Version=3;foreign keys=true;";
         }
 
     }

@@ -158,20 +158,20 @@ namespace RenreLin.Store
         private static string LoadConnectionString()
         {
             // Verify whether the folder exists
-            if (!Directory.Exists(@"C:\RenreLinData"))
+            if (!Directory.Exists(Models.DataFolder.Root))
             {
-                Directory.CreateDirectory(@"C:\RenreLinData");
+                Directory.CreateDirectory(Models.DataFolder.Root);
             }
 
             // Verify whether the config.db exists
-            if (!File.Exists(@"C:\RenreLinData\config.db"))
+            if (!File.Exists(Models.DataFolder.Combine("config.db")))
             {
-                throw new FileNotFoundException("The config.db file is missing", @"C:\RenreLinData\config.db");
+                throw new FileNotFoundException("The config.db file is missing", Models.DataFolder.Combine("config.db"));
             }
 
 
 
-            return @"data source=C:\RenreLinData\config.db;Version=3;foreign keys=true;";
+            return "data source=" + Models.DataFolder.Combine("config.db") + ";Version=3;foreign keys=true;";
         }
 
 

@@ -42,7 +42,7 @@ namespace RenreLin.Store
             BindingList<Session> result = null;
             try
             {
-                var dir = new DirectoryInfo($@"C:\RenreLinData\logs\{EnvironmentId}");
+                var dir = new DirectoryInfo(Models.DataFolder.Combine("logs", $"{EnvironmentId}"));
                 if (!dir.Exists)
                 {
                     return null;
@@ -100,7 +100,7 @@ namespace RenreLin.Store
             string queryString = string.Empty;
             try
             {
-                var dbFile = $@"C:\RenreLinData\logs\{EnvironmentId}\log-{sessionId}.db";
+                var dbFile = Models.DataFolder.Combine("logs", $"{EnvironmentId}", $"log-{sessionId}.db");
                 if (!File.Exists(dbFile))
                 {
                     return null;
@@ -129,7 +129,7 @@ namespace RenreLin.Store
             string queryString = string.Empty;
             try
             {
-                var dbFile = $@"C:\RenreLinData\logs\{EnvironmentId}\log-{sessionId}.db";
+                var dbFile = Models.DataFolder.Combine("logs", $"{EnvironmentId}", $"log-{sessionId}.db");
                 if (!File.Exists(dbFile))
                 {
                     return null;
@@ -155,7 +155,7 @@ namespace RenreLin.Store
             string queryString = string.Empty;
             try
             {
-                var dbFile = $@"C:\RenreLinData\logs\{EnvironmentId}\log-{sessionId}.db";
+                var dbFile = Models.DataFolder.Combine("logs", $"{EnvironmentId}", $"log-{sessionId}.db");
                 if (!File.Exists(dbFile))
                 {
                     return null;
@@ -184,7 +184,7 @@ namespace RenreLin.Store
             string queryString = string.Empty;
             try
             {
-                var dbFile = $@"C:\RenreLinData\logs\{EnvironmentId}\log-{sessionId}.db";
+                var dbFile = Models.DataFolder.Combine("logs", $"{EnvironmentId}", $"log-{sessionId}.db");
                 if (!File.Exists(dbFile))
                 {
                     return null;
@@ -214,7 +214,7 @@ namespace RenreLin.Store
         /// </summary>
         public bool ClearLogFile()
         {
-            string directoryPath = $@"C:\RenreLinData\logs\{EnvironmentId}";
+            string directoryPath = Models.DataFolder.Combine("logs", $"{EnvironmentId}");
             var directory = new DirectoryInfo(directoryPath);
             if (!directory.Exists) 
             {

@@ -476,19 +476,19 @@ namespace RenreLin.Store {
 
             // The data directory is created if absent so that the check below reports a missing
             // file rather than a missing path.
-            if (!Directory.Exists("C:\\RenreLinData")) { Directory.CreateDirectory("C:\\RenreLinData"); }
+            if (!Directory.Exists(Models.DataFolder.Root)) { Directory.CreateDirectory(Models.DataFolder.Root); }
 
-            if (!File.Exists("C:\\RenreLinData\\config.db")) {
+            if (!File.Exists(Models.DataFolder.Combine("config.db"))) {
 
                 // The database is not created automatically; every reader fails with this
                 // exception until config.db exists.
-                throw new FileNotFoundException("The config.db file is missing", "C:\\RenreLinData\\config.db");
+                throw new FileNotFoundException("The config.db file is missing", Models.DataFolder.Combine("config.db"));
 
             }
 
             // "foreign keys=true" turns on SQLite foreign-key enforcement for each connection,
             // since SQLite does not enforce it by default.
-            string connectionString = "data source=C:\\RenreLinData\\config.db;Version=3;foreign keys=true;";
+            string connectionString = "data source=" + Models.DataFolder.Combine("config.db") + ";Version=3;foreign keys=true;";
 
             return connectionString;
 

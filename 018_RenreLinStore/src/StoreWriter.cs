@@ -676,15 +676,15 @@ namespace RenreLin.Store
         {
             // The folder is created if missing, but the database file is not. Without config.db,
             // every call throws FileNotFoundException.
-            if (!Directory.Exists(@"C:\RenreLinData"))
-                Directory.CreateDirectory(@"C:\RenreLinData");
+            if (!Directory.Exists(Models.DataFolder.Root))
+                Directory.CreateDirectory(Models.DataFolder.Root);
 
-            if (!File.Exists(@"C:\RenreLinData\config.db"))
-                throw new FileNotFoundException("The config.db file is missing", @"C:\RenreLinData\config.db");
+            if (!File.Exists(Models.DataFolder.Combine("config.db")))
+                throw new FileNotFoundException("The config.db file is missing", Models.DataFolder.Combine("config.db"));
 
             // SQLite enforces foreign keys only when they are enabled on each connection, so this
             // setting is part of every connection string.
-            return @"data source=C:\RenreLinData\config.db" + ";Version=3;foreign keys=true;";
+            return "data source=" + Models.DataFolder.Combine("config.db") + ";Version=3;foreign keys=true;";
         }
         #endregion
 
@@ -751,15 +751,15 @@ namespace RenreLin.Store
         {
             try
             {
-                string backupPath = @"C:\RenreLinData\backup";
+                string backupPath = Models.DataFolder.Combine("backup");
                 if (!Directory.Exists(backupPath))
                     Directory.CreateDirectory(backupPath);
 
                 // Copy config.db file to backup folder
-                string sourcePath = @"C:\RenreLinData\config.db";
+                string sourcePath = Models.DataFolder.Combine("config.db");
                 // The stamp has one-second resolution, for example renrelin-config-yyyy-MM-dd
                 // HH-mm-ss.db. Two backups in the same second share a name.
-                string destinationPath = @"C:\RenreLinData\backup\" + "renrelin-config-" + DateTime.Now.ToString("yyyy-MM-dd HH-mm-ss") + ".db";
+                string destinationPath = Models.DataFolder.Combine("backup", "renrelin-config-" + DateTime.Now.ToString("yyyy-MM-dd HH-mm-ss") + ".db");
                 // Overwrite is true, so a backup taken in the same second replaces the earlier
                 // file instead of failing.
                 File.Copy(sourcePath, destinationPath, true);

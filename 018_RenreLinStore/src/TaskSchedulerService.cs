@@ -32,7 +32,7 @@ namespace RenreLin.Store
             // are kept.
             Logger = new LoggerConfiguration()
                 .MinimumLevel.ControlledBy(levelSwitch)
-                .WriteTo.File(@"C:\RenreLinData\logs\task-scheduler-.log",
+                .WriteTo.File(Models.DataFolder.Combine("logs", "task-scheduler-.log"),
                     outputTemplate: "[{Timestamp:yyyy-MM-dd HH:mm:ss} {Level:u3}] {Message}{NewLine}{Exception}",
                     rollingInterval: RollingInterval.Day,
                     retainedFileCountLimit: 10)
@@ -120,7 +120,7 @@ namespace RenreLin.Store
                 Logger.Information("Adding the execution action");
                 // cli.exe is expected next to the entry assembly and receives the environment id
                 // as its only argument.
-                ExecAction ea = new ExecAction(GetAssemblyDirectory() + "\\cli.exe", $"{environment.Id}");
+                ExecAction ea = new ExecAction(Path.Combine(GetAssemblyDirectory(), "cli.exe"), $"{environment.Id}");
                 td.Actions.Add(ea);
                 // The task name is the environment id, so GetTask and DeleteSchedule can find it
                 // with an anchored regex on the id.
@@ -239,7 +239,7 @@ namespace RenreLin.Store
                 td.Triggers.Add(dt);
                 //create the action the task will execute
                 Logger.Information("Adding the execution action");
-                ExecAction ea = new ExecAction(GetAssemblyDirectory() + "\\NotificationService.exe");
+                ExecAction ea = new ExecAction(Path.Combine(GetAssemblyDirectory(), "NotificationService.exe"));
                 td.Actions.Add(ea);
                 t = RegisterTask("RenreLin Notification Service", TaskFolder, td);
                 if (t != null)

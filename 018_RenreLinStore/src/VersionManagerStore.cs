@@ -96,7 +96,7 @@ namespace RenreLin.Store
 
         public string GetDatabaseLocation()
         {
-            return "C:\\RenreLinData\\config.db";
+            return Models.DataFolder.Combine("config.db");
         }
 
         public bool SetDatabaseVersion(int major, int minor, int build, int revision, string appVersion)
@@ -140,16 +140,16 @@ namespace RenreLin.Store
             {
                 // The backup is best effort: any failure here, including a missing config.db, is
                 // swallowed so the upgrade below still runs.
-                var fi = new FileInfo("C:\\RenreLinData\\config.db");
+                var fi = new FileInfo(Models.DataFolder.Combine("config.db"));
 
-                if (!Directory.Exists("C:\\RenreLinData\\backups"))
+                if (!Directory.Exists(Models.DataFolder.Combine("backups")))
                 {
-                    Directory.CreateDirectory("C:\\RenreLinData\\backups");
+                    Directory.CreateDirectory(Models.DataFolder.Combine("backups"));
                 }
 
                 // The timestamp has second resolution, so two upgrades within the same second
                 // overwrite one backup because overwrite is true.
-                fi.CopyTo("C:\\RenreLinData\\backups\\renrelin-config-" + DateTime.Now.ToString("yyyy-MM-dd HH-mm-ss") + ".db", true);
+                fi.CopyTo(Models.DataFolder.Combine("backups", "renrelin-config-" + DateTime.Now.ToString("yyyy-MM-dd HH-mm-ss") + ".db"), true);
             }
             catch (Exception)
             {
@@ -221,17 +221,17 @@ namespace RenreLin.Store
         /// </summary>
         private string LoadConnectionString()
         {
-            if (!Directory.Exists("C:\\RenreLinData"))
+            if (!Directory.Exists(Models.DataFolder.Root))
             {
-                Directory.CreateDirectory("C:\\RenreLinData");
+                Directory.CreateDirectory(Models.DataFolder.Root);
             }
 
-            if (!File.Exists("C:\\RenreLinData\\config.db"))
+            if (!File.Exists(Models.DataFolder.Combine("config.db")))
             {
-                throw new FileNotFoundException("The config.db file is missing", "C:\\RenreLinData\\config.db");
+                throw new FileNotFoundException("The config.db file is missing", Models.DataFolder.Combine("config.db"));
             }
 
-            return "data source=C:\\RenreLinData\\config.db;Version=3;foreign keys=true;";
+            return "data source=" + Models.DataFolder.Combine("config.db") + ";Version=3;foreign keys=true;";
         }
     }
 }

@@ -890,7 +890,7 @@ namespace RenreLin.Logging
                 // The log sits in the environment folder, which LoadConnectionString creates. If
                 // that folder does not exist, or the write fails, the inner catch drops the
                 // exception and nothing is logged.
-                var path = string.Format(@"C:\RenreLinData\process\{0}\exceptions.log", EnvironmentId);
+                var path = Models.DataFolder.Combine("process", EnvironmentId.ToString(), "exceptions.log");
                 if (!File.Exists(path))
                 {
                     File.Create(path).Dispose();
@@ -909,25 +909,25 @@ namespace RenreLin.Logging
 
         private static string LoadConnectionString()
         {
-            if (!System.IO.Directory.Exists(@"C:\RenreLinData\process"))
+            if (!System.IO.Directory.Exists(Models.DataFolder.Combine("process")))
             {
-                System.IO.Directory.CreateDirectory(@"C:\RenreLinData\process");
+                System.IO.Directory.CreateDirectory(Models.DataFolder.Combine("process"));
             }
 
-            if (!System.IO.Directory.Exists(string.Format(@"C:\RenreLinData\process\{0}", EnvironmentId)))
+            if (!System.IO.Directory.Exists(Models.DataFolder.Combine("process", EnvironmentId.ToString())))
             {
-                System.IO.Directory.CreateDirectory(string.Format(@"C:\RenreLinData\process\{0}", EnvironmentId));
+                System.IO.Directory.CreateDirectory(Models.DataFolder.Combine("process", EnvironmentId.ToString()));
             }
 
             // Each run writes to its own file named after ProcessId, so every call before Start
             // has set ProcessId opens or creates the file for whatever ProcessId currently holds.
             // With ProcessId still 0 that is process-0.db in the environment folder.
-            string path = string.Format(@"C:\RenreLinData\process\{0}\process-{1}.db", EnvironmentId, ProcessId);
+            string path = Models.DataFolder.Combine("process", EnvironmentId.ToString(), $"process-{ProcessId}.db");
             if (!System.IO.File.Exists(path))
             {
                 // The template is copied only when the run file is absent, so later calls in the
                 // same run reuse the same file and keep the rows already written.
-                System.IO.File.Copy(@"C:\RenreLinData\process.db", path);
+                System.IO.File.Copy(Models.DataFolder.Combine("process.db"), path);
             }
 
             // If the copy fails, the copy call throws before this check. The check turns a missing
@@ -961,7 +961,7 @@ namespace RenreLin.Logging
         /// </summary>
         public static bool ClearProcessFiles()
         {
-            var folderPath = string.Format(@"C:\RenreLinData\process\{0}", EnvironmentId);
+            var folderPath = Models.DataFolder.Combine("process", EnvironmentId.ToString());
             DirectoryInfo directory = new DirectoryInfo(folderPath);
 
             //If the directory does not exist, there is nothing to do.
@@ -1004,7 +1004,7 @@ namespace RenreLin.Logging
         /// </summary>
         private static void ApplyRetentionPolicy(int retainFiles)
         {
-            DirectoryInfo keepingStore = new DirectoryInfo(string.Format(@"C:\RenreLinData\process\{0}", EnvironmentId));
+            DirectoryInfo keepingStore = new DirectoryInfo(Models.DataFolder.Combine("process", EnvironmentId.ToString()));
 
             if (!keepingStore.Exists)
                 return;

@@ -21,7 +21,7 @@ namespace RenreLin.ProcessLogging
             List<Process> processes = null;
             try
             {
-                var directory = new DirectoryInfo($@"C:\RenreLinData\process\{Environment.Id}");
+                var directory = new DirectoryInfo(Models.DataFolder.Combine("process", $"{Environment.Id}"));
                 if (!directory.Exists)
                 {
                     return null;
@@ -96,7 +96,7 @@ namespace RenreLin.ProcessLogging
             BindingList<Process> processes = null;
             try
             {
-                var directory = new DirectoryInfo($@"C:\RenreLinData\process\{environmentId}");
+                var directory = new DirectoryInfo(Models.DataFolder.Combine("process", $"{environmentId}"));
                 if (!directory.Exists)
                 {
                     return null;
@@ -159,7 +159,7 @@ namespace RenreLin.ProcessLogging
             try
             {
                 int pageCount = 10;
-                var directory = new DirectoryInfo($@"C:\RenreLinData\process\{environmentId}");
+                var directory = new DirectoryInfo(Models.DataFolder.Combine("process", $"{environmentId}"));
                 if (!directory.Exists)
                 {
                     return 0;
@@ -265,7 +265,7 @@ namespace RenreLin.ProcessLogging
             try
             {
                 // The log sits in the Environment.Id directory, next to the run databases.
-                string filePath = $@"C:\RenreLinData\process\{Environment.Id}\exceptions.log";
+                string filePath = Models.DataFolder.Combine("process", $"{Environment.Id}", "exceptions.log");
                 if (!File.Exists(filePath))
                 {
                     // Dispose releases the handle from File.Create so the append below can open
@@ -296,7 +296,7 @@ namespace RenreLin.ProcessLogging
 
         private string LoadConnectionString(int processId)
         {
-            return LoadConnectionString($@"C:\RenreLinData\process\{Environment.Id}\process-{processId}.db");
+            return LoadConnectionString(Models.DataFolder.Combine("process", $"{Environment.Id}", $"process-{processId}.db"));
         }
     }
 }

@@ -6,5 +6,6 @@ namespace RenreLin.Models.Source
         string FirstName { get; set; }
         string LastName { get; set; }
         string CompanyId { get; set; }
+        string EmailAddress { get; set; }
     }
 }

@@ -10,6 +10,7 @@ namespace RenreLin.Models.Target
         Field,
         FieldLogic,
         Group,
+        Property
     }
 
     public enum GroupType
@@ -18,6 +19,10 @@ namespace RenreLin.Models.Target
         /// Standard is 0, so default(GroupType) is Standard.
         /// </summary>
         Standard,
-        Custom
+        Custom,
+        Acl,
+        Group,
+        SpecialDistribution,
+        Entra
     }
 }

@@ -230,10 +230,25 @@ namespace RenreLin.Models.Target
     {
 
     }
+    /// <summary>
+    /// Named-argument form used by the Entra user properties. attachCollection, isObject,
+    /// canDrillFromSrc and isList are accepted but not stored.
+    /// </summary>
+    public FieldMappable(int processingOrder, ExpressionResultTypes expressionResultType, string defaultExpression, bool isMultiValue, bool attachCollection, bool applyOnInsert, bool applyOnUpdate, bool isObject, bool canDrillFromSrc) : base(processingOrder: processingOrder, attributeType: AttributeTypes.Field, expressionResultType: expressionResultType, allowSourceOfTruthChange: false, required: false, defaultExpression: defaultExpression, applyOnInsert: applyOnInsert, applyOnUpdate: applyOnUpdate, isMultiValue: isMultiValue, applyEmptyExpressionResult: true)
+    {
+    }
   }
 
   public class LogicFieldMappable : Mappable
   {
+    /// <summary>
+    /// Named-argument form used by the Entra user properties. attachCollection, isObject,
+    /// canDrillFromSrc and isList are accepted but not stored.
+    /// </summary>
+    public LogicFieldMappable(int processingOrder, ExpressionResultTypes mappingType, string defaultExpression, bool isMultiValue, bool attachCollection, bool applyOnInsert, bool applyOnUpdate, bool isObject, bool canDrillFromSrc, bool isList = false) : base(processingOrder: processingOrder, attributeType: AttributeTypes.FieldLogic, expressionResultType: mappingType, allowSourceOfTruthChange: false, required: false, defaultExpression: defaultExpression, applyOnInsert: applyOnInsert, applyOnUpdate: applyOnUpdate, isMultiValue: isMultiValue, applyEmptyExpressionResult: true)
+    {
+    }
+
     /// <summary>
     /// The same as FieldMappable, but tagged AttributeTypes.FieldLogic. The result type parameter
     /// is named mappingType here.

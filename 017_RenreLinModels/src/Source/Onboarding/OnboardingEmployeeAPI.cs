@@ -1,4 +1,3 @@
-using RenreLin.Models.Erp;
 using RenreLin.Models.Source.Pro;
 using System;
 using System.Collections.Generic;

@@ -1,4 +1,3 @@
-using RenreLin.Models.Hybrid;
 using CsvHelper.Configuration.Attributes;
 using Newtonsoft.Json;
 using System.ComponentModel.DataAnnotations;

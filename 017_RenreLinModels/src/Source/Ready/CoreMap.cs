@@ -17,7 +17,7 @@ namespace RenreLin.Models.Source.Ready
         {
             // The invariant culture keeps reading of dates and numbers the same whatever the
             // culture of the machine running the import.
-            _ = AutoMap(CultureInfo.InvariantCulture);
+            AutoMap(CultureInfo.InvariantCulture);
             // Each Name gives the exact CSV header text, spaces included. Any Core property not
             // listed here keeps the header that AutoMap gave it, which is its property name.
             _ = Map(m => m.EmployeeId).Name("Employee Id");

@@ -10,6 +10,11 @@ namespace RenreLin.Models.Source.Ready
     public class Person : IPerson
     {
         /// <summary>
+        /// The e-mail address every person type offers; Ready's is the primary e-mail.
+        /// </summary>
+        string IPerson.EmailAddress { get => PrimaryEmail; set => PrimaryEmail = value; }
+
+        /// <summary>
         /// This is the backing store for Nickname. It holds only what was set, and the getter adds
         /// the fallback to FirstName.
         /// </summary>

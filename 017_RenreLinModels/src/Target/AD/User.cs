@@ -1,5 +1,4 @@
 using System;
-using RenreLin.Utils;
 using System.Reflection;
 using RenreLin.Models.Source;
 using RenreLin.Models.Source.Ready;

@@ -1,0 +1,2 @@
+-- notifications.db: queued notification e-mails (NotificationStore).
+CREATE TABLE Message (Id INTEGER PRIMARY KEY AUTOINCREMENT, EnvironmentId INTEGER NOT NULL, Type TEXT, EmployeeFullName TEXT, DistinguishedName TEXT, EmployeeId TEXT, CompanyId TEXT, EmployeeNumber TEXT, CompanyCode TEXT, [From] TEXT, [To] TEXT, CC TEXT, Subject TEXT, Body TEXT, BodyType TEXT, State INTEGER NOT NULL DEFAULT 0, Response TEXT, ProcessCount INTEGER NOT NULL DEFAULT 0, CreatedOn TEXT, ProcessedOn TEXT);
