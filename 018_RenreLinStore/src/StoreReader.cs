@@ -176,6 +176,12 @@ namespace RenreLin.Store {
 
                     TargetInfo targetInfo = db.QueryFirstOrDefault<TargetInfo>(sql);
 
+                    // The Entra application values sit in their own columns, read by parameter.
+                    TargetInfo entraInfo = db.QueryFirstOrDefault<TargetInfo>("SELECT ADInfo_EntraTenantID 'EntraTenantIDEncrypted', ADInfo_EntraClientID 'EntraClientIDEncrypted', ADInfo_EntraClientSecret 'EntraClientSecretEncrypted' FROM Environment WHERE Id = @environmentId", new { environmentId });
+                    targetInfo.EntraTenantIDEncrypted = entraInfo.EntraTenantIDEncrypted;
+                    targetInfo.EntraClientIDEncrypted = entraInfo.EntraClientIDEncrypted;
+                    targetInfo.EntraClientSecretEncrypted = entraInfo.EntraClientSecretEncrypted;
+
                     // Set Target Info
                     environment.TargetInfo = targetInfo;
 

@@ -322,6 +322,9 @@ namespace RenreLin.Store
                         sql = string.Format("UPDATE Environment SET ADInfo_Domain = @DomainEncrypted, ADInfo_UserName = @UserNameEncrypted, ADInfo_Password = @PasswordEncrypted, ADInfo_UseSSL = @UseSSL, ADInfo_UseGC = @UseGC, ADInfo_SetGC = @SetGC, ADInfo_GCDomain = @GCDomainEncrypted, ADInfo_GCUserName = @GCUserNameEncrypted, ADInfo_GCPassword = @GCPasswordEncrypted WHERE Id = {0}", environment.Id);
                         Log.ForContext("schema", "databaseLog").Verbose(sql);
                         conn.Execute(sql, environment.TargetInfo);
+                        sql = "UPDATE Environment SET ADInfo_EntraTenantID = @EntraTenantIDEncrypted, ADInfo_EntraClientID = @EntraClientIDEncrypted, ADInfo_EntraClientSecret = @EntraClientSecretEncrypted WHERE Id = @EnvironmentId";
+                        Log.ForContext("schema", "databaseLog").Verbose(sql);
+                        conn.Execute(sql, new { environment.TargetInfo.EntraTenantIDEncrypted, environment.TargetInfo.EntraClientIDEncrypted, environment.TargetInfo.EntraClientSecretEncrypted, EnvironmentId = environment.Id });
                     }
                     if (environment.MappingsHasChanges)
                     {
