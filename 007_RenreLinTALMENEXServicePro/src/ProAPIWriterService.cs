@@ -6,6 +6,8 @@ using System.Collections.Generic;
 using System.Linq;
 using System.ServiceModel;
 using System.ServiceModel.Channels;
+using System.Threading.Tasks;
+using Employee = RenreLin.Models.Employee;
 using TALMENEXServices = RenreLin.TALMENEXService;
 
 namespace RenreLin.TALMENEXService.Pro
@@ -22,6 +24,11 @@ namespace RenreLin.TALMENEXService.Pro
         public Logger Logger { get; set; }
 
         public string EmployeeId { get; set; }
+
+        /// <summary>
+        /// The text of the last SOAP reply any of this writer's calls received.
+        /// </summary>
+        public string LastApiResponse { get; set; }
 
         /// <summary>
         /// The caller supplies the logger so that writer entries join the caller's log.
@@ -296,6 +303,48 @@ namespace RenreLin.TALMENEXService.Pro
         }
 
         /// <summary>
+        /// UpdateTALMENEXEmployeeEmail on a worker thread, for the employee's company in the source
+        /// filter.
+        /// </summary>
+        public Task<bool> UpdateTALMENEXEmployeeEmailAsync(Employee employee, string employeeNumber, string emailAddress, string fieldToUpdate, string country)
+        {
+            return Task.Run(() => this.UpdateTALMENEXEmployeeEmail(employee, employeeNumber, emailAddress, fieldToUpdate, country, this.SourceInfo.SourceFilter?.CompanyCode));
+        }
+
+        /// <summary>
+        /// UpdateEmployeeTelephone on a worker thread, for the company in the source filter and with
+        /// no explicit country code.
+        /// </summary>
+        public Task<bool> UpdateEmployeeTelephoneAsync(Employee employee, string employeeNumber, string telephoneNumber, string fieldToUpdate, string mappingName)
+        {
+            return Task.Run(() => this.UpdateEmployeeTelephone(employee, employeeNumber, telephoneNumber, fieldToUpdate, mappingName, this.SourceInfo.SourceFilter?.CompanyCode, null));
+        }
+
+        /// <summary>
+        /// Reads the USA/CAN person record on a worker thread; null when none is found.
+        /// </summary>
+        public Task<TALMENEXServices.EmployeePerson.EmployeePersonService.Person> FindPersonAsync(string employeeNumber)
+        {
+            return Task.Run(() => this.FindPerson(employeeNumber, this.SourceInfo.SourceFilter?.CompanyCode));
+        }
+
+        /// <summary>
+        /// Reads the global employee record on a worker thread; null when none is found.
+        /// </summary>
+        public Task<TALMENEXServices.EmployeeGlobalNewHire.EmployeeGlobalNewHireService.GlobalEmployee> FindGlobalEmployeeAsync(string employeeNumber)
+        {
+            return Task.Run(() => this.FindGlobalEmployee(employeeNumber, this.SourceInfo.SourceFilter?.CompanyCode));
+        }
+
+        /// <summary>
+        /// Reads the employee phone record on a worker thread; null when none is found.
+        /// </summary>
+        public Task<TALMENEXServices.EmployeePhone.EmployeePhoneService.PhoneInformation> FindEmployeePhoneAsync(string employeeNumber)
+        {
+            return Task.Run(() => this.FindEmployeePhone(employeeNumber, this.SourceInfo.SourceFilter?.CompanyCode));
+        }
+
+        /// <summary>
         /// Authenticates with the source credentials and stores the token for later calls. Failures
         /// are logged, not thrown.
         /// </summary>
@@ -315,6 +364,7 @@ namespace RenreLin.TALMENEXService.Pro
                 
                 var endpoint = new EndpointAddress(this.SourceInfo.Host + "/services/LoginService");
                 client = new TALMENEXServices.LoginService.LoginService.LoginServiceClient(binding, endpoint);
+                client.Endpoint.Behaviors.Add(new LastResponseBehavior(this));
 
                 var ultiProToken = string.Empty;
                 TALMENEXServices.LoginService.LoginService.AuthenticationStatus authenticationStatus = client.Authenticate(this.SourceInfo.ClientAccessKey, this.SourceInfo.Password, this.SourceInfo.UserAccessKey, this.SourceInfo.UserName, ref error, ref ultiProToken);
@@ -361,6 +411,7 @@ namespace RenreLin.TALMENEXService.Pro
 
             EndpointAddress endpoint = new EndpointAddress(this.SourceInfo.Host + "/services/EmployeePerson");
             TALMENEXServices.EmployeePerson.EmployeePersonService.EmployeePersonClient client = new TALMENEXServices.EmployeePerson.EmployeePersonService.EmployeePersonClient(binding, endpoint);
+            client.Endpoint.Behaviors.Add(new LastResponseBehavior(this));
 
             try
             {
@@ -424,6 +475,7 @@ namespace RenreLin.TALMENEXService.Pro
 
             EndpointAddress endpoint = new EndpointAddress(this.SourceInfo.Host + "/services/EmployeePerson");
             TALMENEXServices.EmployeePerson.EmployeePersonService.EmployeePersonClient client = new TALMENEXServices.EmployeePerson.EmployeePersonService.EmployeePersonClient(binding, endpoint);
+            client.Endpoint.Behaviors.Add(new LastResponseBehavior(this));
 
             try
             {
@@ -497,6 +549,7 @@ namespace RenreLin.TALMENEXService.Pro
 
             EndpointAddress endpoint = new EndpointAddress(this.SourceInfo.Host + "/services/EmployeeGlobalNewHire");
             TALMENEXServices.EmployeeGlobalNewHire.EmployeeGlobalNewHireService.EmployeeGlobalNewHireClient client = new TALMENEXServices.EmployeeGlobalNewHire.EmployeeGlobalNewHireService.EmployeeGlobalNewHireClient(binding, endpoint);
+            client.Endpoint.Behaviors.Add(new LastResponseBehavior(this));
 
             try
             {
@@ -557,6 +610,7 @@ namespace RenreLin.TALMENEXService.Pro
 
             EndpointAddress endpoint = new EndpointAddress(this.SourceInfo.Host + "/services/EmployeeGlobalNewHire");
             TALMENEXServices.EmployeeGlobalNewHire.EmployeeGlobalNewHireService.EmployeeGlobalNewHireClient client = new TALMENEXServices.EmployeeGlobalNewHire.EmployeeGlobalNewHireService.EmployeeGlobalNewHireClient(binding, endpoint);
+            client.Endpoint.Behaviors.Add(new LastResponseBehavior(this));
 
             try
             {
@@ -635,6 +689,7 @@ namespace RenreLin.TALMENEXService.Pro
 
             EndpointAddress endpoint = new EndpointAddress(this.SourceInfo.Host + "/services/EmployeePhoneInformation");
             TALMENEXServices.EmployeePhone.EmployeePhoneService.EmployeePhoneInformationClient client = new TALMENEXServices.EmployeePhone.EmployeePhoneService.EmployeePhoneInformationClient(binding, endpoint);
+            client.Endpoint.Behaviors.Add(new LastResponseBehavior(this));
 
             try
             {
@@ -696,6 +751,7 @@ namespace RenreLin.TALMENEXService.Pro
 
             EndpointAddress endpoint = new EndpointAddress(this.SourceInfo.Host + "/services/EmployeePhoneInformation");
             TALMENEXServices.EmployeePhone.EmployeePhoneService.EmployeePhoneInformationClient client = new TALMENEXServices.EmployeePhone.EmployeePhoneService.EmployeePhoneInformationClient(binding, endpoint);
+            client.Endpoint.Behaviors.Add(new LastResponseBehavior(this));
 
             try
             {

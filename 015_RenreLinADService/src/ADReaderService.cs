@@ -161,7 +161,7 @@ namespace RenreLin.ADService
             try
             {
                 // Only person objects that are users or contacts are matched.
-                DirectorySearcher.Filter = "(&((&(objectCategory=Person)(|(objectClass=user)(objectClass=contact))))" + attributePredicate + ")";
+                DirectorySearcher.Filter = "(&(&(objectCategory=Person)(|(objectClass=user)(objectClass=contact)))" + attributePredicate + ")";
                 string attributeDescription = "user/contact";
 
                 // This flag changes only the log wording and whether the global catalog is tried
@@ -243,6 +243,31 @@ namespace RenreLin.ADService
             {
                 throw ex;
             }
+        }
+
+        /// <summary>
+        /// Mono's System.DirectoryServices hands every attribute value back as a string; such a string
+        /// is turned into the property type here: dates from generalized time, accountExpires from its
+        /// FILETIME number (0 and the largest value mean never, giving null). Other values pass unchanged.
+        /// </summary>
+        private static object LdapValue(object value, string attributeName, Type type)
+        {
+            if (!(value is string text))
+            {
+                return value;
+            }
+            type = Nullable.GetUnderlyingType(type) ?? type;
+            if (type == typeof(DateTime) && attributeName == "accountExpires")
+            {
+                long fileTime = long.Parse(text);
+                return fileTime == 0 || fileTime == long.MaxValue ? (object)null : DateTime.FromFileTime(fileTime);
+            }
+            if (type == typeof(DateTime))
+            {
+                return DateTime.ParseExact(text, new[] { "yyyyMMddHHmmss'Z'", "yyyyMMddHHmmss.f'Z'" }, System.Globalization.CultureInfo.InvariantCulture,
+                    System.Globalization.DateTimeStyles.AssumeUniversal | System.Globalization.DateTimeStyles.AdjustToUniversal);
+            }
+            return Convert.ChangeType(text, type);
         }
 
         private static string EscapeLdapFilterValue(string value)
@@ -501,7 +526,7 @@ namespace RenreLin.ADService
                         // An attribute with several values is joined with ';' and converted to the
                         // property's type. For example, values "a" and "b" give "a;b". A null
                         // value is skipped.
-                        if (searchResult.Properties[attributeName].Count > 1)
+                        if (searchResult.Properties[attributeName]?.Count > 1)
                         {
                             string v = string.Empty;
                             foreach (var y in searchResult.Properties[attributeName])
@@ -515,7 +540,7 @@ namespace RenreLin.ADService
                             v = v.TrimEnd(';');
                             prop.SetValue(user, Convert.ChangeType(v, prop.PropertyType), null);
                         }
-                        else if (searchResult.Properties[attributeName].Count == 0)
+                        else if ((searchResult.Properties[attributeName]?.Count ?? 0) == 0)
                         {
                             continue;
                         }
@@ -540,7 +565,7 @@ namespace RenreLin.ADService
                             {
                                 if ((string)searchResult.Properties[attributeName][0] != null)
                                 {
-                                    prop.SetValue(user, Convert.ChangeType((string)searchResult.Properties[attributeName][0], prop.PropertyType), null);
+                                    prop.SetValue(user, LdapValue(searchResult.Properties[attributeName][0], attributeName, prop.PropertyType), null);
                                 }
                             }
                             else if ((sourcePropType == typeof(Int64)) && attributeName == "accountExpires" && searchResult.Properties[attributeName][0] != null)
@@ -579,7 +604,7 @@ namespace RenreLin.ADService
                     var attributeName = mapping.LDAPAttribute.Replace("_", "-");
                     try
                     {
-                        if (searchResult.Properties[attributeName].Count > 1)
+                        if (searchResult.Properties[attributeName]?.Count > 1)
                         {
                             string v = string.Empty;
                             foreach (var y in searchResult.Properties[attributeName])
@@ -593,7 +618,7 @@ namespace RenreLin.ADService
                             v = v.TrimEnd(';');
                             user.SetCustomAttributeValue(attributeName, v);
                         }
-                        else if (searchResult.Properties[attributeName].Count != 0)
+                        else if ((searchResult.Properties[attributeName]?.Count ?? 0) != 0)
                         {
                             var sourcePropType = searchResult.Properties[attributeName][0].GetType();
                             if (sourcePropType == typeof(bool))
@@ -623,7 +648,7 @@ namespace RenreLin.ADService
                                 user.SetCustomAttributeValue(attributeName, (Int64)searchResult.Properties[attributeName][0]);
                             }
                         }
-                        else if (searchResult.Properties[attributeName].Count == 0)
+                        else if ((searchResult.Properties[attributeName]?.Count ?? 0) == 0)
                         {
                             user.SetCustomAttributeValue(attributeName, null);
                         }
@@ -638,7 +663,7 @@ namespace RenreLin.ADService
                 {
                     try
                     {
-                        var userAccountControl = (Int32)searchResult.Properties["userAccountControl"][0];
+                        var userAccountControl = Convert.ToInt32(searchResult.Properties["userAccountControl"][0]);
                         user.Enabled = !Convert.ToBoolean(userAccountControl & 0x2);
                         // The values 66050 and 66048 both carry the 0x10000 flag, which is the
                         // don't-expire-password bit. The equality test matches only those two
@@ -654,7 +679,7 @@ namespace RenreLin.ADService
                             // When pwdLastSet is zero, the user must change the password at the
                             // next logon. This step is reached only when neither of the two values
                             // above matched.
-                            if ((long)searchResult.Properties["pwdLastSet"][0] == 0)
+                            if (Convert.ToInt64(searchResult.Properties["pwdLastSet"][0]) == 0)
                             {
                                 user.UserMustChangePasswordAtNextLogon = true;
                             }
@@ -664,12 +689,12 @@ namespace RenreLin.ADService
                 }
                 
                 //Load the Groups 
-                foreach (var memberOf in searchResult.Properties["memberOf"])
+                foreach (var memberOf in (System.Collections.IEnumerable)searchResult.Properties["memberOf"] ?? new object[0])
                 {
                     DirectoryEntry de = GroupHelper.GetGroupDirectoryEntry(Environment.TargetInfo, (string)memberOf);
                     if (de != null)
                     {
-                        byte[] objectSidBytes = (byte[])de.Properties["objectSid"][0];
+                        byte[] objectSidBytes = GroupHelper.SidBytes(de.Properties["objectSid"][0]);
                         string objectSID = (new SecurityIdentifier(objectSidBytes, 0)).ToString();
 
                         // Groups are keyed by the memberOf DN. If the same DN appears twice, Add
@@ -775,24 +800,24 @@ namespace RenreLin.ADService
                         {
                             // Each field is copied only when it is present. If a cast fails, the
                             // remaining fields are left unset, but the record is still added.
-                            if (userInfo.Properties["userPrincipalName"].Count > 0)
+                            if (userInfo.Properties["userPrincipalName"]?.Count > 0)
                             {
                                 deltaUser.UserPrincipalName = (string)userInfo.Properties["userPrincipalName"][0];
                             }
 
-                            if (userInfo.Properties[employeeNumberMappingAttribute].Count > 0)
+                            if (userInfo.Properties[employeeNumberMappingAttribute]?.Count > 0)
                             {
                                 deltaUser.EmployeeNumber = (string)userInfo.Properties[employeeNumberMappingAttribute][0];
                             }
 
-                            if (userInfo.Properties["employeeID"].Count > 0)
+                            if (userInfo.Properties["employeeID"]?.Count > 0)
                             {
                                 deltaUser.EmployeeId = (string)userInfo.Properties["employeeID"][0];
                             }
 
-                            if (userInfo.Properties["whenChanged"].Count > 0)
+                            if (userInfo.Properties["whenChanged"]?.Count > 0)
                             {
-                                deltaUser.WhenChanged = (DateTime)userInfo.Properties["whenChanged"][0];
+                                deltaUser.WhenChanged = (DateTime)LdapValue(userInfo.Properties["whenChanged"][0], "whenChanged", typeof(DateTime));
                             }
                         }
                         catch (Exception) { }

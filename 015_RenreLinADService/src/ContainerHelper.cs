@@ -137,10 +137,10 @@ namespace RenreLin.ADService
             if (containers == null || string.IsNullOrEmpty(mappedPath))
                 return null;
 
-            // Paths compare exactly and case-sensitively, so the mapped path must match the
-            // escape-stripped CN/OU path, including the case of its "OU=" prefixes; on duplicates
+            // Paths compare exactly but case-insensitively, as directories compare DNs, so the mapped
+            // path must match the escape-stripped CN/OU path ("OU=" or "ou="); on duplicates
             // the first discovered container wins.
-            return containers.FirstOrDefault(c => c.Path == mappedPath);
+            return containers.FirstOrDefault(c => string.Equals(c.Path, mappedPath, StringComparison.OrdinalIgnoreCase));
         }
 
         /// <summary>

@@ -42,9 +42,9 @@ namespace RenreLin.ADService
                         DirectoryEntry container = res.GetDirectoryEntry();
                         // The cheap prefix test on the distinguished name filters candidates
                         // before GetOUPath walks the parent chain, which costs one bind per level.
-                        if (container.Properties["distinguishedName"].Value.ToString().StartsWith(path))
+                        if (res.Properties["distinguishedName"][0].ToString().StartsWith(path, StringComparison.OrdinalIgnoreCase))
                         {
-                            if (GetOUPath(container).StripEscapeBackslashes() == path)
+                            if (string.Equals(GetOUPath(container).StripEscapeBackslashes(), path, StringComparison.OrdinalIgnoreCase))
                             {
                                 Logger.EmployeeLogVerbose(employeeId, "0 - Container " + container.Path.StripEscapeBackslashes() + " matches the mapped value and will be used.");
                                 return container;
@@ -74,13 +74,13 @@ namespace RenreLin.ADService
                     foreach (SearchResult res in ous)
                     {
                         DirectoryEntry ou = res.GetDirectoryEntry();
-                        string ouDN = ou.Properties["distinguishedName"].Value.ToString();
+                        string ouDN = res.Properties["distinguishedName"][0].ToString();
                         count++;
                         // Doubled backslashes are collapsed before stripping escapes so that a DN
                         // returned with double escaping compares the same as the mapped path.
-                        if (ouDN.Replace("\\\\","\\").StripEscapeBackslashes().StartsWith(path))
+                        if (ouDN.Replace("\\\\","\\").StripEscapeBackslashes().StartsWith(path, StringComparison.OrdinalIgnoreCase))
                         {
-                            if (GetOUPath(ou).StripEscapeBackslashes().Replace("\\\\", "\\").StripEscapeBackslashes() == path.StripEscapeBackslashes())
+                            if (string.Equals(GetOUPath(ou).StripEscapeBackslashes().Replace("\\\\", "\\").StripEscapeBackslashes(), path.StripEscapeBackslashes(), StringComparison.OrdinalIgnoreCase))
                             {
                                 Logger.EmployeeLogVerbose(employeeId, $"{count} - Container {ou.Path.StripEscapeBackslashes()} matches the mapped value and will be used.");
                                 return ou;
@@ -115,6 +115,8 @@ namespace RenreLin.ADService
         /// </summary>
         public static Container GetContainer(DirectoryEntry directoryEntry)
         {
+            // Loaded by name: a directory may keep distinguishedName out of a plain read (slapd does).
+            directoryEntry.RefreshCache(new[] { "distinguishedName" });
             DN dn = new DN(directoryEntry.Properties["distinguishedName"].Value.ToString());
             List<string> paths = new List<string>();
             List<string> ns = new List<string>();

@@ -51,14 +51,13 @@ namespace RenreLin.ADService
                     search.PropertiesToLoad.Add("distinguishedName");
                     search.PropertiesToLoad.Add("Name");
                     search.PropertiesToLoad.Add("objectSid");
-                    search.Sort = new SortOption("cn", SortDirection.Ascending);
                     using (var results = search.FindAll())
                     {
                         foreach (SearchResult result in results)
                         {
                             // objectSid is binary; it is converted to the S-1-… string form so it
                             // can be used as the GroupId and searched on later.
-                            string gId = new SecurityIdentifier((byte[])result.Properties["objectSid"][0], 0).ToString();
+                            string gId = new SecurityIdentifier(SidBytes(result.Properties["objectSid"][0]), 0).ToString();
                             Group newGroup = new Group()
                             {
                                 GroupId = gId,
@@ -77,7 +76,8 @@ namespace RenreLin.ADService
                 return null;
             }
 
-            return grps.ToList();
+            // Sorted here by name (cn), after the two placeholders: Mono does not implement DirectorySearcher.Sort.
+            return grps.Take(2).Concat(grps.Skip(2).OrderBy(x => x.Name, StringComparer.OrdinalIgnoreCase)).ToList();
         }
 
         /// <summary>
@@ -85,7 +85,7 @@ namespace RenreLin.ADService
         /// uses the DN. The domain is searched first, then the global catalog when UseGC is set.
         /// Returns null when the group is not found or on any error.
         /// </summary>
-        public static DirectoryEntry GetGroupDirectoryEntry(TargetInfo targetInfo, string groupDn, string groupId)
+        public static DirectoryEntry GetGroupDirectoryEntry(TargetInfo targetInfo, string groupDn, string groupId = null)
         {
             // search by objectSid OR distinguishedName
             DirectoryEntry entry = null;
@@ -113,6 +113,8 @@ namespace RenreLin.ADService
                     // A domain hit returns the entry bound through the search root without the
                     // rebind below.
                     entry = searchResult.GetDirectoryEntry();
+                    // Loaded by name: a directory may keep distinguishedName out of a plain read (slapd does).
+                    entry.RefreshCache(new[] { "distinguishedName", "name", "objectSid", "member" });
                     return entry;
                 }
                 
@@ -260,10 +262,26 @@ namespace RenreLin.ADService
         }
 
         /// <summary>
+        /// The binary form of an objectSid value. Mono's System.DirectoryServices hands values back as
+        /// strings, so there the directory keeps the SID in its S-1-5-... form, which is converted here.
+        /// </summary>
+        internal static byte[] SidBytes(object objectSid)
+        {
+            if (objectSid is byte[] bytes)
+            {
+                return bytes;
+            }
+            var sid = new SecurityIdentifier(objectSid.ToString());
+            bytes = new byte[sid.BinaryLength];
+            sid.GetBinaryForm(bytes, 0);
+            return bytes;
+        }
+
+        /// <summary>
         /// Escapes the characters that are special in LDAP filter values as backslash and two hex
         /// digits. Null and empty input come back unchanged.
         /// </summary>
-        private static string EscapeLdapFilterValue(string value)
+        internal static string EscapeLdapFilterValue(string value)
         {
             if (string.IsNullOrEmpty(value))
                 return value;

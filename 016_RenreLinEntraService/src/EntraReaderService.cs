@@ -1,5 +1,4 @@
 using Azure.Identity;
-using RenreLin.GraphTransformer;
 using RenreLin.IService;
 using RenreLin.Logging;
 using RenreLin.Models;
@@ -19,6 +18,7 @@ using System.Reflection;
 using System.Security.Claims;
 using System.Threading.Tasks;
 using Group = RenreLin.Models.Target.Group;
+using GroupType = RenreLin.Models.Target.GroupType;
 
 namespace RenreLin.EntraService
 {
@@ -69,16 +69,17 @@ namespace RenreLin.EntraService
         {
             try
             {
-                var options = new TokenCredentialOptions
+                var options = new ClientSecretCredentialOptions
                 {
-                    AuthorityHost = AzureAuthorityHosts.AzurePublicCloud
+                    AuthorityHost = EntraGraphClientFactory.AuthorityHost,
+                    DisableInstanceDiscovery = EntraGraphClientFactory.AuthorityHost != AzureAuthorityHosts.AzurePublicCloud
                 };
                 var clientSecretCredential = new ClientSecretCredential(tenantId, clientId, clientSecret, options);
 
                 // The .default scope asks for whatever application permissions have been granted
                 // to the app. Client-credential flows cannot request individual scopes.
                 var scopes = new[] { "https://graph.microsoft.com/.default" };
-                GraphServiceClient = new GraphServiceClient(clientSecretCredential, scopes);
+                GraphServiceClient = new GraphServiceClient(GraphClientFactory.Create(finalHandler: new System.Net.Http.HttpClientHandler()), new Microsoft.Graph.Authentication.AzureIdentityAuthenticationProvider(clientSecretCredential, [new Uri(TargetInfo.Domain).Host], null, true, scopes), TargetInfo.Domain + "/v1.0");
             }
             catch (Exception ex)
             {
@@ -416,7 +417,7 @@ namespace RenreLin.EntraService
             {
                 const string defaultScope = "https://graph.microsoft.com/.default";
                 var app = ConfidentialClientApplicationBuilder.Create(Environment.TargetInfo.EntraClientID)
-                    .WithAuthority(AzureCloudInstance.AzurePublic, Environment.TargetInfo.EntraTenantID)
+                    .WithAuthority(EntraGraphClientFactory.AuthorityHost + Environment.TargetInfo.EntraTenantID, false).WithInstanceDiscovery(false)
                     .WithClientSecret(Environment.TargetInfo.EntraClientSecret)
                     .Build();
 
@@ -615,7 +616,7 @@ namespace RenreLin.EntraService
             {
                 const string defaultScope = "https://graph.microsoft.com/.default";
                 var app = ConfidentialClientApplicationBuilder.Create(Environment.TargetInfo.EntraClientID)
-                    .WithAuthority(AzureCloudInstance.AzurePublic, Environment.TargetInfo.EntraTenantID)
+                    .WithAuthority(EntraGraphClientFactory.AuthorityHost + Environment.TargetInfo.EntraTenantID, false).WithInstanceDiscovery(false)
                     .WithClientSecret(Environment.TargetInfo.EntraClientSecret)
                     .Build();
 

@@ -10,6 +10,7 @@ using RenreLin.Models.Source.Ready;
 using RenreLin.Models.Target;
 using RenreLin.Models.Target.Entra;
 using RenreLin.TALMENEXService.Pro;
+using RenreLin.TALMENEXService.Ready;
 using Microsoft.Graph;
 using Microsoft.Graph.Models;
 using Newtonsoft.Json;
@@ -20,6 +21,7 @@ using System.Linq;
 using System.Reflection;
 using System.Text.RegularExpressions;
 using System.Threading.Tasks;
+using Employee = RenreLin.Models.Employee;
 using Environment = RenreLin.Models.Environment;
 using Group = RenreLin.Models.Target.Group;
 using Identity = RenreLin.Models.Identity;
@@ -53,13 +55,14 @@ namespace RenreLin.EntraService
         {
             try
             {
-                var options = new TokenCredentialOptions
+                var options = new ClientSecretCredentialOptions
                 {
-                    AuthorityHost = AzureAuthorityHosts.AzurePublicCloud
+                    AuthorityHost = EntraGraphClientFactory.AuthorityHost,
+                    DisableInstanceDiscovery = EntraGraphClientFactory.AuthorityHost != AzureAuthorityHosts.AzurePublicCloud
                 };
                 var clientSecretCredential = new ClientSecretCredential(tenantId, clientId, clientSecret, options);
                 var scopes = new[] { "https://graph.microsoft.com/.default" };
-                var graphClient = new GraphServiceClient(clientSecretCredential, scopes);
+                var graphClient = new GraphServiceClient(GraphClientFactory.Create(finalHandler: new System.Net.Http.HttpClientHandler()), new Microsoft.Graph.Authentication.AzureIdentityAuthenticationProvider(clientSecretCredential, [new Uri(TargetInfo.Domain).Host], null, true, scopes), TargetInfo.Domain + "/v1.0");
 
                 Logger.ProcessLogInfo($"Connected to Entra tenant {Environment.TargetInfo.Domain}");
                 return graphClient;

@@ -412,7 +412,7 @@ namespace RenreLin.Store
                 throw new FileNotFoundException("The notifications.db file is missing", Models.DataFolder.Combine("notifications.db"));
             }
 
-            return "data source=" + Models.DataFolder.Combine("notifications.db") + ";Version=3;foreign keys=true;";
+            return "data source=" + Models.DataFolder.Combine("notifications.db") + ";Version=3;foreign keys=true;Enlist=False;";
         }
 
         public bool ClearFile()

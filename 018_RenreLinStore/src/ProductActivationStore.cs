@@ -129,7 +129,7 @@ namespace RenreLin.Store
                 throw new FileNotFoundException("The config.db file is missing", Models.DataFolder.Combine("config.db"));
             }
 
-            return "data source=" + Models.DataFolder.Combine("config.db") + ";Version=3;foreign keys=true;";
+            return "data source=" + Models.DataFolder.Combine("config.db") + ";Version=3;foreign keys=true;Enlist=False;";
         }
     }
 }

@@ -171,7 +171,7 @@ namespace RenreLin.Store
 
 
 
-            return "data source=" + Models.DataFolder.Combine("config.db") + ";Version=3;foreign keys=true;";
+            return "data source=" + Models.DataFolder.Combine("config.db") + ";Version=3;foreign keys=true;Enlist=False;";
         }
 
 

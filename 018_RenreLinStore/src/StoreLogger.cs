@@ -28,7 +28,7 @@ namespace RenreLin.Store
 
         private string GetConnectionString(string logFilePath)
         {
-            return $"data source=" + logFilePath + ";Version=3;foreign keys=true;";
+            return $"data source=" + logFilePath + ";Version=3;foreign keys=true;Enlist=False;";
         }
 
         /// <summary>

@@ -494,7 +494,7 @@ namespace RenreLin.Store {
 
             // "foreign keys=true" turns on SQLite foreign-key enforcement for each connection,
             // since SQLite does not enforce it by default.
-            string connectionString = "data source=" + Models.DataFolder.Combine("config.db") + ";Version=3;foreign keys=true;";
+            string connectionString = "data source=" + Models.DataFolder.Combine("config.db") + ";Version=3;foreign keys=true;Enlist=False;";
 
             return connectionString;
 

@@ -687,7 +687,7 @@ namespace RenreLin.Store
 
             // SQLite enforces foreign keys only when they are enabled on each connection, so this
             // setting is part of every connection string.
-            return "data source=" + Models.DataFolder.Combine("config.db") + ";Version=3;foreign keys=true;";
+            return "data source=" + Models.DataFolder.Combine("config.db") + ";Version=3;foreign keys=true;Enlist=False;";
         }
         #endregion
 

@@ -44,7 +44,7 @@ CREATE VIEW IF NOT EXISTS SessionHighlight AS SELECT json_extract(Properties, '$
             this.storeTimestampInUtc = storeTimestampInUtc;
             sqlDbPath = Path.GetFullPath(sqlDbPath);
             Directory.CreateDirectory(Path.GetDirectoryName(sqlDbPath));
-            connectionString = "Data Source=" + sqlDbPath + ";Version=3;";
+            connectionString = "Data Source=" + sqlDbPath + ";Version=3;Enlist=False;";
             using (var connection = new SQLiteConnection(connectionString))
             {
                 connection.Open();

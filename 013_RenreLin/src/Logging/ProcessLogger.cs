@@ -948,7 +948,7 @@ namespace RenreLin.Logging
             // Foreign keys are switched on for every connection, so inserts into Employee,
             // EmployeeChanges and the message tables fail unless a Process row with that Id
             // already exists, which means after Start has inserted it.
-            return "data source=" + path + ";Version=3;foreign keys=true;";
+            return "data source=" + path + ";Version=3;foreign keys=true;Enlist=False;";
         }
 
         #endregion

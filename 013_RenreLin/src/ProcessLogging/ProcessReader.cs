@@ -291,7 +291,7 @@ namespace RenreLin.ProcessLogging
                 throw new FileNotFoundException("The process.db file is missing", fileName);
             }
             // Foreign keys are turned on for every connection made here.
-            return @"data source=" + fileName + ";Version=3;foreign keys=true;";
+            return @"data source=" + fileName + ";Version=3;foreign keys=true;Enlist=False;";
         }
 
         private string LoadConnectionString(int processId)

@@ -10,7 +10,8 @@ namespace RenreLin.Models.Target
         Field,
         FieldLogic,
         Group,
-        Property
+        // The Entra writer names the mapped user properties Property; they are the Field mappings.
+        Property = Field
     }
 
     public enum GroupType
