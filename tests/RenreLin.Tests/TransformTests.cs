@@ -1,0 +1,90 @@
+using System.Collections.Generic;
+using RenreLin.Graph;
+using RenreLin.Helpers;
+using RenreLin.Models;
+using RenreLin.Models.Source;
+using RenreLin.Models.Target.AD;
+using Xunit;
+using Pro = RenreLin.Models.Source.Pro;
+
+namespace RenreLin.Tests
+{
+    [Collection("data folder")]
+    public class TransformTests
+    {
+        readonly Employee employee;
+        readonly GraphTransformer transformer;
+
+        public TransformTests()
+        {
+            _ = DataFolderFixture.Root;
+            Logging.ProcessLogger.EnvironmentId = 1;
+            transformer = new GraphTransformer(new Environment { Id = 1, SourceType = "pro", TargetType = "onprem" }, new Logging.Logger(1, false));
+            employee = new Employee("pro", "onprem", 1, "Test");
+            employee.Person = new Pro.Person { EmployeeId = "E1", FirstName = "Ada", LastName = "Lovelace" };
+            employee.Employments = new List<IEmployment> { new Pro.Employment { EmployeeNumber = "111111", EmployeeStatusCode = "A" } };
+            employee.InsertUser = new ADInsertUser(employee, "pro");
+        }
+
+        static Mapping Map(string name, string attribute, string expression)
+        {
+            return new Mapping("pro", "onprem", name, attribute, expression);
+        }
+
+        ADUser User
+        {
+            get { return (ADUser)employee.DeltaUser; }
+        }
+
+        [Fact]
+        public void MappingExpressionSetsTheUserProperty()
+        {
+            transformer.TransformMapping<Employee>(employee, Map("Display Name", "displayName", "Person.FirstName + ' ' + Person.LastName"));
+            Assert.Equal("Ada Lovelace", User.displayName);
+        }
+
+        [Fact]
+        public void ExpressionValidationReportsAnUnknownField()
+        {
+            Assert.Equal(string.Empty, ExpressionHelper.IsValidStringExpression("Person.LastName.ToUpper()", employee));
+            Assert.NotEqual(string.Empty, ExpressionHelper.IsValidStringExpression("Person.NoSuchField", employee));
+        }
+
+        [Fact]
+        public void ConditionalMappingTakesTheFirstTrueWhen()
+        {
+            var department = Map("Department", "department", null);
+            department.AddCondition(new Condition("Employment.EmployeeStatusCode == \"T\"", "'Leavers'"));
+            department.AddCondition(new Condition("Employment.EmployeeStatusCode == \"A\"", "'Active staff'"));
+            transformer.TransformMapping<Employee>(employee, department);
+            Assert.Equal("Active staff", User.department);
+        }
+
+        [Fact]
+        public void DefaultUsesTheAttributeDefaultAndIgnoreLeavesTheValue()
+        {
+            transformer.TransformMapping<Employee>(employee, Map("Employee ID", "employeeID", "Default"));
+            Assert.Equal("111111", User.employeeID);
+
+            User.title = "kept";
+            transformer.TransformMapping<Employee>(employee, Map("Title", "title", "Ignore"));
+            Assert.Contains("title", User.MappingsToIgnore);
+        }
+
+        [Fact]
+        public void GroupMappingRecordsMembership()
+        {
+            var group = Map("Staff", "Group", "Employment.EmployeeStatusCode == \"A\"");
+            group.GroupId = "g-1";
+            transformer.TransformMapping<Employee>(employee, group);
+            Assert.True(User.Groups["g-1"].IsMember);
+        }
+
+        [Fact]
+        public void BrokenExpressionIsRecordedNotThrown()
+        {
+            transformer.TransformMapping<Employee>(employee, Map("Company", "company", "Person.NoSuchField"));
+            Assert.Null(User.company);
+        }
+    }
+}
