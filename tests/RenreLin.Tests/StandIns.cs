@@ -63,6 +63,25 @@ namespace RenreLin.Tests
             get { return Path.Combine(Path.GetTempPath(), "renrelin-stand-in-cert"); }
         }
 
+        /// <summary>
+        /// Starts the directory stand-in (stubs/ad/start.sh: slapd with a fresh seeded folder) and
+        /// returns its port.
+        /// </summary>
+        public static int StartDirectory()
+        {
+            lock (Gate)
+            {
+                int port = FreePort();
+                string folder = Path.Combine(Path.GetTempPath(), "renrelin-ad-" + port);
+                var start = Process.Start(new ProcessStartInfo("bash", $"\"{Path.Combine(Repo, "stubs", "ad", "start.sh")}\" {port} \"{folder}\"") { UseShellExecute = false, RedirectStandardOutput = true });
+                start.StandardOutput.ReadToEnd();
+                start.WaitForExit();
+                Started.Add(Process.GetProcessById(int.Parse(File.ReadAllText(Path.Combine(folder, "slapd.pid")).Trim())));
+                WaitForPort(port);
+                return port;
+            }
+        }
+
         static int FreePort()
         {
             var listener = new TcpListener(System.Net.IPAddress.Loopback, 0);
