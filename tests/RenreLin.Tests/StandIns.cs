@@ -30,8 +30,8 @@ namespace RenreLin.Tests
         }
 
         /// <summary>
-        /// Starts "python3 stubs/{script} {arguments} --port N" (plus --cert-dir for https servers)
-        /// and returns the port once it accepts connections.
+        /// Starts "python3 stubs/{script} {arguments} --port N" (plus --cert-dir for https servers),
+        /// or with {port} and {cert} put into the arguments, and returns the port once it listens.
         /// </summary>
         public static int StartPython(string script, string arguments, bool https = true)
         {
@@ -39,7 +39,8 @@ namespace RenreLin.Tests
             {
                 int port = FreePort();
                 string certArgument = https ? $" --cert-dir \"{CertDir}\"" : "";
-                var process = Process.Start(new ProcessStartInfo("python3", $"\"{Path.Combine(Repo, "stubs", script)}\" {arguments} --port {port}{certArgument}")
+                arguments = arguments.Contains("{port}") ? arguments.Replace("{port}", port.ToString()).Replace("{cert}", CertDir) : $"{arguments} --port {port}{certArgument}";
+                var process = Process.Start(new ProcessStartInfo("python3", $"\"{Path.Combine(Repo, "stubs", script)}\" {arguments}")
                 {
                     UseShellExecute = false,
                     RedirectStandardOutput = true,

@@ -1,0 +1,102 @@
+using System.Collections.Generic;
+using System.ComponentModel;
+using System.Linq;
+using RenreLin.EntraService;
+using RenreLin.Models;
+using RenreLin.Models.Target;
+using RenreLin.Models.Target.Entra;
+using Xunit;
+using Environment = RenreLin.Models.Environment;
+
+namespace RenreLin.Tests
+{
+    [Collection("data folder")]
+    public class EntraTests
+    {
+        const string SalesTeam = "9a000000-0000-4000-8000-000000000003";
+        static int port;
+        readonly Environment environment;
+        readonly Logging.Logger logger;
+
+        public EntraTests()
+        {
+            _ = DataFolderFixture.Root;
+            if (port == 0)
+            {
+                port = StandIns.StartPython("graph/server.py", $"{{port}} \"{System.IO.Path.Combine(StandIns.Repo, "stubs", "graph", "seed.json")}\" \"{{cert}}\"");
+                System.Environment.SetEnvironmentVariable("RENRELIN_ENTRA_AUTHORITY", $"https://127.0.0.1:{port}/");
+            }
+            logger = new Logging.Logger(1, false) { Employees = new List<Logging.Employee> { new Logging.Employee("2001"), new Logging.Employee("2002"), new Logging.Employee("1002") } };
+            environment = new Environment { Id = 1, SourceType = "pro", TargetType = "entra", Mappings = new BindingList<Mapping>(), SourceInfo = new Models.Source.SourceInfo() };
+            environment.TargetInfo = new TargetInfo { Domain = "https://127.0.0.1:" + port, EntraTenantID = "7d3a1c52-0f4e-4b8e-9a61-3c2f8e5b1a90", EntraClientID = "c0ffee00-1111-4222-8333-444455556666", EntraClientSecret = "stand-in-secret" };
+            foreach (var attribute in new[] { "department", "EnableAccount" })
+            {
+                environment.Mappings.Add(new Mapping("pro", "entra", attribute, attribute, "x"));
+            }
+            environment.Mappings.Add(new Mapping("pro", "entra", "Sales Team", "Group", "true") { GroupId = SalesTeam });
+        }
+
+        static BindingList<IdentityMatchExpression> By(string attribute, string value)
+        {
+            return new BindingList<IdentityMatchExpression> { new IdentityMatchExpression("pro", "entra", attribute, "x", value) };
+        }
+
+        static Employee NewHire(string employeeId)
+        {
+            var employee = new Employee("pro", "entra") { Person = new Models.Source.Pro.Person { EmployeeId = employeeId, FirstName = "New", LastName = "Hire" } };
+            employee.InsertUser = new EntraInsertUser(employee, "pro")
+            {
+                Identity = new List<Identity> { new Identity("new.hire", null, "New Hire"), new Identity("new.hire2", null, "New Hire 2") },
+                userPrincipalNameSuffix = "@contoso.example", givenName = "New", surname = "Hire", password = "Init!al-Passw0rd", department = "Marketing", EnableAccount = true
+            };
+            return employee;
+        }
+
+        [Fact]
+        public void PingReportsTheGrantedPermissions()
+        {
+            var reader = new EntraReaderService(environment, logger);
+            Assert.Equal(PingResultTypes.Success, reader.PingAsync().Result.Result);
+            var permissions = reader.GetPermissions().Result;
+            Assert.Equal(PingResultTypes.Success, permissions.Single(p => p.Name == "User.ReadWrite.All").Result);
+            Assert.Equal(PingResultTypes.Optional, permissions.Single(p => p.Name == "Group.ReadWrite.All").Result);
+        }
+
+        [Fact]
+        public void IdentityMatchFindsTheSeededUser()
+        {
+            var user = (EntraUser)new EntraReaderService(environment, logger).GetUsers("1002", "1002", By("employeeID", "1002")).Single();
+            Assert.Equal("bob.ray@contoso.example", user.userPrincipalName);
+            Assert.Contains(user.Groups.Values, g => g.Name == "Finance Team");
+        }
+
+        [Fact]
+        public void SecondInsertWithTheSameNameMovesToTheNextIdentity()
+        {
+            var writer = new EntraWriterService(environment, logger);
+            var first = NewHire("2001");
+            var second = NewHire("2002");
+            Assert.True(writer.InsertUserAsync(first, environment.Mappings).Result);
+            Assert.True(writer.InsertUserAsync(second, environment.Mappings).Result);
+            Assert.Equal("new.hire@contoso.example", first.EntraUser.userPrincipalName);
+            Assert.Equal("new.hire2@contoso.example", second.EntraUser.userPrincipalName);
+        }
+
+        [Fact]
+        public void UpdateChangesDisablesAndAddsTheGroup()
+        {
+            var reader = new EntraReaderService(environment, logger);
+            var bob = (EntraUser)reader.GetUsers("1002", "1002", By("employeeID", "1002")).Single();
+            var employee = new Employee("pro", "entra") { Person = new Models.Source.Pro.Person { EmployeeId = "1002", FirstName = "Bob", LastName = "Ray" }, Users = new List<IUser> { bob } };
+            var update = new EntraUpdateUser(bob, "pro") { Employee = employee, department = "Operations", EnableAccount = false };
+            update.AddGroupResult(SalesTeam, null, "Sales Team", true);
+            employee.UpdateUser = update;
+            Assert.True(new EntraWriterService(environment, logger).UpdateUser(employee, environment.Mappings));
+
+            var after = (EntraUser)reader.GetUsers("1002", "1002", By("employeeID", "1002")).Single();
+            Assert.Equal("Operations", after.department);
+            Assert.False(after.Enabled);
+            Assert.True(after.Groups.ContainsKey(SalesTeam));
+        }
+    }
+}
