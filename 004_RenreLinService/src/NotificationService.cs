@@ -186,8 +186,6 @@ namespace RenreLin.Service
 
             try
             {
-                if (!SMTPClientIsInitialized)
-                    throw new ApplicationException("The SMTP service isn't initialzed yet. Please intialze it before attempting to send a message");
                 
                 foreach (var message in messageBatch)
                 {
@@ -197,6 +195,8 @@ namespace RenreLin.Service
                         Thread.Sleep(SMTPSetting.IntervalDelaySeconds * 1000);
                     try
                     {
+                        if (!SMTPClientIsInitialized)
+                            throw new ApplicationException("The SMTP service isn't initialzed yet. Please intialze it before attempting to send a message");
                         var mimeMessage = new MimeMessage();
                         Logger.Information($"Composing User {message.Type} message, ID = {message.Id}");
                         if (string.IsNullOrWhiteSpace(message.To))

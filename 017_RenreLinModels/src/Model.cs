@@ -17,7 +17,8 @@ namespace RenreLin.Models
         Ambiguous = DuplicateMatchesFound,
         Failed = Error,
         Ignore,
-        UpdateSkipped
+        UpdateSkipped,
+        None = Unchanged
     }
 
     /// <summary>
@@ -59,7 +60,26 @@ namespace RenreLin.Models
         ProvisioningItems,
         Address,
         Default,
-        Source
+        Source,
+        Account,
+        Announcement,
+        Benefit,
+        Constant,
+        Course,
+        DropDownList,
+        Evaluation,
+        IntegrationQueue,
+        NewHire,
+        Pro,
+        ProcessSourceFields,
+        Ready,
+        Schedule,
+        Survey,
+        Training,
+        AlternatePhone = AlternatePhones,
+        SecondaryJob = SecondaryJobs,
+        ProvisioningItem = ProvisioningItems,
+        CustomField = Custom
     }
 
     /// <summary>
@@ -78,13 +98,22 @@ namespace RenreLin.Models
         Int = IntegerResult,
         Long = LargeIntegerResult,
         Double,
-        ObjectGuid
+        ObjectGuid,
+        Bool = BoolResult,
+        Integer = IntegerResult,
+        RESULT_STRING = StringResult,
+        RESULT_BOOL = BoolResult,
+        RESULT_DATETIME = DateTimeResult,
+        RESULT_INT = IntegerResult,
+        RESULT_DOUBLE = Double
     }
 
     public enum ExpressionTypes
     {
         SimpleExpression,
-        ConditionalExpression
+        ConditionalExpression,
+        Simple = SimpleExpression,
+        Conditional = ConditionalExpression
     }
 
     public enum PingResultTypes
@@ -92,6 +121,7 @@ namespace RenreLin.Models
         Success,
         Failed,
         Failure = Failed,
-        Optional
+        Optional,
+        Error = Failed
     }
 }

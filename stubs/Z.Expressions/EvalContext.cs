@@ -1,6 +1,7 @@
 // Stand-in for Z.Expressions (the paid "Eval Expression.NET" library): EvalContext, with the evaluation
 // handed to DynamicExpresso.Core after rewriting the syntax DynamicExpresso lacks.
 using System;
+using System.Collections.Concurrent;
 using System.Collections.Generic;
 using System.Globalization;
 using System.Linq;
@@ -68,13 +69,16 @@ namespace Z.Expressions
         public T Execute<T>(string code, object dataObject)
         {
             var type = dataObject?.GetType();
-            var key = Tuple.Create(type, code);
+            var casts = new Dictionary<string, Type>();
+            var text = Rewritten.GetOrAdd(code, Rewrite);
+            text = type == null ? text : CastToRuntimeTypes(text, dataObject, casts);
+            var key = Tuple.Create(type, text);
             Lambda lambda;
             lock (lambdas)
             {
                 if (!lambdas.TryGetValue(key, out lambda))
                 {
-                    lambda = Parse(Rewrite(code), type);
+                    lambda = Parse(text, type, casts);
                     lambdas[key] = lambda;
                 }
             }
@@ -85,9 +89,10 @@ namespace Z.Expressions
             return (T)Convert.ChangeType(result, Nullable.GetUnderlyingType(typeof(T)) ?? typeof(T));
         }
 
-        private Lambda Parse(string code, Type type)
+        private Lambda Parse(string code, Type type, Dictionary<string, Type> casts)
         {
-            var interpreter = new Interpreter(InterpreterOptions.Default | InterpreterOptions.LambdaExpressions);
+            var lateBind = casts.ContainsValue(typeof(object)) ? InterpreterOptions.LateBindObject : InterpreterOptions.None;
+            var interpreter = new Interpreter(InterpreterOptions.Default | InterpreterOptions.LambdaExpressions | lateBind);
             var members = new HashSet<string>(type == null ? new string[0] : type.GetMembers().Select(m => m.Name));
             var words = new HashSet<string>(Regex.Matches(code, @"[A-Za-z_]\w*").Cast<Match>().Select(m => m.Value));
             // Types are referenced only when the text names them, and never over a member of the data object.
@@ -102,11 +107,109 @@ namespace Z.Expressions
             {
                 interpreter.Reference(t);
             }
+            foreach (var cast in casts)
+            {
+                interpreter.Reference(cast.Value, cast.Key);
+            }
             foreach (var constant in constants)
             {
                 interpreter.SetVariable(constant.Key, constant.Value, constant.Value?.GetType() ?? typeof(object));
             }
             return type == null ? interpreter.Parse(code) : interpreter.Parse(code, new Parameter("this", type));
+        }
+
+        /// <summary>
+        /// Binds member chains that start at a member of the data object against the run-time objects,
+        /// as the real library does: where a member's current value has a public run-time type other
+        /// than the declared one (an interface such as IEmployment, a base class, object, a Nullable)
+        /// and that type has the next member, the chain so far is cast to it, under a type name added
+        /// to casts. Where the value is null and the declared type lacks the next property, the chain
+        /// is cast to object and bound late, so a guard such as "?." or "== null ?" still works.
+        /// The text has been through Rewrite, so its only literals are "..." strings.
+        /// </summary>
+        private static string CastToRuntimeTypes(string code, object dataObject, Dictionary<string, Type> casts)
+        {
+            var sb = new StringBuilder();
+            int i = 0;
+            while (i < code.Length)
+            {
+                char c = code[i];
+                if (c == '"')
+                {
+                    int start = i++;
+                    while (code[i] != '"') i += code[i] == '\\' ? 2 : 1;
+                    sb.Append(code, start, ++i - start);
+                }
+                else if (char.IsLetterOrDigit(c) || c == '_')
+                {
+                    int start = i;
+                    while (i < code.Length && (char.IsLetterOrDigit(code[i]) || code[i] == '_')) i++;
+                    var text = code.Substring(start, i - start);
+                    int before = start - 1;
+                    while (before >= 0 && char.IsWhiteSpace(code[before])) before--;
+                    object value = dataObject;
+                    var member = char.IsDigit(c) || (before >= 0 && code[before] == '.') ? null : FindMember(dataObject.GetType(), text);
+                    while (member != null)
+                    {
+                        var link = Link.Match(code, i);
+                        if (!link.Success) break;
+                        try
+                        {
+                            value = value == null ? null : member is PropertyInfo property ? property.GetValue(value) : ((FieldInfo)member).GetValue(value);
+                        }
+                        catch (TargetInvocationException)
+                        {
+                            value = null;
+                        }
+                        var declared = member is PropertyInfo declaredProperty ? declaredProperty.PropertyType : ((FieldInfo)member).FieldType;
+                        var next = link.Groups[2].Value;
+                        var method = link.Groups[3].Success;
+                        var runtime = value?.GetType() ?? (method || FindMembers(declared, next).Length > 0 ? declared : typeof(object));
+                        var linkText = link.Value;
+                        if (runtime == typeof(object) || (runtime != declared && runtime.IsVisible && FindMembers(runtime, next).Length > 0))
+                        {
+                            var name = TypeNames.GetOrAdd(runtime, t => "__" + Regex.Replace(t.FullName, @"\W", "_"));
+                            casts[name] = runtime;
+                            text = "((" + name + ")(" + text + "))";
+                            // A value known not to be null takes no "?." (a value type cannot).
+                            linkText = value == null ? linkText : link.Groups[1].Value.Replace("?", "") + linkText.Substring(link.Groups[1].Length);
+                            declared = runtime;
+                        }
+                        text += linkText;
+                        i += link.Length;
+                        member = method || declared == typeof(object) ? null : FindMember(declared, next);
+                    }
+                    sb.Append(text);
+                }
+                else
+                {
+                    sb.Append(c);
+                    i++;
+                }
+            }
+            return sb.ToString();
+        }
+
+        // The next link of a member chain: "." or "?.", a name, and "(" when the name is a method.
+        private static readonly Regex Link = new Regex(@"\G(\s*\??\.)\s*([A-Za-z_]\w*)(\s*\()?");
+
+        // The texts as rewritten for DynamicExpresso, and the names under which types are cast.
+        private static readonly ConcurrentDictionary<string, string> Rewritten = new ConcurrentDictionary<string, string>();
+        private static readonly ConcurrentDictionary<Type, string> TypeNames = new ConcurrentDictionary<Type, string>();
+
+        // The public members of a type by name (of an interface, with those of the interfaces it extends), looked up once.
+        private static readonly ConcurrentDictionary<Tuple<Type, string>, MemberInfo[]> Members = new ConcurrentDictionary<Tuple<Type, string>, MemberInfo[]>();
+
+        private static MemberInfo[] FindMembers(Type type, string name)
+        {
+            return Members.GetOrAdd(Tuple.Create(type, name), key => key.Item1.GetMember(key.Item2)
+                .Concat(key.Item1.IsInterface ? key.Item1.GetInterfaces().SelectMany(t => t.GetMember(key.Item2)) : new MemberInfo[0]).ToArray());
+        }
+
+        // A public property (not an indexer) or field of a type by name.
+        private static MemberInfo FindMember(Type type, string name)
+        {
+            return FindMembers(type, name).FirstOrDefault(m => m is FieldInfo || (m is PropertyInfo p && p.GetIndexParameters().Length == 0));
         }
 
         /// <summary>

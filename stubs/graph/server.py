@@ -360,6 +360,11 @@ class Handler(BaseHTTPRequestHandler):
             m = re.fullmatch(r"/([^/]+)/oauth2/v2\.0/token", path)
             if m and method == "POST":
                 return self.token(m.group(1), {k: v[0] for k, v in parse_qs(raw.decode()).items()})
+            m = re.fullmatch(r"/([^/]+)/v2\.0/\.well-known/openid-configuration", path)
+            if m and method == "GET":
+                return self.discovery(m.group(1))
+            if re.fullmatch(r"/[^/]+/discovery/v2\.0/keys", path) and method == "GET":
+                return self.send(200, {"keys": []})
             if not path.startswith("/v1.0/"):
                 raise GraphError(400, "BadRequest", "Invalid version.")
             auth = self.headers.get("Authorization", "")
@@ -374,9 +379,24 @@ class Handler(BaseHTTPRequestHandler):
                                            "innerError": {"date": now_iso(), "request-id": str(uuid.uuid4()),
                                                           "client-request-id": self.headers.get("client-request-id", str(uuid.uuid4()))}}})
 
+    # GET /{tenant}/v2.0/.well-known/openid-configuration: the OpenID discovery document that names the
+    # token endpoint (read by 004 NotificationService before its XOAUTH2 login). Tokens are signed with a
+    # secret key, so the key set it names (/{tenant}/discovery/v2.0/keys) is empty.
+    def discovery(self, tenant):
+        if tenant != self.directory.tenant_id:
+            return self.send(400, {"error": "invalid_tenant", "error_description":
+                                   "AADSTS90002: Tenant '%s' not found." % tenant})
+        root = self.base() + "/" + tenant
+        self.send(200, {"issuer": root + "/v2.0", "token_endpoint": root + "/oauth2/v2.0/token",
+                        "jwks_uri": root + "/discovery/v2.0/keys", "grant_types_supported": ["client_credentials"],
+                        "token_endpoint_auth_methods_supported": ["client_secret_post", "client_secret_basic"]})
+
     # POST /{tenant}/oauth2/v2.0/token
     def token(self, tenant, form):
         d, app = self.directory, self.directory.app
+        auth = self.headers.get("Authorization", "")
+        if auth.startswith("Basic "):   # client_secret_basic: form-encoded id:secret
+            form["client_id"], form["client_secret"] = [unquote(x.replace("+", " ")) for x in base64.b64decode(auth[6:]).decode().split(":", 1)]
         if tenant != d.tenant_id:
             return self.send(400, {"error": "invalid_request", "error_description":
                                    "AADSTS90002: Tenant '%s' not found." % tenant})

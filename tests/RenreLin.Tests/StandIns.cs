@@ -40,7 +40,7 @@ namespace RenreLin.Tests
                 int port = FreePort();
                 string certArgument = https ? $" --cert-dir \"{CertDir}\"" : "";
                 arguments = arguments.Contains("{port}") ? arguments.Replace("{port}", port.ToString()).Replace("{cert}", CertDir) : $"{arguments} --port {port}{certArgument}";
-                var process = Process.Start(new ProcessStartInfo("python3", $"\"{Path.Combine(Repo, "stubs", script)}\" {arguments}")
+                var process = Process.Start(new ProcessStartInfo(File.Exists("/usr/bin/python3") ? "/usr/bin/python3" : "python3", $"\"{Path.Combine(Repo, "stubs", script)}\" {arguments}")
                 {
                     UseShellExecute = false,
                     RedirectStandardOutput = true,

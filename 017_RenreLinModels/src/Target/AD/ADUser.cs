@@ -219,7 +219,7 @@ namespace RenreLin.Models.Target.AD
         [Contact]
         [TALMENEXProDefaultExpression(Expression = "Person.PreferredName.FirstChars(1)")]
         [TALMENEXReadyDefaultExpression(Expression = "Person.Nickname.FirstChars(1)")]
-        [TALMENEXProDefaultExpression(Expression = "Person.PreferredFirstName.FirstChars(1)")]
+        [TALMENEXOnboardingDefaultExpression(Expression = "Person.PreferredFirstName.FirstChars(1)")]
         public string initials { get; set; }
 
         /// <summary>
@@ -505,7 +505,7 @@ namespace RenreLin.Models.Target.AD
         [Contact]
         [DisplayAttribute(Name = "Job Title", Description = "User title attribute", Order = 1000)]
         [Explorable(10, 200)]
-        [TALMENEXProDefaultExpression(WhenExpression = "String.IsNullOrWhitespace(Employment.AlternateJobTitle)", ThenExpression = "Job.LongTitle")]
+        [TALMENEXProDefaultExpression(WhenExpression = "String.IsNullOrWhiteSpace(Employment.AlternateJobTitle)", ThenExpression = "Job.LongTitle")]
         [TALMENEXProDefaultExpression(WhenExpression = "Default", ThenExpression = "Employment.AlternateJobTitle")]
         [TALMENEXReadyDefaultExpression(Expression = "Employment.JobTitle")]
         [TALMENEXOnboardingDefaultExpression(Expression = "Employment.JobTitle")]

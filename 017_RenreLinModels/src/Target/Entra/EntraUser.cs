@@ -87,7 +87,7 @@ namespace RenreLin.Models.Target.Entra
         [Selectable]
         [TALMENEXProDefaultExpression(Expression = "Person.PreferredName + \" \" + Person.LastName")]
         [TALMENEXReadyDefaultExpression(Expression = "Person.DisplayName")]
-        [TALMENEXOnboardingDefaultExpression(Expression = "Person.PreferredName + \" \" + Person.LastName")]
+        [TALMENEXOnboardingDefaultExpression(Expression = "Person.PreferredFirstName + \" \" + Person.LastName")]
         [Display(Name = "Display Name", Description = "User displayName property", Order = 404)]
         [FieldMappable(100, ExpressionResultTypes.StringResult, isMultiValue: false, attachCollection: false, defaultExpression: "", applyOnInsert: true, applyOnUpdate: true, isObject: false, canDrillFromSrc: true, MaxLength = 256)]
         [EntraUserProperty("DisplayName")]
@@ -347,7 +347,7 @@ namespace RenreLin.Models.Target.Entra
         /// </summary>
         [Selectable]
         [Display(Name = "User Type", Description = "User userType name property", Order = 303)]
-        [FieldMappable(100, ExpressionResultTypes.StringResult, isMultiValue: false, attachCollection: false, defaultExpression: "Member", applyOnInsert: true, applyOnUpdate: true, isObject: false, canDrillFromSrc: true)]
+        [FieldMappable(100, ExpressionResultTypes.StringResult, isMultiValue: false, attachCollection: false, defaultExpression: "'Member'", applyOnInsert: true, applyOnUpdate: true, isObject: false, canDrillFromSrc: true)]
         [EntraUserProperty("UserType")]
         public string userType { get; set; }
 
