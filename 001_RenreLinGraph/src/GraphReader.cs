@@ -1,6 +1,5 @@
 using RenreLin.ADService;
 using RenreLin.EntraService;
-using RenreLin.GraphTransformer;
 using RenreLin.Helpers;
 using RenreLin.IService;
 using RenreLin.Logging;

@@ -8,6 +8,7 @@ using RenreLin.EntraService;
 using System;
 using System.Threading.Tasks;
 using ChangeStates = RenreLin.Logging.ChangeStates;
+using Employee = RenreLin.Models.Employee;
 
 
 

@@ -180,7 +180,9 @@ namespace RenreLin.TALMENEXService.Ready
             {
                 if (employment.SupervisorID != null && employment.SupervisorID != employment.EmployeeId && employeesById.TryGetValue(employment.SupervisorID, out Employee supervisor))
                 {
-                    employment.Supervisor = supervisor;
+                    // A copy of its own: the sync looks up and sets the supervisor's directory user
+                    // while the supervisor itself is being processed.
+                    employment.Supervisor = new Employee("ready", Environment.TargetType, Environment.Id, Environment.Description) { Person = supervisor.Person, Employments = supervisor.Employments, Company = supervisor.Company };
                     var supervisorEmployment = (Employment)supervisor.Employment;
                     supervisorEmployment.IsSupervisor = true;
                     supervisorEmployment.ActiveDirectReports += employment.EmployeeStatusCode == "A" ? 1 : 0;

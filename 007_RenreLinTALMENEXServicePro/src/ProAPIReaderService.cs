@@ -257,7 +257,10 @@ namespace RenreLin.TALMENEXService.Pro
             {
                 if (employment.SupervisorID != null && employment.SupervisorID != employment.EmployeeId && employeesById.ContainsKey(employment.SupervisorID))
                 {
-                    employment.Supervisor = employeesById[employment.SupervisorID];
+                    // A copy of its own: the sync looks up and sets the supervisor's directory user
+                    // while the supervisor itself is being processed.
+                    Employee supervisor = employeesById[employment.SupervisorID];
+                    employment.Supervisor = new Employee("pro", Environment.TargetType, Environment.Id, Environment.Description) { Person = supervisor.Person, Employments = supervisor.Employments, Company = supervisor.Company };
                 }
             }
 
