@@ -1,4 +1,3 @@
-using RenreLin.Base;
 using RenreLin.Helpers;
 using RenreLin.Models;
 using RenreLin.Models.Target;
@@ -210,7 +209,7 @@ namespace RenreLin.Admin
             Mapping existingMapping = ExistingMappings.Where(x => x.LDAPAttribute == this.LDAPAttribute).FirstOrDefault();
             if (existingMapping != null)
             {
-                string message = $"Mapping {existingMapping.Name} already references the LDAP attribute {this.LDAPAttribute}.{Environment.NewLine}{Environment.NewLine}You can not add a duplicate mapping.";
+                string message = $"Mapping {existingMapping.Name} already references the LDAP attribute {this.LDAPAttribute}.{System.Environment.NewLine}{System.Environment.NewLine}You can not add a duplicate mapping.";
                 MessageBox.Show(this, message, "Duplicate Mapping", MessageBoxButtons.OK, MessageBoxIcon.Error);
                 return false;
             }
@@ -224,12 +223,12 @@ namespace RenreLin.Admin
                 Field existingField = this.Fields.Where(x => x.Path == this.LDAPAttribute).FirstOrDefault();
                 if (existingField != null)
                 {
-                    string message = $"Standard field mapping {existingField.DisplayName} references attribute {this.LDAPAttribute}.{Environment.NewLine}{Environment.NewLine}Please use the standard mapping {existingField.DisplayName}.";
+                    string message = $"Standard field mapping {existingField.DisplayName} references attribute {this.LDAPAttribute}.{System.Environment.NewLine}{System.Environment.NewLine}Please use the standard mapping {existingField.DisplayName}.";
                     MessageBox.Show(this, message, "Use Standard Mapping", MessageBoxButtons.OK, MessageBoxIcon.Error);
                 }
                 else
                 {
-                    string message = $"There is a standard field mapping for attribute {this.LDAPAttribute}.{Environment.NewLine}{Environment.NewLine}Please use the standard mapping.";
+                    string message = $"There is a standard field mapping for attribute {this.LDAPAttribute}.{System.Environment.NewLine}{System.Environment.NewLine}Please use the standard mapping.";
                     MessageBox.Show(this, message, "Use Standard Mapping", MessageBoxButtons.OK, MessageBoxIcon.Error);
                 }
                 return false;

@@ -1,16 +1,7 @@
 using RenreLin.Admin.AD;
-using RenreLin.Admin.Advanced;
 using RenreLin.Admin.Entra;
-using RenreLin.Admin.NotifyMe;
 using RenreLin.Admin.Onboarding;
 using RenreLin.Admin.Pro;
-using RenreLin.Admin.QuickHelp;
-using RenreLin.Admin.Ready;
-using RenreLin.Admin.Report;
-using RenreLin.Admin.Scripts;
-using RenreLin.Admin.Support;
-using RenreLin.Admin.SyncRequest;
-using RenreLin.ADService.ExtendAttributes;
 using RenreLin.Helpers;
 using RenreLin.Models;
 using RenreLin.Models.Source;
@@ -37,9 +28,6 @@ using Telerik.WinControls.Themes;
 using Telerik.WinControls.UI;
 using static System.Environment;
 using static Microsoft.Win32.TaskScheduler.TaskService;
-using Webhook = RenreLin.Admin.NotifyMe.Webhook;
-using WebhookTest = RenreLin.Store.WebhookTest;
-using RenreLin.TALMENEXService.Pro.Models;
 
 namespace RenreLin.Admin
 {

@@ -20,6 +20,7 @@ using System.Collections.Generic;
 using RenreLin.TALMENEXService.Ready;
 using RenreLin.TALMENEXService.Onboarding;
 using System.Threading;
+using Helper = RenreLin.Admin.Helpers.Helper;
 
 namespace RenreLin.Admin
 {

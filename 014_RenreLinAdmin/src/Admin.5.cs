@@ -1,13 +1,6 @@
 using RenreLin.Admin.Notification;
-using RenreLin.Admin.SettingsAssistant;
-using RenreLin.Admin.UCMA;
-using RenreLin.Admin.TALMENEXProDeduction;
-using RenreLin.Admin.TALMENEXProDeductionDS;
-using RenreLin.Admin.TALMENEXProEarningsPay;
-using RenreLin.Admin.TALMENEXReadyDeductionType;
 using RenreLin.Helpers;
 using RenreLin.Models;
-using RenreLin.Models.SourceTarget;
 using RenreLin.Models.Target;
 using RenreLin.Models.Target.AD;
 using Microsoft;
@@ -28,6 +21,8 @@ using RenreLin.Store;
 
 using RenreLin.Models.Target.Entra;
 using RenreLin.Models.Notification;
+using Helper = RenreLin.Admin.Helpers.Helper;
+using IdentityMatchMapping = RenreLin.Models.Mapping;
 
 namespace RenreLin.Admin
 {

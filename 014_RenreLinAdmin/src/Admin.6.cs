@@ -1,19 +1,12 @@
 using RenreLin.Admin.Notification;
 using RenreLin.Admin.ProcessLogging;
-using RenreLin.GraphService;
 using RenreLin.Helpers;
 using RenreLin.Models;
-using RenreLin.Models.Mapping;
 using RenreLin.Models.Notification;
 using RenreLin.Models.ProcessLogging;
 using RenreLin.ProcessLogging;
 using RenreLin.Service;
-using RenreLin.Service.Pro;
-using RenreLin.Service.Ready;
 using RenreLin.Store;
-using RenreLin.Store.AD;
-using RenreLin.Store.AD.Pro;
-using RenreLin.Store.SQL;
 using Telerik.WinControls;
 using Telerik.WinControls.Data;
 using Telerik.WinControls.UI;
@@ -650,6 +643,7 @@ namespace RenreLin.Admin
             ProcessesGridView.MasterTemplate.Refresh();
         }
 
+#if false // Refresh_Click of the Logs page is built from Admin.3.cs: it also recounts the pages.
         /// <summary>
         /// Always loads page 1.
         /// </summary>
@@ -657,6 +651,7 @@ namespace RenreLin.Admin
         {
             LoadProcessLogs(1);
         }
+#endif
 
         /// <summary>
         /// Cancels whatever operation holds this token source.

@@ -243,7 +243,7 @@ namespace RenreLin.Admin
 
             if (showInvalidMessage)
             {
-                MessageBox.Show(this, "The expression is not valid." + Environment.NewLine + Environment.NewLine + message, "Invalid Expression", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                MessageBox.Show(this, "The expression is not valid." + System.Environment.NewLine + System.Environment.NewLine + message, "Invalid Expression", MessageBoxButtons.OK, MessageBoxIcon.Error);
             }
             return false;
         }

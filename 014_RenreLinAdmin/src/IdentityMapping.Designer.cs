@@ -15,13 +15,8 @@ using RenreLin.ProcessLogging;
 using RenreLin.Helpers;
 using RenreLin.Store;
 using RenreLin.ADService;
-using RenreLin.TALMENEXService.Ready.Client;
 using CsvHelper;
 using CsvHelper.Configuration;
-using RenreLin.TALMENEXService.Onboarding.Client;
-using RenreLin.TALMENEXService.Pro.Client;
-using ADUser = RenreLin.Graph.User;
-using ADGroup = RenreLin.Graph.Group;
 
 namespace RenreLin.Admin
 {
@@ -324,7 +319,7 @@ namespace RenreLin.Admin
 
             var mapping = new Mapping(Globals.Environment.SourceType, Globals.Environment.TargetType, "Identity", "Identity", expression);
 
-            var expressionBuilder = new SimpleExpressionMapping(Globals.Environment.SourceType, Globals.Environment.TargetType, mapping);
+            var expressionBuilder = new SimpleExpressionMapping(Globals.Environment.SourceType, Globals.Environment.TargetType, mapping, null, null);
             expressionBuilder.AllowConditionalExpression = false;
             expressionBuilder.ExpressionTitle = title;
             DialogResult result = expressionBuilder.ShowDialog(this);

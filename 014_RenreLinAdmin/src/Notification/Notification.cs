@@ -1,5 +1,4 @@
 using RenreLin.Models;
-using RenreLin.Models.Attribute;
 using RenreLin.ProcessLogging;
 using System;
 using System.Collections.Generic;
@@ -13,6 +12,7 @@ using Telerik.WinControls.UI.Data;
 using RenreLin.Models.Notification;
 using Telerik.WinControls;
 using System.Windows.Forms.VisualStyles;
+using Helper = RenreLin.Admin.Helpers.Helper;
 
 namespace RenreLin.Admin.Notification
 {

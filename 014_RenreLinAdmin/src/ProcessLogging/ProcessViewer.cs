@@ -67,9 +67,9 @@ namespace RenreLin.Admin.ProcessLogging
                 this.radMenuProcessMessages.Visibility = ElementVisibility.Visible;
 
                 if (this.Process.HasErrors)
-                    this.radMenuProcessMessages.Image = Admin.Properties.Resources.error24;
+                    this.radMenuProcessMessages.Image = RenreLin.Admin.Properties.Resources.error24;
                 else
-                    this.radMenuProcessMessages.Image = Admin.Properties.Resources.warning24;
+                    this.radMenuProcessMessages.Image = RenreLin.Admin.Properties.Resources.warning24;
 
                 if (this.Process.ProcessMessages.Count == 1)
                     this.processMessagesCallout1.Message = $"There is {this.Process.ProcessMessages.Count} message.";
@@ -152,7 +152,7 @@ namespace RenreLin.Admin.ProcessLogging
                     {
                         if (employee.NotInserted == true)
                         {
-                            e.CellElement.Image = Admin.Properties.Resources.user_processed24;
+                            e.CellElement.Image = RenreLin.Admin.Properties.Resources.user_processed24;
                             e.CellElement.ToolTipText = "Processed - Does not meet provisioning condition";
                             return;
                         }
@@ -162,22 +162,22 @@ namespace RenreLin.Admin.ProcessLogging
                     // with several flags shows only the first.
                     if (employee.Inserted == true)
                     {
-                        e.CellElement.Image = Admin.Properties.Resources.user_insert24;
+                        e.CellElement.Image = RenreLin.Admin.Properties.Resources.user_insert24;
                         e.CellElement.ToolTipText = "Inserted";
                     }
                     else if(employee.Disabled == true)
                     {
-                        e.CellElement.Image = Admin.Properties.Resources.user_disable24;
+                        e.CellElement.Image = RenreLin.Admin.Properties.Resources.user_disable24;
                         e.CellElement.ToolTipText = "Disabled";
                     }
                     else if (employee.Updated == true)
                     {
-                        e.CellElement.Image = Admin.Properties.Resources.user_update24;
+                        e.CellElement.Image = RenreLin.Admin.Properties.Resources.user_update24;
                         e.CellElement.ToolTipText = "Updated";
                     }
                     else
                     {
-                        e.CellElement.Image = Admin.Properties.Resources.user_processed24;
+                        e.CellElement.Image = RenreLin.Admin.Properties.Resources.user_processed24;
                         e.CellElement.ToolTipText = "Processed - no changes";
                     }
                 }
@@ -187,7 +187,7 @@ namespace RenreLin.Admin.ProcessLogging
                     {
                         if (employee.NotInserted == true)
                         {
-                            e.CellElement.Image = Admin.Properties.Resources.user_processed24;
+                            e.CellElement.Image = RenreLin.Admin.Properties.Resources.user_processed24;
                             e.CellElement.ToolTipText = "Processed - Does not meet provisioning condition";
                             return;
                         }
@@ -195,22 +195,22 @@ namespace RenreLin.Admin.ProcessLogging
                     
                     if (employee.IsInsert == true)
                     {
-                        e.CellElement.Image = Admin.Properties.Resources.user_insert24;
+                        e.CellElement.Image = RenreLin.Admin.Properties.Resources.user_insert24;
                         e.CellElement.ToolTipText = "Potential Insert";
                     }
                     else if (employee.IsDisable == true)
                     {
-                        e.CellElement.Image = Admin.Properties.Resources.user_disable24;
+                        e.CellElement.Image = RenreLin.Admin.Properties.Resources.user_disable24;
                         e.CellElement.ToolTipText = "Potential Disable";
                     }
                     else if (employee.IsUpdate == true)
                     {
-                        e.CellElement.Image = Admin.Properties.Resources.user_update24;
+                        e.CellElement.Image = RenreLin.Admin.Properties.Resources.user_update24;
                         e.CellElement.ToolTipText = "Potential Update";
                     }
                     else
                     {
-                        e.CellElement.Image = Admin.Properties.Resources.user_processed24;
+                        e.CellElement.Image = RenreLin.Admin.Properties.Resources.user_processed24;
                         e.CellElement.ToolTipText = "Processed";
                     }
                 }
@@ -223,12 +223,12 @@ namespace RenreLin.Admin.ProcessLogging
                 // reused cell.
                 if (employee.HasEmployeeErrors)
                 {
-                    e.CellElement.Image = Admin.Properties.Resources.error24;
+                    e.CellElement.Image = RenreLin.Admin.Properties.Resources.error24;
                     e.CellElement.ToolTipText = $"Has error messages";
                 }
                 else if (employee.HasEmployeeWarnings)
                 {
-                    e.CellElement.Image = Admin.Properties.Resources.warning24;
+                    e.CellElement.Image = RenreLin.Admin.Properties.Resources.warning24;
                     e.CellElement.ToolTipText = "Has warning messages";
                 }
                 else

@@ -5,6 +5,7 @@ using System.Threading.Tasks;
 using System.Windows.Forms;
 using System.Xml;
 using RenreLin.TALMENEXService.Pro;
+using RenreLin.TALMENEXService.Ready;
 using Telerik.WinControls.UI;
 
 namespace RenreLin.Admin.Troubleshoot

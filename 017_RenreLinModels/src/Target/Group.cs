@@ -11,5 +11,9 @@ namespace RenreLin.Models.Target
         public string DistinguishedName { get; set; }
         public GroupType Type { get; set; }
         public bool? IsMember { get; set; }
+        /// <summary>
+        /// The starting GroupAddOnly of a new group mapping: members are only added, never removed.
+        /// </summary>
+        public bool AddOnly { get; set; }
     }
 }
