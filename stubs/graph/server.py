@@ -30,6 +30,8 @@ from urllib.parse import parse_qs, unquote, urlsplit
 
 HERE = os.path.dirname(os.path.abspath(__file__))
 LOCK = threading.Lock()
+# Tokens are signed with a key derived from the tenant and the app's secret (set from the seed in
+# main), so stand-ins started from the same seed accept each other's tokens, as one tenant's do.
 SIGNING_KEY = secrets.token_bytes(32)
 DEFAULT_PAGE_SIZE = 100
 
@@ -547,6 +549,8 @@ def main():
     cert_dir = sys.argv[3] if len(sys.argv) > 3 else os.path.join(tempfile.gettempdir(), "graph-%d" % port)
     with open(seed_path) as f:
         Handler.directory = Directory(json.load(f))
+    global SIGNING_KEY
+    SIGNING_KEY = hashlib.sha256((Handler.directory.tenant_id + ":" + Handler.directory.app["clientSecret"]).encode()).digest()
     cert, key = make_certificate(cert_dir)
     server = ThreadingHTTPServer(("127.0.0.1", port), Handler)
     context = ssl.SSLContext(ssl.PROTOCOL_TLS_SERVER)
