@@ -225,34 +225,34 @@ namespace RenreLin.Service
                     PlatformConfigBase platformConfigBase = null;
                     switch (entityType)
                     {
-                        case EntityTypes.Person:
+                        case EntityTypes.PlatformConfigPerson:
                             platformConfigBase = employee.PlatformConfig.Person;
                             break;
-                        case EntityTypes.Employment:
+                        case EntityTypes.PlatformConfigEmployment:
                             platformConfigBase = employee.PlatformConfig.Employment;
                             break;
-                        case EntityTypes.Employee:
+                        case EntityTypes.PlatformConfigEmployee:
                             platformConfigBase = employee.PlatformConfig.Employee;
                             break;
-                        case EntityTypes.Job:
+                        case EntityTypes.PlatformConfigJob:
                             platformConfigBase = employee.PlatformConfig.Job;
                             break;
-                        case EntityTypes.Location:
+                        case EntityTypes.PlatformConfigLocation:
                             platformConfigBase = employee.PlatformConfig.Location;
                             break;
-                        case EntityTypes.OrgLevel1:
+                        case EntityTypes.PlatformConfigOrgLevel1:
                             platformConfigBase = employee.PlatformConfig.OrgLevel1;
                             break;
-                        case EntityTypes.OrgLevel2:
+                        case EntityTypes.PlatformConfigOrgLevel2:
                             platformConfigBase = employee.PlatformConfig.OrgLevel2;
                             break;
-                        case EntityTypes.OrgLevel3:
+                        case EntityTypes.PlatformConfigOrgLevel3:
                             platformConfigBase = employee.PlatformConfig.OrgLevel3;
                             break;
-                        case EntityTypes.OrgLevel4:
+                        case EntityTypes.PlatformConfigOrgLevel4:
                             platformConfigBase = employee.PlatformConfig.OrgLevel4;
                             break;
-                        case EntityTypes.Address:
+                        case EntityTypes.PlatformConfigAddress:
                             platformConfigBase = employee.PlatformConfig.Address;
                             break;
                     }

@@ -19,7 +19,7 @@ namespace RenreLin.Admin
         }
 
         /// <summary>
-        /// Returns the selected field's Path; with no item selected, SelectedItem is null and this
+        /// Returns the selected field's Name; with no item selected, SelectedItem is null and this
         /// throws.
         /// </summary>
         public string SelectedUserField => this.UserFields.SelectedItem.Value.ToString();
@@ -27,9 +27,9 @@ namespace RenreLin.Admin
         private void AddIdentityMatchExpression_Load(object sender, System.EventArgs e)
         {
             this.UserFields.DisplayMember = "DisplayName";
-            this.UserFields.ValueMember = "Path";
+            this.UserFields.ValueMember = "Name";
             // Display and value members are set first so the bound items show DisplayName and
-            // select by Path.
+            // select by Name.
             this.UserFieldsBindingSource.DataSource = FieldService.GetIdentityMatchMappableUserFields(Globals.Environment.SourceType, Globals.Environment.TargetType);
 
             // Only the exact lowercase "entra" picks Entra; any other target type falls back to

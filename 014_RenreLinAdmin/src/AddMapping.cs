@@ -55,7 +55,7 @@ namespace RenreLin.Admin
             }
         }
         /// <summary>
-        /// Standard fields yield their Path. Custom attributes yield the typed text as is.
+        /// Standard fields yield their Name. Custom attributes yield the typed text as is.
         /// </summary>
         public string LDAPAttribute
         {
@@ -128,7 +128,7 @@ namespace RenreLin.Admin
             // a standard field cannot be picked twice.
             List<Field> available = this.Fields.Where(f => !existingFields.Contains(f.Name)).ToList();
             UserFields.DisplayMember = "DisplayName";
-            UserFields.ValueMember = "Path";
+            UserFields.ValueMember = "Name";
             List<Field> source = available.Where(x => x.Name != "EmployeeFilter" && x.Name != "UseAutoProvision" && x.Name != "AutoProvision" && x.Name != "Identity" && x.Name != "IdentityMatch" && x.Name != "userPrincipalNameSuffix" && x.Name != "password" && x.Name != "passwordNeverExpires" && !x.Name.Contains("SourceOfTruth") && x.Name != "AccountType" && x.Name != "UserMustChangePasswordAtNextLogon").OrderBy(x => x.DisplayName).ToList();
             if(source.Count > 0)
             {

@@ -447,8 +447,8 @@ namespace RenreLin.Admin
                     ADInfoUserName.Text = Globals.Environment.TargetInfo.UserName;
                     ADInfoPassword.Text = Globals.Environment.TargetInfo.Password;
                     ADInfoUseSSL.Value = Globals.Environment.TargetInfo.UseSSL;
-                    ADInfoUseGC.Value = Globals.Environment.TargetInfo.UseGC;
                     ADInfoSetGC.Value = Globals.Environment.TargetInfo.SetGC;
+                    ADInfoUseGC.Value = Globals.Environment.TargetInfo.UseGC;
                     ADInfoGCDomain.Text = Globals.Environment.TargetInfo.GCDomain;
                     ADInfoGCUserName.Text = Globals.Environment.TargetInfo.GCUserName;
                     ADInfoGCPassword.Text = Globals.Environment.TargetInfo.GCPassword;

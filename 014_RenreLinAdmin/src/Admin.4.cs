@@ -656,7 +656,7 @@ namespace RenreLin.Admin
                 {
                     this.ProcessValidationMessagesBindingSource.DataSource = null;
                     this.ProcessValidationMessagesGridView.Visible = false;
-                    CancelValidate.SendToBack();
+                    Validate.BringToFront();
                 }
                 else
                 {
@@ -668,7 +668,7 @@ namespace RenreLin.Admin
 
                 this.ValidateWaitingBar.StopWaiting();
                 this.ValidateWaitingBar.Hide();
-                CancelValidate.SendToBack();
+                Validate.BringToFront();
             }
             catch (Exception eX)
             {

@@ -446,6 +446,7 @@ namespace RenreLin.Admin
             AddRow(ADConnectionPage, 396, ADInfoGCPasswordLabel, "Global Catalog Password", ADInfoGCPassword, 420);
             ADInfoGCPassword.PasswordChar = '*';
             AddButton(ADConnectionPage, ADInfoCheckGCConnection, "Check Global Catalog", 260, 436, 160);
+            ADInfoUseGC.Value = ADInfoSetGC.Value = false;
             ADInfoSetGCLabel.Visible = ADInfoSetGC.Visible = false;
             ADInfoGCDomainLabel.Visible = ADInfoGCDomain.Visible = false;
             ADInfoGCUserNameLabel.Visible = ADInfoGCUserName.Visible = false;

@@ -30,9 +30,19 @@ namespace RenreLin.Admin
 
             Description.Location = new Point(110, 60);
             Description.Size = new Size(298, 24);
-            var ok = new RadButton { Text = "OK", DialogResult = DialogResult.OK, Location = new Point(214, 120), Size = new Size(94, 36) };
+            var ok = new RadButton { Text = "OK", Location = new Point(214, 120), Size = new Size(94, 36) };
             var cancel = new RadButton { Text = "Cancel", DialogResult = DialogResult.Cancel, Location = new Point(314, 120), Size = new Size(94, 36) };
-            ok.Click += (sender, e) => Environment.Description = Description.Text;
+            ok.Click += (sender, e) =>
+            {
+                // Refused as Save refuses it: the dialog stays open until a name is typed.
+                if (string.IsNullOrWhiteSpace(Description.Text))
+                {
+                    MessageBox.Show(this, "The environment name is required.", "Environment Name is Required", MessageBoxButtons.OK, MessageBoxIcon.Stop);
+                    return;
+                }
+                Environment.Description = Description.Text;
+                DialogResult = DialogResult.OK;
+            };
             Controls.Add(new RadLabel { Text = Environment.SourceTargetTypeDesc, Location = new Point(12, 20) });
             Controls.Add(new RadLabel { Text = "Description", Location = new Point(12, 62) });
             Controls.AddRange(new Control[] { Description, ok, cancel });

@@ -138,7 +138,7 @@ namespace RenreLin.Admin
             // user and platform config fields.
             if (ObjectType == "Process")
             {
-                Fields.AddRange(FieldService.GetSelectableFields(SourceType, TargetType, EntityTypes.ProcessSourceFields));
+                Fields.AddRange(FieldService.GetSelectableFields(SourceType, TargetType, EntityTypes.Process));
                 return;
             }
 

@@ -115,7 +115,7 @@ namespace RenreLin.Admin
 
       if (saveConfigFileDialog.ShowDialog() == DialogResult.OK)
       {
-        string sourceFile = "C:\\RenreLinData\\config.db";
+        string sourceFile = DataFolder.Combine("config.db");
         string destinationFile = saveConfigFileDialog.FileName;
 
         try

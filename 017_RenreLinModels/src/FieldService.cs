@@ -145,6 +145,11 @@ namespace RenreLin.Models
                         entityFields = new Models.ProcessLogging.Process().GetType().GetProperties().Where(p => Attribute.IsDefined(p, typeof(Target.TALMENEXOnboardingField)));
                     }
                     break;
+
+                // Entity types without a model here have no selectable fields.
+                default:
+                    entityFields = new System.Reflection.PropertyInfo[0];
+                    break;
             }
 
             var r = new List<Field>();

@@ -16,8 +16,8 @@ namespace RenreLin.Models
         Update = ToBeUpdated,
         Ambiguous = DuplicateMatchesFound,
         Failed = Error,
-        Ignore,
-        UpdateSkipped,
+        Ignore = DuplicateMatchesFound,
+        UpdateSkipped = DuplicateMatchesFound,
         None = Unchanged
     }
 
@@ -75,11 +75,7 @@ namespace RenreLin.Models
         Ready,
         Schedule,
         Survey,
-        Training,
-        AlternatePhone = AlternatePhones,
-        SecondaryJob = SecondaryJobs,
-        ProvisioningItem = ProvisioningItems,
-        CustomField = Custom
+        Training
     }
 
     /// <summary>

@@ -64,6 +64,40 @@ namespace Telerik.WinControls.UI
 
         /// <summary>Where the image sits.</summary>
         public ContentAlignment ImageAlignment { get { return ImageAlign; } set { ImageAlign = value; } }
+
+        // Mono's Form.DialogResult setter closes a modal form at once; Windows closes it only after the
+        // Click handlers ran, so they can still reset the result or cancel the close.
+        private static readonly System.Reflection.FieldInfo FormResult = typeof(Form).GetField("dialog_result", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance);
+
+        /// <summary>Raises Click with the form's result already set, closing a dialog afterwards as Windows does.</summary>
+        protected override void OnClick(EventArgs e)
+        {
+            Form form = FindForm();
+            DialogResult result = DialogResult;
+            if (FormResult == null || form == null || !form.Modal || result == DialogResult.None)
+            {
+                base.OnClick(e);
+                return;
+            }
+            bool closeRaised = false;
+            FormClosingEventHandler closing = (s, a) => closeRaised = true;
+            form.FormClosing += closing;
+            FormResult.SetValue(form, result);
+            DialogResult = DialogResult.None;
+            try
+            {
+                base.OnClick(e);
+            }
+            finally
+            {
+                DialogResult = result;
+                form.FormClosing -= closing;
+            }
+            if (!closeRaised && form.DialogResult != DialogResult.None)
+            {
+                form.DialogResult = form.DialogResult;
+            }
+        }
     }
 
     /// <summary>A button that opens its Items as a menu below it.</summary>
@@ -76,8 +110,10 @@ namespace Telerik.WinControls.UI
         protected override void OnClick(EventArgs e)
         {
             base.OnClick(e);
-            new RadDropDownMenu(Items).Show(this, new Point(0, Height));
+            (menu ?? (menu = new RadDropDownMenu(Items))).Show(this, new Point(0, Height));
         }
+
+        private RadDropDownMenu menu;
     }
 
     /// <summary>A label, sized to its text unless AutoSize is turned off.</summary>

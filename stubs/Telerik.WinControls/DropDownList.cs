@@ -101,12 +101,14 @@ namespace Telerik.WinControls.UI
         /// <summary>The bound object, for entries made from a DataSource.</summary>
         public object DataBoundItem { get; internal set; }
 
-        /// <summary>Whether the entry is the selected one; setting true selects it.</summary>
+        /// <summary>Whether the entry is the selected one; setting true selects it (once it joins a list, if it is in none yet).</summary>
         public bool Selected
         {
-            get { return Owner != null && Owner.SelectedItem == this; }
-            set { if (value && Owner != null) { Owner.SelectedItem = this; } }
+            get { return Owner != null ? Owner.SelectedItem == this : PendingSelected; }
+            set { if (Owner == null) { PendingSelected = value; } else if (value) { Owner.SelectedItem = this; } }
         }
+
+        internal bool PendingSelected;
 
         /// <summary>The text shown.</summary>
         public override string ToString() => Text;
@@ -134,6 +136,11 @@ namespace Telerik.WinControls.UI
             item.Owner = owner;
             base.InsertItem(index, item);
             owner.SyncItems();
+            if (item.PendingSelected)
+            {
+                item.PendingSelected = false;
+                owner.SelectedItem = item;
+            }
         }
 
         /// <inheritdoc/>

@@ -448,7 +448,7 @@ namespace Telerik.WinControls.UI
         public bool AllowRowResize { get; set; } = true;
         /// <summary>Grouping (kept).</summary>
         public bool EnableGrouping { get; set; } = true;
-        /// <summary>Sorting by the user (kept).</summary>
+        /// <summary>Sorting; the SortDescriptors apply only while it is on.</summary>
         public bool EnableSorting { get; set; } = true;
         /// <summary>The view definition (kept).</summary>
         public TableViewDefinition ViewDefinition { get; set; }
@@ -530,7 +530,7 @@ namespace Telerik.WinControls.UI
                 queue.Enqueue(row);
             }
             IEnumerable<GridViewRowInfo> rows = items.Select(item => item != null && old.TryGetValue(item, out var queue) && queue.Count > 0 ? queue.Dequeue() : new GridViewDataRowInfo(this, item)).ToList();
-            foreach (var sort in SortDescriptors)
+            foreach (var sort in SortDescriptors.Where(s => EnableSorting))
             {
                 Func<GridViewRowInfo, object> key = r => TryRead(r.DataBoundItem, sort.PropertyName, out var v) ? v : null;
                 var ordered = rows as IOrderedEnumerable<GridViewRowInfo>;
@@ -568,7 +568,7 @@ namespace Telerik.WinControls.UI
                 {
                     return true;
                 }
-                var property = TypeDescriptor.GetProperties(value).Find(part, false);
+                var property = TypeDescriptor.GetProperties(value).Find(part, true);
                 if (property == null)
                 {
                     value = null;
@@ -591,7 +591,7 @@ namespace Telerik.WinControls.UI
             {
                 return false;
             }
-            var property = TypeDescriptor.GetProperties(item).Find(path.Substring(dot + 1), false);
+            var property = TypeDescriptor.GetProperties(item).Find(path.Substring(dot + 1), true);
             if (property == null)
             {
                 return false;

@@ -97,14 +97,20 @@ namespace Telerik.WinControls.UI
         /// <summary>Shows the menu at location in control; an empty menu shows nothing.</summary>
         public void Show(Control control, Point location)
         {
-            var items = Items.OfType<RadMenuItem>().Select(i => (ToolStripItem)i.Item).ToArray();
-            if (items.Length == 0)
+            if (strip == null)
             {
-                return;
+                var items = Items.OfType<RadMenuItem>().Select(i => (ToolStripItem)i.Item).ToArray();
+                if (items.Length == 0)
+                {
+                    return;
+                }
+                // One strip a menu: Mono shows nothing once its items have moved to another strip.
+                strip = new ContextMenuStrip();
+                strip.Items.AddRange(items);
             }
-            var menu = new ContextMenuStrip();
-            menu.Items.AddRange(items);
-            menu.Show(control, location);
+            strip.Show(control, location);
         }
+
+        private ContextMenuStrip strip;
     }
 }

@@ -150,6 +150,7 @@ namespace Telerik.WinControls.UI
         {
             bool show = page.Item.Visibility == ElementVisibility.Visible;
             bool shown = TabPages.Contains(page);
+            TabPage selected = SelectedTab;
             if (show && !shown)
             {
                 int index = Pages.List.TakeWhile(p => p != page).Count(p => TabPages.Contains(p));
@@ -158,6 +159,11 @@ namespace Telerik.WinControls.UI
             else if (!show && shown)
             {
                 TabPages.Remove(page);
+            }
+            // Mono keeps the selected index, not the selected page, when tabs before it come or go.
+            if (selected != null && selected != SelectedTab && TabPages.Contains(selected))
+            {
+                SelectedTab = selected;
             }
         }
     }

@@ -267,19 +267,19 @@ namespace RenreLin.Admin.EmployeeGraph
             }
             else if (entity == "Alternate Phones")
             {
-                Fields = FieldService.GetSelectableFields(SourceType, TargetType, EntityTypes.AlternatePhone);
+                Fields = FieldService.GetSelectableFields(SourceType, TargetType, EntityTypes.AlternatePhones);
                 // Field_SelectedIndexChanged recognises these entries only by a value containing
                 // GetByCode, HasCode or GetCodes.
-                Fields.Add(new Field("AlternatePhone", "GetByCode", "Get by code", "Get an alternate phone by code", EntityTypes.AlternatePhone, false, false));
-                Fields.Add(new Field("AlternatePhone", "HasCode", "Does the code exist?", "Is the employee using a specific alternate phone code?", EntityTypes.AlternatePhone, false, false));
-                Fields.Add(new Field("AlternatePhone", "GetCodes()", "Get a list of all used codes", "Get a list of all used alternate phone codes", EntityTypes.AlternatePhone, false, false));
+                Fields.Add(new Field("AlternatePhone", "GetByCode", "Get by code", "Get an alternate phone by code", EntityTypes.AlternatePhones, false, false));
+                Fields.Add(new Field("AlternatePhone", "HasCode", "Does the code exist?", "Is the employee using a specific alternate phone code?", EntityTypes.AlternatePhones, false, false));
+                Fields.Add(new Field("AlternatePhone", "GetCodes()", "Get a list of all used codes", "Get a list of all used alternate phone codes", EntityTypes.AlternatePhones, false, false));
             }
             else if (entity == "Secondary Jobs")
             {
-                Fields = FieldService.GetSelectableFields(SourceType, TargetType, EntityTypes.SecondaryJob);
-                Fields.Add(new Field("Job", "GetByCode", "Get by code", "Get a job by code", EntityTypes.SecondaryJob, false, false));
-                Fields.Add(new Field("Job", "HasCode", "Does the code exist?", "Is the employee using a specific job code?", EntityTypes.SecondaryJob, false, false));
-                Fields.Add(new Field("Job", "GetCodes()", "Get a list of all used codes", "Get a list of all used job codes", EntityTypes.SecondaryJob, false, false));
+                Fields = FieldService.GetSelectableFields(SourceType, TargetType, EntityTypes.SecondaryJobs);
+                Fields.Add(new Field("Job", "GetByCode", "Get by code", "Get a job by code", EntityTypes.SecondaryJobs, false, false));
+                Fields.Add(new Field("Job", "HasCode", "Does the code exist?", "Is the employee using a specific job code?", EntityTypes.SecondaryJobs, false, false));
+                Fields.Add(new Field("Job", "GetCodes()", "Get a list of all used codes", "Get a list of all used job codes", EntityTypes.SecondaryJobs, false, false));
             }
             else if (entity == "Company")
             {
@@ -287,10 +287,10 @@ namespace RenreLin.Admin.EmployeeGraph
             }
             else if (entity == "Provisioning Items")
             {
-                Fields = FieldService.GetSelectableFields(SourceType, TargetType, EntityTypes.ProvisioningItem);
-                Fields.Add(new Field("ProvisioningItems", "GetByCode", "Get by code", "Get a provisioning item by code", EntityTypes.ProvisioningItem, false, false));
-                Fields.Add(new Field("ProvisioningItems", "HasCode", "Does the code exist?", "Is the employee using a specific provisioning item code?", EntityTypes.ProvisioningItem, false, false));
-                Fields.Add(new Field("ProvisioningItems", "GetCodes()", "Get a list of all used codes", "Get a list of all used provisioning item codes", EntityTypes.ProvisioningItem, false, false));
+                Fields = FieldService.GetSelectableFields(SourceType, TargetType, EntityTypes.ProvisioningItems);
+                Fields.Add(new Field("ProvisioningItems", "GetByCode", "Get by code", "Get a provisioning item by code", EntityTypes.ProvisioningItems, false, false));
+                Fields.Add(new Field("ProvisioningItems", "HasCode", "Does the code exist?", "Is the employee using a specific provisioning item code?", EntityTypes.ProvisioningItems, false, false));
+                Fields.Add(new Field("ProvisioningItems", "GetCodes()", "Get a list of all used codes", "Get a list of all used provisioning item codes", EntityTypes.ProvisioningItems, false, false));
             }
             else if (entity == "Platform Config")
             {
@@ -301,7 +301,7 @@ namespace RenreLin.Admin.EmployeeGraph
             }
             else if (entity == "Custom")
             {
-                Fields = FieldService.GetSelectableFields(SourceType, TargetType, EntityTypes.CustomField);
+                Fields = FieldService.GetSelectableFields(SourceType, TargetType, EntityTypes.Custom);
             }
             else if (entity == "User")
             {

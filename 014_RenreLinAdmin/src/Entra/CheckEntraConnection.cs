@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Drawing;
 using System.Windows.Forms;
 using RenreLin.EntraService;
@@ -8,32 +9,47 @@ using Telerik.WinControls.UI;
 namespace RenreLin.Admin.Entra
 {
     /// <summary>
-    /// Checks the Entra ID connection of the environment when it opens and shows the outcome.
+    /// Checks the Entra ID connection of the environment when it opens and shows the outcome and the
+    /// application permissions granted to it.
     /// </summary>
     public class CheckEntraConnection : RadForm
     {
-        private readonly RadLabel Result = new RadLabel { AutoSize = false, Text = "Checking the connection..." };
+        private readonly RadGridView PingResultsGridView = new RadGridView { ReadOnly = true, AutoSizeColumnsMode = GridViewAutoSizeColumnsMode.Fill };
+
+        /// <summary>
+        /// The connection check, then (when it succeeded) the application permissions read from the token.
+        /// </summary>
+        public List<PingResult> PingResults { get; set; }
 
         public CheckEntraConnection()
         {
             Text = "Check Entra ID Connection";
-            ClientSize = new Size(480, 200);
+            ClientSize = new Size(760, 420);
             FormBorderStyle = FormBorderStyle.FixedDialog;
             MaximizeBox = MinimizeBox = false;
             StartPosition = FormStartPosition.CenterParent;
 
-            Result.Location = new Point(12, 12);
-            Result.Size = new Size(456, 126);
-            var close = new RadButton { Text = "Close", DialogResult = DialogResult.OK, Location = new Point(374, 152), Size = new Size(94, 36) };
-            Controls.AddRange(new Control[] { Result, close });
+            PingResultsGridView.Location = new Point(12, 12);
+            PingResultsGridView.Size = new Size(736, 346);
+            PingResultsGridView.Columns.Add(new GridViewTextBoxColumn { Name = "Name", FieldName = "Name", HeaderText = "Name", Width = 200 });
+            PingResultsGridView.Columns.Add(new GridViewTextBoxColumn { Name = "Result", FieldName = "Result", HeaderText = "Result", Width = 90 });
+            PingResultsGridView.Columns.Add(new GridViewTextBoxColumn { Name = "Message", FieldName = "Message", HeaderText = "Message", Width = 220 });
+            PingResultsGridView.Columns.Add(new GridViewTextBoxColumn { Name = "TechInfo", FieldName = "TechInfo", HeaderText = "Details", Width = 220 });
+            var close = new RadButton { Text = "Close", DialogResult = DialogResult.OK, Location = new Point(654, 372), Size = new Size(94, 36) };
+            Controls.AddRange(new Control[] { PingResultsGridView, close });
             AcceptButton = CancelButton = close;
             Load += CheckEntraConnection_Load;
         }
 
         private async void CheckEntraConnection_Load(object sender, EventArgs e)
         {
-            PingResult result = await new EntraReaderService(Globals.Environment).PingAsync();
-            Result.Text = (result.Result == PingResultTypes.Success ? "Connected. " : "Not connected. ") + result.Message + "\n\n" + result.TechInfo;
+            var reader = new EntraReaderService(Globals.Environment);
+            PingResults = new List<PingResult> { await reader.PingAsync() };
+            if (PingResults[0].Result == PingResultTypes.Success)
+            {
+                PingResults.AddRange(await reader.GetPermissions());
+            }
+            PingResultsGridView.DataSource = PingResults;
         }
     }
 }
