@@ -10,4 +10,12 @@ if [ ! -f "$cert/cert.pem" ]; then
     -addext "subjectAltName=DNS:localhost,DNS:127.0.0.1,IP:127.0.0.1" 2>/dev/null
 fi
 cert-sync --user "$cert/cert.pem" >/dev/null
-xvfb-run -a dotnet test tests/RenreLin.Tests/RenreLin.Tests.csproj "$@"
+project=tests/RenreLin.Tests/RenreLin.Tests.csproj
+if [ $# -gt 0 ]; then
+  xvfb-run -a dotnet test $project "$@"
+else
+  # The Admin run tests (preview, schedule, processes) leave the Admin's HTTP calls slow for later
+  # GUI tests in the same Mono process, so they run in a process of their own.
+  xvfb-run -a dotnet test $project --filter "FullyQualifiedName!~RenreLin.Tests.AdminRunTests"
+  xvfb-run -a dotnet test $project --no-build --filter "FullyQualifiedName~RenreLin.Tests.AdminRunTests"
+fi

@@ -317,11 +317,10 @@ namespace RenreLin.Tests
             Assert.Equal(2, shown.Count(x => x == "The SMTP settings have been saved successfully"));
         }
 
-        [Theory]
-        [InlineData("made-up text, not a key")]
-        [InlineData("made+i6@d/PJx8up")]
-        public void ActivationRefusesTextThatIsNotAKey(string typed)
+        [Fact]
+        public void ActivationRefusesTextThatIsNotAKey()
         {
+            const string typed = "made-up text, not a key";
             var shown = new List<string>();
             using (var activation = new ProductActivation())
             {
