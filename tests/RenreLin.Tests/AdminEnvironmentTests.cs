@@ -11,6 +11,7 @@ using RenreLin.Models;
 using RenreLin.Store;
 using Telerik.WinControls.UI;
 using Xunit;
+using static RenreLin.Tests.AdminForms;
 
 namespace RenreLin.Tests
 {
@@ -22,23 +23,9 @@ namespace RenreLin.Tests
     [Collection("data folder")]
     public class AdminEnvironmentTests
     {
-        static T Field<T>(object form, string name)
-        {
-            return (T)form.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form);
-        }
-
         static void Call(Admin.Admin admin, string handler)
         {
             typeof(Admin.Admin).GetMethod(handler, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(admin, new object[] { null, EventArgs.Empty });
-        }
-
-        static Admin.Admin Open(Models.Environment environment)
-        {
-            RegistryService.SetCurrentEnvironment(environment.Id);
-            var admin = new Admin.Admin();
-            admin.Show();
-            Application.DoEvents();
-            return admin;
         }
 
         /// <summary>
@@ -92,12 +79,6 @@ namespace RenreLin.Tests
             }
         }
 
-        static bool Later(Form form, Action action)
-        {
-            form.BeginInvoke(action);
-            return true;
-        }
-
         static bool Click(Form form, string button)
         {
             return Later(form, () => form.Controls.OfType<Button>().First(b => b.Text == button || b.Name == button).PerformClick());
@@ -114,7 +95,7 @@ namespace RenreLin.Tests
             _ = DataFolderFixture.Root;
             var first = StoreWriter.InsertEnvironment(new Models.Environment { Description = "admin10 first", SourceType = "pro", TargetType = "onprem" });
             using (var dialogs = new Dialogs())
-            using (var admin = Open(first))
+            using (var admin = Open(first.Id))
             {
                 dialogs.Answer(f => f is SelectSourceTarget && Later(f, () =>
                     {
@@ -152,7 +133,7 @@ namespace RenreLin.Tests
             edited.Enabled = true;
             StoreWriter.UpdateEnvironment(edited);
             using (var dialogs = new Dialogs())
-            using (var admin = Open(edited))
+            using (var admin = Open(edited.Id))
             {
                 Field<RadTextBox>(admin, "Description").Text = "admin10 edited";
                 Field<RadDropDownList>(admin, "LoggingMode").SelectedIndex = 0;
@@ -183,7 +164,7 @@ namespace RenreLin.Tests
             Assert.Equal(TimeSpan.FromMinutes(60), new TaskSchedulerService().GetTask(edited.Id).Definition.Triggers[0].Repetition.Interval);
 
             using (var dialogs = new Dialogs())
-            using (var admin = Open(edited))
+            using (var admin = Open(edited.Id))
             {
                 Assert.Equal("admin10 edited", Field<RadTextBox>(admin, "Description").Text);
                 Assert.Equal("Information", Field<RadDropDownList>(admin, "LoggingMode").SelectedValue);
@@ -204,7 +185,7 @@ namespace RenreLin.Tests
             _ = DataFolderFixture.Root;
             var doomed = StoreWriter.InsertEnvironment(new Models.Environment { Description = "admin10 delete", SourceType = "onboarding", TargetType = "onprem" });
             using (var dialogs = new Dialogs())
-            using (var admin = Open(doomed))
+            using (var admin = Open(doomed.Id))
             {
                 dialogs.Answer(f => f is ConfirmDeleteEnvironment && Later(f, () =>
                 {
@@ -227,7 +208,7 @@ namespace RenreLin.Tests
             int port = StandIns.StartPython("talmenex/server.py", $"\"{Path.Combine(StandIns.Repo, "stubs", "talmenex", "pro-seed.json")}\"");
             var environment = StoreWriter.InsertEnvironment(new Models.Environment { Description = "admin10 pro check", SourceType = "pro", TargetType = "onprem" });
             using (var dialogs = new Dialogs())
-            using (var admin = Open(environment))
+            using (var admin = Open(environment.Id))
             {
                 Field<RadTextBox>(admin, "APIInfoHost").Text = "https://127.0.0.1:" + port;
                 Field<RadTextBox>(admin, "APIInfoUserName").Text = "svc-renrelin";
@@ -258,7 +239,7 @@ namespace RenreLin.Tests
             int port = StandIns.StartDirectory();
             var environment = StoreWriter.InsertEnvironment(new Models.Environment { Description = "admin10 ad check", SourceType = "pro", TargetType = "onprem" });
             using (var dialogs = new Dialogs())
-            using (var admin = Open(environment))
+            using (var admin = Open(environment.Id))
             {
                 Field<RadTextBox>(admin, "ADInfoDomain").Text = $"LDAP://127.0.0.1:{port}/DC=example,DC=com";
                 Field<RadTextBox>(admin, "ADInfoUserName").Text = "CN=Administrator,CN=Users,DC=example,DC=com";

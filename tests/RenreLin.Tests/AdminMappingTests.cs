@@ -11,6 +11,7 @@ using RenreLin.Service;
 using RenreLin.Store;
 using Telerik.WinControls.UI;
 using Xunit;
+using static RenreLin.Tests.AdminForms;
 using Message = RenreLin.Models.Notification.Message;
 
 namespace RenreLin.Tests
@@ -23,11 +24,6 @@ namespace RenreLin.Tests
     [Collection("data folder")]
     public class AdminMappingTests
     {
-        static T Field<T>(object form, string name)
-        {
-            return (T)form.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form);
-        }
-
         static void Call(object form, string handler, params object[] arguments)
         {
             form.GetType().GetMethod(handler, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(form, arguments.Length == 0 ? new object[] { null, EventArgs.Empty } : arguments);
@@ -51,15 +47,6 @@ namespace RenreLin.Tests
             change?.Invoke(environment);
             StoreWriter.UpdateEnvironment(environment);
             return environment;
-        }
-
-        static Admin.Admin Open(Models.Environment environment)
-        {
-            RegistryService.SetCurrentEnvironment(environment.Id);
-            var admin = new Admin.Admin();
-            admin.Show();
-            Application.DoEvents();
-            return admin;
         }
 
         /// <summary>
@@ -110,12 +97,6 @@ namespace RenreLin.Tests
             }
         }
 
-        static bool Later(Form form, Action action)
-        {
-            form.BeginInvoke(action);
-            return true;
-        }
-
         static void Click(Form form, string button)
         {
             ((Button)form.Controls.Find(button, true).FirstOrDefault() ?? form.Controls.OfType<Button>().First(b => b.Text == button)).PerformClick();
@@ -144,7 +125,7 @@ namespace RenreLin.Tests
         {
             _ = DataFolderFixture.Root;
             var environment = NewEnvironment("admin11 field");
-            using (var admin = Open(environment))
+            using (var admin = Open(environment.Id))
             {
                 using (new Dialogs(f => f is AddMapping && Later(f, () => { Field<RadDropDownList>(f, "UserFields").SelectedValue = "l"; Click(f, "Apply"); })))
                 {
@@ -176,7 +157,7 @@ namespace RenreLin.Tests
                 x.TargetInfo.UserName = "CN=Administrator,CN=Users,DC=example,DC=com";
                 x.TargetInfo.Password = "AdminPass1";
             });
-            using (var admin = Open(environment))
+            using (var admin = Open(environment.Id))
             {
                 using (new Dialogs(f => f is GroupSelector && Later(f, () =>
                 {
@@ -214,7 +195,7 @@ namespace RenreLin.Tests
         {
             _ = DataFolderFixture.Root;
             var environment = NewEnvironment("admin11 identity match");
-            using (var admin = Open(environment))
+            using (var admin = Open(environment.Id))
             {
                 var old = Globals.Environment.GetIdentityMatchMapping().IdentityMatchExpressions.Single();
                 using (new Dialogs(f => f is AddIdentityMatchExpression && Later(f, () => { Field<RadDropDownList>(f, "UserFields").SelectedValue = "employeeID"; Click(f, "Apply"); })))
@@ -245,7 +226,7 @@ namespace RenreLin.Tests
         {
             _ = DataFolderFixture.Root;
             var environment = NewEnvironment("admin11 notification");
-            using (var admin = Open(environment))
+            using (var admin = Open(environment.Id))
             {
                 Call(admin, "AddOnInsertNotification_Click");
                 var rule = Field<RadGridView>(admin, "OnInsertNotificationsGridView").Rows.Single().DataBoundItem;
@@ -278,7 +259,7 @@ namespace RenreLin.Tests
             {
                 store.InsertMessage(new Message { EnvironmentId = environment.Id, Type = "OnInsert", EmployeeFullName = "Employee " + i, To = "hr@acme.example", Subject = "Message " + i, Body = "Body " + i, State = 0, CreatedOn = DateTime.Now });
             }
-            using (var admin = Open(environment))
+            using (var admin = Open(environment.Id))
             {
                 var messages = Field<BindingSource>(admin, "NotificationMessagesBindingSource");
                 Assert.Equal(100, messages.Count);

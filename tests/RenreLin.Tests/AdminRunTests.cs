@@ -17,6 +17,7 @@ using RenreLin.ProcessLogging;
 using RenreLin.Store;
 using Telerik.WinControls.UI;
 using Xunit;
+using static RenreLin.Tests.AdminForms;
 using ChangeStates = RenreLin.Models.ChangeStates;
 using Employee = RenreLin.Models.Employee;
 using Environment = RenreLin.Models.Environment;
@@ -38,11 +39,6 @@ namespace RenreLin.Tests
             _ = DataFolderFixture.Root;
         }
 
-        static T Field<T>(object form, string name)
-        {
-            return (T)form.GetType().GetField(name, Members).GetValue(form);
-        }
-
         static object Call(object form, string name, params object[] arguments)
         {
             return form.GetType().GetMethod(name, Members).Invoke(form, arguments);
@@ -50,10 +46,7 @@ namespace RenreLin.Tests
 
         static Admin.Admin Open(int environmentId, string page)
         {
-            RegistryService.SetCurrentEnvironment(environmentId);
-            var admin = new Admin.Admin();
-            admin.Show();
-            Application.DoEvents();
+            var admin = AdminForms.Open(environmentId);
             Field<RadPageView>(admin, "EnvironmentPageView").SelectedPage = Field<RadPageViewPage>(admin, page);
             return admin;
         }

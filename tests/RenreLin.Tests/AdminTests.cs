@@ -1,8 +1,8 @@
-using System.Reflection;
 using System.Windows.Forms;
 using RenreLin.Store;
 using Telerik.WinControls.UI;
 using Xunit;
+using static RenreLin.Tests.AdminForms;
 
 namespace RenreLin.Tests
 {
@@ -12,11 +12,6 @@ namespace RenreLin.Tests
     [Collection("data folder")]
     public class AdminTests
     {
-        static T Field<T>(object form, string name)
-        {
-            return (T)form.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form);
-        }
-
         [Fact]
         public void MainWindowListsTheEnvironmentsAndLoadsTheSelectedOne()
         {
