@@ -192,6 +192,10 @@ namespace RenreLin.Tests
                 Assert.Equal(task.NextRunTime.ToString("MM/dd/yyyy hh:mm:ss tt"), Field<RadLabel>(admin, "NextRunTime").Text);
                 Assert.Equal("", Field<RadLabel>(admin, "LastRunTime").Text);
 
+                // The test host has no entry assembly, so the action names the code's fallback
+                // folder; as installed, cli.exe lies beside the Admin in bin/.
+                task.Definition.Actions[0].Path = Path.Combine(StandIns.Repo, "bin", "cli.exe");
+                new TaskSchedulerService().TaskFolder.RegisterTaskDefinition(task.Name, task.Definition);
                 Answer("Yes", shown);
                 Call(admin, "RunTask_Click", admin, EventArgs.Empty);
                 Assert.StartsWith("Running as", Field<RadLabel>(admin, "TaskStatus").Text);
