@@ -368,8 +368,15 @@ namespace Telerik.WinControls.UI
                     return;
                 }
             }
-            lastIndex = index;
-            SelectedIndexChanged?.Invoke(this, new PositionChangedEventArgs(index));
+            // A Changing handler may have remade the entries; the selection still moves to the position asked for.
+            lastIndex = Math.Min(index, Items.Count - 1);
+            if (combo.SelectedIndex != lastIndex)
+            {
+                syncing = true;
+                combo.SelectedIndex = lastIndex;
+                syncing = false;
+            }
+            SelectedIndexChanged?.Invoke(this, new PositionChangedEventArgs(lastIndex));
             SelectedValueChanged?.Invoke(this, EventArgs.Empty);
         }
     }

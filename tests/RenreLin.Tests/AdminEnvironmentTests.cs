@@ -180,6 +180,29 @@ namespace RenreLin.Tests
         }
 
         [Fact]
+        public void SwitchingWithUnsavedChangesSavesThemOnYesAndLoadsTheChosenEnvironment()
+        {
+            _ = DataFolderFixture.Root;
+            var renamed = StoreWriter.InsertEnvironment(new Models.Environment { Description = "admin10 switch a", SourceType = "pro", TargetType = "onprem" });
+            var chosen = StoreWriter.InsertEnvironment(new Models.Environment { Description = "admin10 switch b", SourceType = "pro", TargetType = "onprem" });
+            using (var dialogs = new Dialogs())
+            using (var admin = Open(renamed.Id))
+            {
+                var list = Field<RadDropDownList>(admin, "EnvironmentList");
+                Field<RadTextBox>(admin, "Description").Text = "admin10 switch a2";
+                dialogs.Answer(f => Reply(f, DialogResult.Yes));
+                list.SelectedValue = chosen.Id;
+                Assert.Equal("admin10 switch a2", StoreReader.GetEnvironment(renamed.Id).Description);
+                Assert.Equal(chosen.Id, Globals.Environment.Id);
+                Assert.Equal(chosen.Id, list.SelectedValue);
+
+                list.SelectedValue = renamed.Id;
+                Assert.Equal(renamed.Id, Globals.Environment.Id);
+                admin.Close();
+            }
+        }
+
+        [Fact]
         public void DeleteRemovesTheConfirmedEnvironmentAfterABackup()
         {
             _ = DataFolderFixture.Root;
