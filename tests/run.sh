@@ -14,8 +14,9 @@ project=tests/RenreLin.Tests/RenreLin.Tests.csproj
 if [ $# -gt 0 ]; then
   xvfb-run -a dotnet test $project "$@"
 else
-  # The Admin run tests (preview, schedule, processes) leave the Admin's HTTP calls slow for later
-  # GUI tests in the same Mono process, so they run in a process of their own.
+  # Mono's WindowsFormsSynchronizationContext posts every await continuation to one control made on
+  # the first GUI thread; after the Admin run tests' async test, xunit goes on on another thread, whose
+  # GUI tests would wait on continuations nobody pumps. So the Admin run tests run in a process of their own.
   xvfb-run -a dotnet test $project --filter "FullyQualifiedName!~RenreLin.Tests.AdminRunTests"
   xvfb-run -a dotnet test $project --no-build --filter "FullyQualifiedName~RenreLin.Tests.AdminRunTests"
 fi
