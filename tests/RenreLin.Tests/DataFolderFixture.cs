@@ -53,7 +53,7 @@ namespace RenreLin.Tests
     }
 
     [CollectionDefinition("data folder", DisableParallelization = true)]
-    public class DataFolderCollection
+    public class DataFolderCollection : ICollectionFixture<StandInsCleanup>
     {
     }
 }

@@ -7,6 +7,7 @@ using Xunit;
 
 namespace RenreLin.Tests
 {
+    [Collection("data folder")]
     public class ReadyOnboardingTests
     {
         static int readyPort, onboardingPort;

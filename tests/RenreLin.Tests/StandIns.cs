@@ -111,15 +111,30 @@ namespace RenreLin.Tests
             throw new TimeoutException("stand-in on port " + port + " did not start");
         }
 
-        static StandIns()
+        /// <summary>
+        /// Stops every stand-in started (the test host is ended without ProcessExit).
+        /// </summary>
+        public static void StopAll()
         {
-            AppDomain.CurrentDomain.ProcessExit += (s, e) =>
+            lock (Gate)
             {
                 foreach (var process in Started)
                 {
                     try { process.Kill(); } catch { }
                 }
-            };
+                Started.Clear();
+            }
+        }
+    }
+
+    /// <summary>
+    /// Stops the stand-ins once the tests of the collection that starts them are done.
+    /// </summary>
+    public sealed class StandInsCleanup : IDisposable
+    {
+        public void Dispose()
+        {
+            StandIns.StopAll();
         }
     }
 }
