@@ -552,10 +552,13 @@ def main():
     global SIGNING_KEY
     SIGNING_KEY = hashlib.sha256((Handler.directory.tenant_id + ":" + Handler.directory.app["clientSecret"]).encode()).digest()
     cert, key = make_certificate(cert_dir)
+    # A backlog for bursts of parallel clients (the default 5 drops connections, which retry seconds later).
+    ThreadingHTTPServer.request_queue_size = 128
     server = ThreadingHTTPServer(("127.0.0.1", port), Handler)
     context = ssl.SSLContext(ssl.PROTOCOL_TLS_SERVER)
     context.load_cert_chain(cert, key)
-    server.socket = context.wrap_socket(server.socket, server_side=True)
+    # The handshake happens in each request's thread, not in the accepting one.
+    server.socket = context.wrap_socket(server.socket, server_side=True, do_handshake_on_connect=False)
     print("Graph stand-in on https://127.0.0.1:%d (certificate %s)" % (port, cert), flush=True)
     server.serve_forever()
 

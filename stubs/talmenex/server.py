@@ -272,6 +272,8 @@ def main():
         data = json.load(f)
     cert, key = make_certificate(args.cert_dir or os.path.join(tempfile.gettempdir(), f"talmenex-{args.port}"))
 
+    # A backlog for bursts of parallel clients (the default 5 drops connections, which retry seconds later).
+    ThreadingHTTPServer.request_queue_size = 128
     server = ThreadingHTTPServer(("127.0.0.1", args.port), Handler)
     server.data = data
     server.fail = list(data.get("fail", [])) + args.fail
@@ -279,7 +281,8 @@ def main():
     server.tokens = set()
     context = ssl.SSLContext(ssl.PROTOCOL_TLS_SERVER)
     context.load_cert_chain(cert, key)
-    server.socket = context.wrap_socket(server.socket, server_side=True)
+    # The handshake happens in each request's thread, not in the accepting one.
+    server.socket = context.wrap_socket(server.socket, server_side=True, do_handshake_on_connect=False)
     print(f"TALMENEX stand-in on https://127.0.0.1:{args.port} (certificate {cert})", flush=True)
     try:
         server.serve_forever()
