@@ -362,22 +362,23 @@ namespace Telerik.WinControls.UI
                 SelectedIndexChanging?.Invoke(this, changing);
                 if (changing.Cancel)
                 {
-                    syncing = true;
-                    combo.SelectedIndex = lastIndex;
-                    syncing = false;
+                    SelectQuietly(lastIndex);
                     return;
                 }
             }
             // A Changing handler may have remade the entries; the selection still moves to the position asked for.
             lastIndex = Math.Min(index, Items.Count - 1);
-            if (combo.SelectedIndex != lastIndex)
-            {
-                syncing = true;
-                combo.SelectedIndex = lastIndex;
-                syncing = false;
-            }
+            SelectQuietly(lastIndex);
             SelectedIndexChanged?.Invoke(this, new PositionChangedEventArgs(lastIndex));
             SelectedValueChanged?.Invoke(this, EventArgs.Empty);
+        }
+
+        // Moves the combo's selection without raising the list's events.
+        private void SelectQuietly(int index)
+        {
+            syncing = true;
+            combo.SelectedIndex = index;
+            syncing = false;
         }
     }
 }
