@@ -276,5 +276,24 @@ namespace RenreLin.Tests
                 admin.Close();
             }
         }
+
+        [Fact]
+        public void EntraCheckWithoutStoredValuesShowsAFailedRow()
+        {
+            _ = DataFolderFixture.Root;
+            var environment = StoreWriter.InsertEnvironment(new Models.Environment { Description = "admin17 entra check", SourceType = "pro", TargetType = "entra" });
+            using (var dialogs = new Dialogs())
+            using (var admin = Open(environment.Id))
+            {
+                Admin.Entra.CheckEntraConnection check = null;
+                dialogs.Answer(f => f is Admin.Entra.CheckEntraConnection c && c.PingResults != null && Later(f, () => { check = c; f.Close(); }));
+                Call(admin, "CheckEntraConnection_Click");
+
+                var row = Assert.Single(check.PingResults);
+                Assert.Equal(PingResultTypes.Failed, row.Result);
+                Assert.Contains("clientId", row.Message);
+                admin.Close();
+            }
+        }
     }
 }

@@ -257,7 +257,7 @@ namespace RenreLin.Tests
             var store = new NotificationStore();
             for (int i = 1; i <= 105; i++)
             {
-                store.InsertMessage(new Message { EnvironmentId = environment.Id, Type = "OnInsert", EmployeeFullName = "Employee " + i, To = "hr@acme.example", Subject = "Message " + i, Body = "Body " + i, State = 0, CreatedOn = DateTime.Now });
+                store.InsertMessage(new Message { EnvironmentId = environment.Id, Type = "OnInsert", EmployeeFullName = "Employee " + i, To = "hr@acme.example", Subject = "Message " + i, Body = "Body " + i, State = i == 2 ? 2 : 0, CreatedOn = DateTime.Now });
             }
             using (var admin = Open(environment.Id))
             {
@@ -265,6 +265,7 @@ namespace RenreLin.Tests
                 Assert.Equal(100, messages.Count);
                 Call(admin, "NotificationMessagesNextPage_Click");
                 Assert.Equal(new[] { "Message 5", "Message 4", "Message 3", "Message 2", "Message 1" }, messages.Cast<Message>().Select(x => x.Subject));
+                Assert.NotNull(Field<RadGridView>(admin, "NotificationMessagesGridView").Rows.Single(r => ((Message)r.DataBoundItem).State == 2).Cells["StateImage"].Value);
 
                 var third = messages.Cast<Message>().Single(x => x.Subject == "Message 3");
                 using (new Dialogs(f => f is MessageDetails && Later(f, () => Click(f, "Delete"))))

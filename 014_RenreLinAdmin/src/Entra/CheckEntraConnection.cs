@@ -43,11 +43,19 @@ namespace RenreLin.Admin.Entra
 
         private async void CheckEntraConnection_Load(object sender, EventArgs e)
         {
-            var reader = new EntraReaderService(Globals.Environment);
-            PingResults = new List<PingResult> { await reader.PingAsync() };
-            if (PingResults[0].Result == PingResultTypes.Success)
+            try
             {
-                PingResults.AddRange(await reader.GetPermissions());
+                var reader = new EntraReaderService(Globals.Environment);
+                PingResults = new List<PingResult> { await reader.PingAsync() };
+                if (PingResults[0].Result == PingResultTypes.Success)
+                {
+                    PingResults.AddRange(await reader.GetPermissions());
+                }
+            }
+            catch (Exception ex)
+            {
+                // The reader cannot be built without a tenant, client id and secret (its constructor throws).
+                PingResults = new List<PingResult> { new PingResult("Entra", PingResultTypes.Failed, "Tenant ID = " + Globals.Environment.TargetInfo.EntraTenantID, ex.GetBaseException().Message) };
             }
             PingResultsGridView.DataSource = PingResults;
         }
