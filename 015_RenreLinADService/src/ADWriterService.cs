@@ -43,6 +43,9 @@ namespace RenreLin.ADService
         private const int NormalAccount = 0x200;
         private const int DontExpirePassword = 0x10000;
 
+        // The user's entry, opened once for all the attribute writes of ProcessUserProperties.
+        private DirectoryEntry userEntry;
+
         #region Constructor
         public ADWriterService(Environment environment, Logger logger)
         {
@@ -335,6 +338,10 @@ namespace RenreLin.ADService
                 Logger.EmployeeLogError(employee.EmployeeId, $"An error occurred while trying to update the user, the last property being processed was {currentPropertyName}", ex);
                 return false;
             }
+            finally
+            {
+                CloseUserEntry();
+            }
 
             return true;
         }
@@ -428,25 +435,23 @@ namespace RenreLin.ADService
             {
                 Logger.EmployeeLogVerbose(employee.EmployeeId, $"Attempt to update property {propertyName} to {(hideValue ? "<password>" : newValue)}");
 
-                using (DirectoryEntry entry = GetUserEntry(employee.User.distinguishedName))
+                DirectoryEntry entry = GetUserEntry(employee.User.distinguishedName);
+                if (propertyName == "EnableAccount")
                 {
-                    if (propertyName == "EnableAccount")
-                    {
-                        int userAccountControl = Convert.ToInt32(entry.Properties["userAccountControl"].Value ?? NormalAccount);
-                        userAccountControl = (bool)newValue ? userAccountControl & ~AccountDisable : userAccountControl | AccountDisable;
-                        entry.Properties["userAccountControl"].Value = userAccountControl.ToString();
-                    }
-                    else
-                    {
-                        PropertyValueCollection values = entry.Properties[propertyName == "ResetPassword" ? "userPassword" : attributeName];
-                        values.Clear();
-                        foreach (string value in ToLdapStrings(attributeName, newValue, isMultiValue))
-                        {
-                            values.Add(value);
-                        }
-                    }
-                    entry.CommitChanges();
+                    int userAccountControl = Convert.ToInt32(entry.Properties["userAccountControl"].Value ?? NormalAccount);
+                    userAccountControl = (bool)newValue ? userAccountControl & ~AccountDisable : userAccountControl | AccountDisable;
+                    entry.Properties["userAccountControl"].Value = userAccountControl.ToString();
                 }
+                else
+                {
+                    PropertyValueCollection values = entry.Properties[propertyName == "ResetPassword" ? "userPassword" : attributeName];
+                    values.Clear();
+                    foreach (string value in ToLdapStrings(attributeName, newValue, isMultiValue))
+                    {
+                        values.Add(value);
+                    }
+                }
+                entry.CommitChanges();
 
                 employee.AddAttributeChange(mappingName, propertyName, currentValue, hideValue ? "<password>" : newValue);
                 ProcessLogger.AddEmployeeChange(employee.EmployeeId, mappingName, "property", propertyName, currentValue, hideValue ? "<password>" : newValue);
@@ -477,6 +482,8 @@ namespace RenreLin.ADService
             catch (Exception ex)
             {
                 Logger.EmployeeLogError(employee.EmployeeId, $"The {propertyName} property could not be updated", ex);
+                // The entry still holds the value that was refused; later writes start from a new one.
+                CloseUserEntry();
                 return false;
             }
 
@@ -534,10 +541,9 @@ namespace RenreLin.ADService
                     return;
                 }
 
-                using (DirectoryEntry entry = GetUserEntry(currentUser.distinguishedName))
                 using (DirectoryEntry parent = ContainerHelper.BindContainer(TargetInfo, container))
                 {
-                    entry.MoveTo(parent);
+                    GetUserEntry(currentUser.distinguishedName).MoveTo(parent);
                 }
 
                 employee.UpdatesCount++;
@@ -561,10 +567,7 @@ namespace RenreLin.ADService
         {
             try
             {
-                using (DirectoryEntry entry = GetUserEntry(currentUser.distinguishedName))
-                {
-                    entry.Rename("CN=" + EscapeDnValue(commonName));
-                }
+                GetUserEntry(currentUser.distinguishedName).Rename("CN=" + EscapeDnValue(commonName));
 
                 employee.UpdatesCount++;
                 employee.AddAttributeChange(mapping.Name, "cn", currentUser.commonName, commonName);
@@ -861,16 +864,26 @@ namespace RenreLin.ADService
         #region Directory helpers
         /// <summary>
         /// The entry of a user by DN, on the server of the domain path: LDAP://dc1/DC=corp,DC=com gives
-        /// LDAP://dc1/CN=...; a serverless LDAP://DC=corp,DC=com gives LDAP://CN=....
+        /// LDAP://dc1/CN=...; a serverless LDAP://DC=corp,DC=com gives LDAP://CN=.... It is opened once
+        /// and serves every write until CloseUserEntry (a move or rename changes its path with it), since
+        /// every entry disposed closes a connection, where Mono's LDAP client can throw.
         /// </summary>
         private DirectoryEntry GetUserEntry(string distinguishedName)
         {
-            string path = TargetInfo.Domain.Substring(0, TargetInfo.Domain.LastIndexOf('/') + 1) + distinguishedName;
-            if (TargetInfo.UseSSL)
+            if (userEntry == null)
             {
-                return new DirectoryEntry(path, TargetInfo.UserName, TargetInfo.Password, AuthenticationTypes.Secure | AuthenticationTypes.Encryption);
+                string path = TargetInfo.Domain.Substring(0, TargetInfo.Domain.LastIndexOf('/') + 1) + distinguishedName;
+                userEntry = TargetInfo.UseSSL
+                    ? new DirectoryEntry(path, TargetInfo.UserName, TargetInfo.Password, AuthenticationTypes.Secure | AuthenticationTypes.Encryption)
+                    : new DirectoryEntry(path, TargetInfo.UserName, TargetInfo.Password);
             }
-            return new DirectoryEntry(path, TargetInfo.UserName, TargetInfo.Password);
+            return userEntry;
+        }
+
+        private void CloseUserEntry()
+        {
+            userEntry?.Dispose();
+            userEntry = null;
         }
 
         /// <summary>
