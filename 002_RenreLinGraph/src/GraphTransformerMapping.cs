@@ -22,9 +22,10 @@ namespace RenreLin.Graph
         public void TransformMapping<T>(object dataObject, Mapping mapping)
         {
             Employee employee = dataObject as Employee;
+            string expression = null;
             try
             {
-                string expression = SelectExpression(mapping, dataObject);
+                expression = SelectExpression(mapping, dataObject);
 
                 // Default asks for the attribute's own default expression (per source, else the
                 // Mappable default).
@@ -115,7 +116,13 @@ namespace RenreLin.Graph
             }
             catch (Exception ex)
             {
-                if (employee != null)
+                // Before an insert the employee has no directory user: an expression that reads it is no
+                // error, and the writer evaluates such mappings again once the user exists.
+                if (employee != null && employee.User == null && ex is NullReferenceException && expression != null && Regex.IsMatch(expression, @"(?<![\w.])User\."))
+                {
+                    LogMappingStep(employee, $"The {mapping.Name} mapping reads the directory user, which does not exist before the insert");
+                }
+                else if (employee != null)
                 {
                     this.Logger.EmployeeLogError(employee.EmployeeId, $"The {mapping.Name} mapping could not be transformed", ex);
                 }
