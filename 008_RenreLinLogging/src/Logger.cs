@@ -146,7 +146,9 @@ namespace RenreLin.Logging
 
             // Retention runs after the new session's file is set up. The new file therefore counts
             // toward the limit and, being newest, is deleted last.
-            ApplyRetentionPolicy(env.LogRetentionLimit);
+            // A missing environment has no retention limit; GraphService reports it.
+            if (env != null)
+                ApplyRetentionPolicy(env.LogRetentionLimit);
         }
 
         private void ApplyRetentionPolicy(int retainFiles)
