@@ -335,9 +335,13 @@ namespace RenreLin.TALMENEXService.Onboarding
             return employee;
         }
 
+        /// <summary>
+        /// A route on the identity host: the environment variable RENRELIN_ONBOARDING_IDENTITY_HOST, default
+        /// the stored IdentityHost.
+        /// </summary>
         private string IdentityUrl(string route)
         {
-            return SourceInfo.IdentityHost?.TrimEnd('/') + string.Format(route, Uri.EscapeDataString(SourceInfo.Tenant ?? ""));
+            return (System.Environment.GetEnvironmentVariable("RENRELIN_ONBOARDING_IDENTITY_HOST") ?? SourceInfo.IdentityHost)?.TrimEnd('/') + string.Format(route, Uri.EscapeDataString(SourceInfo.Tenant ?? ""));
         }
 
         /// <summary>

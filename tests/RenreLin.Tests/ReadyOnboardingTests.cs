@@ -32,7 +32,9 @@ namespace RenreLin.Tests
         static Models.Environment Onboarding(string secret)
         {
             string host = "https://127.0.0.1:" + OnboardingPort;
-            return new Models.Environment { Id = 1, SourceType = "onboarding", TargetType = "entra", SourceInfo = new SourceInfo(1, host, "onb-client", secret, "acme-tenant", host) };
+            // The identity host is stored as the Admin lists them; the setting points it at the stand-in.
+            System.Environment.SetEnvironmentVariable("RENRELIN_ONBOARDING_IDENTITY_HOST", host);
+            return new Models.Environment { Id = 1, SourceType = "onboarding", TargetType = "entra", SourceInfo = new SourceInfo(1, host, "onb-client", secret, "acme-tenant", "https://signin.talmenex.net") };
         }
 
         [Fact]
