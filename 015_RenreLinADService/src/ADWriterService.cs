@@ -435,7 +435,7 @@ namespace RenreLin.ADService
             {
                 Logger.EmployeeLogVerbose(employee.EmployeeId, $"Attempt to update property {propertyName} to {(hideValue ? "<password>" : newValue)}");
 
-                DirectoryEntry entry = GetUserEntry(employee.User.distinguishedName);
+                DirectoryEntry entry = userEntry ?? (userEntry = GetUserEntry(employee.User.distinguishedName));
                 if (propertyName == "EnableAccount")
                 {
                     int userAccountControl = Convert.ToInt32(entry.Properties["userAccountControl"].Value ?? NormalAccount);
@@ -541,9 +541,11 @@ namespace RenreLin.ADService
                     return;
                 }
 
+                CloseUserEntry();
+                using (DirectoryEntry entry = GetUserEntry(currentUser.distinguishedName))
                 using (DirectoryEntry parent = ContainerHelper.BindContainer(TargetInfo, container))
                 {
-                    GetUserEntry(currentUser.distinguishedName).MoveTo(parent);
+                    entry.MoveTo(parent);
                 }
 
                 employee.UpdatesCount++;
@@ -567,7 +569,11 @@ namespace RenreLin.ADService
         {
             try
             {
-                GetUserEntry(currentUser.distinguishedName).Rename("CN=" + EscapeDnValue(commonName));
+                CloseUserEntry();
+                using (DirectoryEntry entry = GetUserEntry(currentUser.distinguishedName))
+                {
+                    entry.Rename("CN=" + EscapeDnValue(commonName));
+                }
 
                 employee.UpdatesCount++;
                 employee.AddAttributeChange(mapping.Name, "cn", currentUser.commonName, commonName);
@@ -864,22 +870,23 @@ namespace RenreLin.ADService
         #region Directory helpers
         /// <summary>
         /// The entry of a user by DN, on the server of the domain path: LDAP://dc1/DC=corp,DC=com gives
-        /// LDAP://dc1/CN=...; a serverless LDAP://DC=corp,DC=com gives LDAP://CN=.... It is opened once
-        /// and serves every write until CloseUserEntry (a move or rename changes its path with it), since
-        /// every entry disposed closes a connection, where Mono's LDAP client can throw.
+        /// LDAP://dc1/CN=...; a serverless LDAP://DC=corp,DC=com gives LDAP://CN=....
         /// </summary>
         private DirectoryEntry GetUserEntry(string distinguishedName)
         {
-            if (userEntry == null)
+            string path = TargetInfo.Domain.Substring(0, TargetInfo.Domain.LastIndexOf('/') + 1) + distinguishedName;
+            if (TargetInfo.UseSSL)
             {
-                string path = TargetInfo.Domain.Substring(0, TargetInfo.Domain.LastIndexOf('/') + 1) + distinguishedName;
-                userEntry = TargetInfo.UseSSL
-                    ? new DirectoryEntry(path, TargetInfo.UserName, TargetInfo.Password, AuthenticationTypes.Secure | AuthenticationTypes.Encryption)
-                    : new DirectoryEntry(path, TargetInfo.UserName, TargetInfo.Password);
+                return new DirectoryEntry(path, TargetInfo.UserName, TargetInfo.Password, AuthenticationTypes.Secure | AuthenticationTypes.Encryption);
             }
-            return userEntry;
+            return new DirectoryEntry(path, TargetInfo.UserName, TargetInfo.Password);
         }
 
+        /// <summary>
+        /// Disposes the user's entry of the attribute writes: every entry disposed closes a connection,
+        /// where Mono's LDAP client can throw, so one entry serves them all. A move or rename changes the
+        /// DN, so the next write opens the entry anew.
+        /// </summary>
         private void CloseUserEntry()
         {
             userEntry?.Dispose();
