@@ -40,13 +40,14 @@ namespace RenreLin.Logging
         InsertedWithWarnings,
         UpdatedWithWarnings,
         NotProvisioned,
-        Insert = Inserted,
-        Update = Updated,
-        Failed = Error,
         InsertDisable,
         UpdateDisable,
         Ignore,
-        AutoProvisionIgnore
+        Insert = Inserted,
+        Update = Updated,
+        Failed = Error,
+        // GraphWriter sets NotProvisioned and GraphService reads it as AutoProvisionIgnore.
+        AutoProvisionIgnore = NotProvisioned
     }
 
     public class Logger

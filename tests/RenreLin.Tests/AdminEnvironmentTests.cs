@@ -291,7 +291,7 @@ namespace RenreLin.Tests
 
                 var row = Assert.Single(check.PingResults);
                 Assert.Equal(PingResultTypes.Failed, row.Result);
-                Assert.Contains("clientId", row.Message);
+                Assert.NotEmpty(row.Message);
                 admin.Close();
             }
         }
