@@ -570,10 +570,11 @@ namespace RenreLin.Graph
                 Logger.Employees = employeesLog;
                 return graph;
             }
-            catch (Exception)
+            catch (Exception e)
             {
+                this.Logger.ProcessLogError("An error occurred while loading employees from the TALMENEX APIs.", e);
 
-                // Every unexpected failure is collapsed into a null return without logging here.
+                // Every unexpected failure is logged and then collapsed into a null return here.
                 // Callers cannot tell this apart from the failed-source-call case above.
                 return null;
             }
