@@ -99,9 +99,9 @@ namespace RenreLin.Graph
             }
             catch (Exception ex)
             {
-                // Environment may still be null if StoreReader threw, and in that case this line
-                // throws while building the message.
-                Logger.ProcessLogError($"An error occurred while loading the environment {Environment.Id}", ex);
+                // Environment may still be null if StoreReader threw, so the id passed in is used
+                // in the message.
+                Logger.ProcessLogError($"An error occurred while loading the environment {environmentId}", ex);
             }
 
         }
@@ -449,14 +449,24 @@ namespace RenreLin.Graph
                         // manager can be matched with the employee's rules.
                         if (employee.Employment.Supervisor != null)
                         {
-                            supExpressionResult = context.Execute<string>(identityMatchExpression.Expression, employee.Employment.Supervisor);
+                            try
+                            {
+                                supExpressionResult = context.Execute<string>(identityMatchExpression.Expression, employee.Employment.Supervisor);
+                            }
+                            catch (Exception ex)
+                            {
+                                Logger.EmployeeLogError(employee.EmployeeId, "An error occurred while evaluating the identity match expression for the supervisor of " + employee.FullName, ex);
+                            }
                         }
                     }
 
                     evaluatedIdentityMatchExpressions.Add(new IdentityMatchExpression(Environment.SourceType, Environment.TargetType, identityMatchExpression.LDAPAttribute, identityMatchExpression.Expression, expressionResult));
                     evaluatedIdentityMatchExpressionsSup.Add(new IdentityMatchExpression(Environment.SourceType, Environment.TargetType, identityMatchExpression.LDAPAttribute, identityMatchExpression.Expression, supExpressionResult));
                 }
-                catch (Exception) { }
+                catch (Exception ex)
+                {
+                    Logger.EmployeeLogError(employee.EmployeeId, "An error occurred while evaluating the identity match expression for " + employee.FullName, ex);
+                }
             }
 
             // GetUser fills employee.User when it finds a match, and the UPN read below depends on
