@@ -278,8 +278,8 @@ namespace RenreLin.Service
                 // is disconnected and disposed after each batch. Initialize must run again,
                 // building a new client, before the next call; SMTPClientIsInitialized stays true,
                 // so that flag alone does not show the client is still usable.
-                SmtpClient.Disconnect(true);
-                SmtpClient.Dispose();
+                SmtpClient?.Disconnect(true);
+                SmtpClient?.Dispose();
                 // Flushes the static Log, not this instance's Logger, whose file sink stays open.
                 Log.CloseAndFlush();
             }
