@@ -109,9 +109,8 @@ namespace RenreLin.Service
                 }
                 
                 // The method calls itself once per migration step until the database reaches the
-                // app version. A failure in a nested step returns false only from that call; this
-                // call still returns true.
-                Upgrade();
+                // app version. A failure in a nested step is passed back to the caller.
+                return Upgrade();
             } else
             {
                 Logger.Information($"Database Version {DatabaseVersion} matches App Version {AppVersion}");
