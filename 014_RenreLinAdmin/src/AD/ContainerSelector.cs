@@ -70,6 +70,7 @@ namespace RenreLin.Admin.AD
                 var container = RenreLin.ADService.DomainHelper.GetContainer(new DirectoryEntry(child.RootContainer.Path, Globals.Environment.TargetInfo.UserName, Globals.Environment.TargetInfo.Password));
 
                 var parent = new RadTreeNode(child.RootContainer.Path);
+                parent.Name = child.RootContainer.Path;
                 parent.Text = container.Name;
                 parent.Value = container.Path;
                 this.ContainerTreeView.Nodes.Add(parent);
@@ -94,6 +95,7 @@ namespace RenreLin.Admin.AD
                 var container = RenreLin.ADService.DomainHelper.GetContainer(new DirectoryEntry(child.RootContainer.Path, Globals.Environment.TargetInfo.UserName, Globals.Environment.TargetInfo.Password));
 
                 var node = new RadTreeNode(child.RootContainer.Path);
+                node.Name = child.RootContainer.Path;
                 node.Text = container.Name;
                 node.Value = container.Path;
                 parent.Nodes.Add(node);
