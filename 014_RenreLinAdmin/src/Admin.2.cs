@@ -524,8 +524,8 @@ namespace RenreLin.Admin
                 // A LookbackDays value of exactly 10000 marks a full sync and any other value a
                 // changes-only sync, so 10000 shows Full and 7 shows Changes. The two boxes are
                 // always set to opposite states.
-                SyncTypeFull.IsChecked = Globals.Environment.SourceInfo.SourceFilter.LookbackDays == 10000;
-                SyncTypeChanges.IsChecked = Globals.Environment.SourceInfo.SourceFilter.LookbackDays != 10000;
+                SyncTypeFull.IsChecked = Globals.Environment.SourceInfo?.SourceFilter.LookbackDays == 10000;
+                SyncTypeChanges.IsChecked = Globals.Environment.SourceInfo?.SourceFilter.LookbackDays != 10000;
                 SetSyncType();
 
                 LoadOptions();
@@ -543,7 +543,7 @@ namespace RenreLin.Admin
                 // and target pair.
                 Globals.Employee = new Models.Employee(Globals.Environment.SourceType, Globals.Environment.TargetType, true);
 
-                if (Globals.Environment.SourceInfo.IncludePlatformConfigFields)
+                if (Globals.Environment.SourceInfo?.IncludePlatformConfigFields == true)
                 {
                     // The employee model built just above gets its platform config properties
                     // added here, so it must be created first.
