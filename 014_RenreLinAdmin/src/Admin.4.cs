@@ -672,9 +672,13 @@ namespace RenreLin.Admin
             }
             catch (Exception eX)
             {
-                // Any failure is only written to the console, and the waiting bar and cancel
-                // button are not reset on that path.
+                // Any failure is written to the console and shown to the user, and the waiting bar
+                // and cancel button are reset.
                 System.Console.WriteLine(eX.Message);
+                this.ValidateWaitingBar.StopWaiting();
+                this.ValidateWaitingBar.Hide();
+                Validate.BringToFront();
+                MessageBox.Show(this, eX.Message, "Preview Failed", System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Error);
             }
         }
 
