@@ -34,6 +34,8 @@ namespace RenreLin.Admin.EmployeeGraph
 
         public bool AllowUserFields { get; set; }
 
+        private int codeRequestId;
+
         public FieldSelector()
         {
             InitializeComponent();
@@ -146,6 +148,7 @@ namespace RenreLin.Admin.EmployeeGraph
             // Fields are rebuilt first because the Code visibility below reads the newly selected
             // field. This step needs Field to have a selection.
             RefreshFields(Entity.SelectedItem.Text);
+            var requestId = ++codeRequestId;
 
             if (Entity.SelectedItem.Text == "Secondary Jobs")
             {
@@ -156,6 +159,8 @@ namespace RenreLin.Admin.EmployeeGraph
                     Code.Visible = false;
                     var service = new ProAPIReaderService(Globals.Environment);
                     var jobs = await service.GetJobs();
+                    if (requestId != codeRequestId)
+                        return;
                     CodeBindingSource.DataSource = jobs.OrderBy(x => x.JobCode).ToList();
                     // Member names are set before the data source is reassigned, so the rebind
                     // uses the job properties.
@@ -177,6 +182,8 @@ namespace RenreLin.Admin.EmployeeGraph
                     Code.Visible = false;
                     var service = new ProAPIReaderService(Globals.Environment);
                     var codes = await service.GetCodeTables("OTHERPHONE");
+                    if (requestId != codeRequestId)
+                        return;
                     CodeBindingSource.DataSource = codes.OrderBy(x => x.Code).ToList();
                     Code.ValueMember = "Code";
                     Code.DisplayMember = "CodeDescription";
@@ -197,6 +204,8 @@ namespace RenreLin.Admin.EmployeeGraph
                     // Called for its effect of filling ProvisioningItemCodes. The employee result
                     // itself is not used.
                     await service.GetEmployeesAsync(false);
+                    if (requestId != codeRequestId)
+                        return;
                     var codes = service.ProvisioningItemCodes;
                     CodeBindingSource.DataSource = codes.OrderBy(x => x).ToList();
                     // The codes are plain strings, so the members are cleared and each item shows
@@ -297,7 +306,7 @@ namespace RenreLin.Admin.EmployeeGraph
                 if(Globals.PlatformConfigFields != null)
                     Fields = Globals.PlatformConfigFields.OrderBy(x => x.DisplayName).ToList();
                 else
-                    Fields = null;
+                    Fields = new List<Field>();
             }
             else if (entity == "Custom")
             {
