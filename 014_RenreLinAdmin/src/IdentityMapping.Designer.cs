@@ -234,6 +234,7 @@ namespace RenreLin.Admin
             if (result == DialogResult.Yes)
             {
                 IdentityExpressions.Remove(SelectedIdentityExpression);
+                SelectedIdentityExpression = null;
                 IdentityExpressionsGridView.MasterTemplate.Refresh();
 
                 if (IdentityExpressionsGridView.SelectedRows.Count > 0)
