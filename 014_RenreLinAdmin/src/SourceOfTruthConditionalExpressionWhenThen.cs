@@ -9,6 +9,8 @@ namespace RenreLin.Admin
     {
         public Mapping Mapping { get; set; }
 
+        private string originalExpression;
+
         public string When
         {
             get { return WhenExpression.Text; }
@@ -17,9 +19,9 @@ namespace RenreLin.Admin
 
         public string Then
         {
-            // Needs a selected item. When no mail or telephone flag is set, the list gets no
+            // Empty when nothing is selected. When no mail or telephone flag is set, the list gets no
             // items.
-            get { return Field.SelectedItem.Value.ToString(); }
+            get { return Field.SelectedItem == null ? string.Empty : Field.SelectedItem.Value.ToString(); }
             set { Field.SelectedValue = value; }
         }
 
@@ -35,6 +37,7 @@ namespace RenreLin.Admin
             TargetType = targetType;
 
             Mapping = mapping;
+            originalExpression = Mapping.Expression;
 
             if (Mapping.IsMailSourceOfTruth)
             {
@@ -125,6 +128,7 @@ namespace RenreLin.Admin
 
         private void Cancel_Click(object sender, System.EventArgs e)
         {
+            Mapping.Expression = originalExpression;
             Close();
         }
 
