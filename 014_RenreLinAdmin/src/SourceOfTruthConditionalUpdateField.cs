@@ -254,7 +254,7 @@ namespace RenreLin.Admin
             }
             HasChanges = true;
 
-            SelectedCondition = Mapping.Conditions[Mapping.Conditions.Count - 1];
+            SelectedCondition = Mapping.Conditions.Count > 0 ? Mapping.Conditions[Mapping.Conditions.Count - 1] : null;
             // Rebinding through the BindingSource picks up a list created above. When Conditions
             // was null at Load, the grid had no list to show.
             ConditionsBindingSource.DataSource = Mapping.Conditions;
