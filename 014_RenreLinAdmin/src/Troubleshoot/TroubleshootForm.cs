@@ -72,6 +72,9 @@ namespace RenreLin.Admin.Troubleshoot
 			// Changing the operation clears the fetched value and disables Send, so a write never
 			// reuses a value read for a different field.
 			Operation.SelectedIndexChanged += (s, e) => ResetResults();
+			// Editing the identifier does the same, so a write never reuses a value read for a
+			// different record.
+			Identifier.TextChanged += (s, e) => ResetResults();
 		}
 
 		private string SelectedOperation
@@ -174,8 +177,8 @@ namespace RenreLin.Admin.Troubleshoot
 
 		private async void SendButton_Click(object sender, EventArgs e)
 		{
-			// Send re-reads the identifier rather than using the one from Get, so an edit made
-			// after Get is the one written.
+			// Send re-reads the identifier; an edit made after Get disables Send until Get runs
+			// again.
 			string id = Identifier.Text?.Trim();
 			string newValue = NewValue.Text?.Trim();
 
