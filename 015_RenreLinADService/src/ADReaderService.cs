@@ -158,6 +158,7 @@ namespace RenreLin.ADService
             {
                 attributePredicate += "(" + identityMatchExpression.LDAPAttribute + "=" + EscapeLdapFilterValue(Convert.ToString(identityMatchExpression.ExpressionResult)) + ")";
             }
+            SearchResultCollection users = null;
             try
             {
                 // Only person objects that are users or contacts are matched.
@@ -194,7 +195,7 @@ namespace RenreLin.ADService
                 DirectorySearcher.PropertiesToLoad.Add("userAccountControl");
                 DirectorySearcher.PropertiesToLoad.Add("objectClass");
                 DirectorySearcher.PropertiesToLoad.Add("memberOf");
-                var users = DirectorySearcher.FindAll();
+                users = DirectorySearcher.FindAll();
 
                 List<IUser> iUsers = null;
                 try
@@ -242,6 +243,10 @@ namespace RenreLin.ADService
             catch (Exception ex)
             {
                 throw ex;
+            }
+            finally
+            {
+                users?.Dispose();
             }
         }
 
@@ -297,12 +302,12 @@ namespace RenreLin.ADService
         }
 
         /// <summary>
-        /// Only cn and defaultNamingContext are added here on top of the ADUser properties. The
-        /// userAccountControl, objectClass and memberOf values that LoadUser reads are not
-        /// requested.
+        /// On top of the ADUser properties, cn, defaultNamingContext and the userAccountControl,
+        /// objectClass and memberOf values that LoadUser reads are requested.
         /// </summary>
         public List<IUser> GetUsersFromGC(string logEmployeeId, string employeeId, string filter)
         {
+            SearchResultCollection users = null;
             try
             {
                 List<IUser> iUsers = null;
@@ -327,7 +332,10 @@ namespace RenreLin.ADService
 
                 directorySearcherGC.PropertiesToLoad.Add("cn");
                 directorySearcherGC.PropertiesToLoad.Add("defaultNamingContext");
-                var users = directorySearcherGC.FindAll();
+                directorySearcherGC.PropertiesToLoad.Add("userAccountControl");
+                directorySearcherGC.PropertiesToLoad.Add("objectClass");
+                directorySearcherGC.PropertiesToLoad.Add("memberOf");
+                users = directorySearcherGC.FindAll();
 
                 foreach (SearchResult p in users)
                 {
@@ -356,6 +364,10 @@ namespace RenreLin.ADService
             catch (Exception ex)
             {
                 throw ex;
+            }
+            finally
+            {
+                users?.Dispose();
             }
         }
 
@@ -387,9 +399,8 @@ namespace RenreLin.ADService
             identityMatchExpression.ExpressionResult = employeeId;
             identityMatchExpressions.Add(identityMatchExpression);
 
-            // This passes whatever filter the local searcher currently holds, and the match
-            // expression built above is not used.
-            var users = GetUsersFromGC(employeeId, employeeId, DirectorySearcher.Filter);
+            // The filter matches person objects that are users or contacts with this employeeID.
+            var users = GetUsersFromGC(employeeId, employeeId, "(&(&(objectCategory=Person)(|(objectClass=user)(objectClass=contact)))(employeeID=" + EscapeLdapFilterValue(employeeId) + "))");
 
             if (users == null)
             {
@@ -574,7 +585,7 @@ namespace RenreLin.ADService
                                 // The ADSI large integer arrives split into two 32-bit halves, and
                                 // they are recombined here as a 64-bit FILETIME. For example,
                                 // HighPart 1 and LowPart 0 give 4294967296.
-                                Int64 ftDate = (objFileTime.HighPart << 32) + objFileTime.LowPart;
+                                Int64 ftDate = ((Int64)objFileTime.HighPart << 32) + (uint)objFileTime.LowPart;
                                 // Both 0 and long.MaxValue mean the account never expires, so
                                 // either one leaves accountExpires as null instead of turning it
                                 // into a date.
@@ -665,20 +676,17 @@ namespace RenreLin.ADService
                     {
                         var userAccountControl = Convert.ToInt32(searchResult.Properties["userAccountControl"][0]);
                         user.Enabled = !Convert.ToBoolean(userAccountControl & 0x2);
-                        // The values 66050 and 66048 both carry the 0x10000 flag, which is the
-                        // don't-expire-password bit. The equality test matches only those two
-                        // exact totals, so an account with any other bit set alongside that flag
-                        // falls through to the pwdLastSet check. When that happens,
-                        // passwordNeverExpires stays false.
-                        if (userAccountControl == 66050 || userAccountControl == 66048)
+                        // The 0x10000 flag is the don't-expire-password bit. Any account with
+                        // that flag set gets passwordNeverExpires, whatever other bits are set.
+                        if ((userAccountControl & 0x10000) != 0)
                         {
                             user.passwordNeverExpires = true;
                         }
                         else
                         {
                             // When pwdLastSet is zero, the user must change the password at the
-                            // next logon. This step is reached only when neither of the two values
-                            // above matched.
+                            // next logon. This step is reached only when the flag above is not
+                            // set.
                             if (Convert.ToInt64(searchResult.Properties["pwdLastSet"][0]) == 0)
                             {
                                 user.UserMustChangePasswordAtNextLogon = true;
@@ -732,12 +740,13 @@ namespace RenreLin.ADService
                 return null;
             }
 
+            SearchResultCollection users = null;
             try
             {
-                // The cutoff uses local time, but it is formatted as a generalized time with a Z
-                // suffix and sent unconverted. For example, lookbackDays 7 on 2020-01-08 10:00
-                // gives "20200101100000.0Z".
-                DateTime dateCompare = DateTime.Now.AddDays(lookbackDays * -1);
+                // The cutoff uses UTC and is formatted as a generalized time with a Z suffix.
+                // For example, lookbackDays 7 on 2020-01-08 10:00 UTC gives
+                // "20200101100000.0Z".
+                DateTime dateCompare = DateTime.UtcNow.AddDays(lookbackDays * -1);
                 string whenChanged = dateCompare.ToString("yyyyMMddHHmmss");
                 string readableDateCompare = dateCompare.ToString("dd-MMM-yyyy hh:mm:ss");
 
@@ -770,7 +779,7 @@ namespace RenreLin.ADService
                 }
                 DirectorySearcher.PropertiesToLoad.Add("whenChanged");
 
-                var users = DirectorySearcher.FindAll();
+                users = DirectorySearcher.FindAll();
 
                 if ((users == null) || (users.Count == 0))
                 {
@@ -832,6 +841,10 @@ namespace RenreLin.ADService
             catch (Exception ex)
             {
                 throw ex;
+            }
+            finally
+            {
+                users?.Dispose();
             }
         }
     }
