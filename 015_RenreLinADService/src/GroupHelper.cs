@@ -219,12 +219,7 @@ namespace RenreLin.ADService
                 }
 
                 // return membership
-                foreach (var val in group.Properties["member"])
-                {
-                    if (val.ToString() == userDn)
-                        return true;
-                }
-                return false;
+                return HasMember(group, userDn);
             }
             catch (Exception)
             {
@@ -248,12 +243,7 @@ namespace RenreLin.ADService
                 }
 
                 // return membership
-                foreach (var val in group.Properties["member"])
-                {
-                    if (val.ToString() == userDn)
-                        return true;
-                }
-                return false;
+                return HasMember(group, userDn);
             }
             catch (Exception)
             {
@@ -275,6 +265,34 @@ namespace RenreLin.ADService
             bytes = new byte[sid.BinaryLength];
             sid.GetBinaryForm(bytes, 0);
             return bytes;
+        }
+
+        /// <summary>
+        /// Reads the member attribute range by range and compares each value with userDn.
+        /// </summary>
+        private static bool HasMember(DirectoryEntry group, string userDn)
+        {
+            int low = 0;
+            while (true)
+            {
+                using (var searcher = new DirectorySearcher(group, "(objectClass=*)", new[] { "member;range=" + low + "-*" }, SearchScope.Base))
+                {
+                    SearchResult sr = searcher.FindOne();
+                    if (sr == null)
+                        return false;
+                    string key = sr.Properties.PropertyNames.Cast<string>().FirstOrDefault(n => n.StartsWith("member;range=", StringComparison.OrdinalIgnoreCase));
+                    if (key == null || sr.Properties[key].Count == 0)
+                        return false;
+                    foreach (var val in sr.Properties[key])
+                    {
+                        if (val.ToString() == userDn)
+                            return true;
+                        low++;
+                    }
+                    if (key.EndsWith("-*"))
+                        return false;
+                }
+            }
         }
 
         /// <summary>
