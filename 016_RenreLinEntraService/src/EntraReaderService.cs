@@ -356,21 +356,24 @@ namespace RenreLin.EntraService
                             requestConfiguration.QueryParameters.Count = true;
                         });
 
-                        // Only the first page of memberships is read. No page iterator is used
-                        // here.
-                        foreach (var group in getUserGroups.Value)
-                        {
-                            Group entraUserGroup = new Group
+                        // Every page of memberships is read through a page iterator.
+                        await PageIterator<DirectoryObject, DirectoryObjectCollectionResponse>
+                            .CreatePageIterator(GraphServiceClient, getUserGroups, (group) =>
                             {
-                                GroupId = group.Id,
-                                DistinguishedName = ((Microsoft.Graph.Models.Group)group).Description,
-                                Name = ((Microsoft.Graph.Models.Group)group).DisplayName,
-                                IsMember = true
-                            };
+                                Group entraUserGroup = new Group
+                                {
+                                    GroupId = group.Id,
+                                    DistinguishedName = ((Microsoft.Graph.Models.Group)group).Description,
+                                    Name = ((Microsoft.Graph.Models.Group)group).DisplayName,
+                                    IsMember = true
+                                };
 
-                            // The group ID is the key, so a duplicate ID would throw on Add.
-                            returnUser.Groups.Add(group.Id, entraUserGroup);
-                        }
+                                // The group ID is the key, so a duplicate ID would throw on Add.
+                                returnUser.Groups.Add(group.Id, entraUserGroup);
+
+                                // Return true to continue iteration
+                                return true;
+                            }).IterateAsync();
                     }
 
                     if (entraUsers == null)
