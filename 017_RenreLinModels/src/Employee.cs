@@ -388,8 +388,8 @@ namespace RenreLin.Models
                     ".oldValueChangeField{display:none;}" +
                     ".whenChangedChange{display:none;}</style>");
 
-                // Needs both User and Person; UPN and the name are added without HTML encoding.
-                sb.AppendLine("<div><div class='change'>" + ToString() + "</div>" + "<div class='change'>UPN: " + User.userPrincipalName + "</div>" + "<div class='change'>Employee No. " + EmployeeNumber + "</div></div><br />");
+                // Needs Person; the name, UPN and employee number are HTML-encoded.
+                sb.AppendLine("<div><div class='change'>" + WebUtility.HtmlEncode(ToString()) + "</div>" + "<div class='change'>UPN: " + WebUtility.HtmlEncode(User?.userPrincipalName) + "</div>" + "<div class='change'>Employee No. " + WebUtility.HtmlEncode(EmployeeNumber) + "</div></div><br />");
 
                 var changeType = IsInsert ? "Insert" : "Update";
 
@@ -888,7 +888,7 @@ namespace RenreLin.Models
                     else if (activeEmploymentsCount > 1)
                     {
                         // multiple active employments so try to match the active employment with the person's company
-                        return Employments.Where(eec => eec.CompanyID == Person.CompanyId).FirstOrDefault();
+                        return activeEmployments.Where(eec => eec.CompanyID == Person.CompanyId).FirstOrDefault() ?? activeEmployments.FirstOrDefault();
                     }
                     else
                     {
