@@ -90,10 +90,10 @@ namespace RenreLin.Models
             set
             {
                 var mapping = GetUseAutoProvisionMapping();
-                if (mapping != null) 
+                if (mapping != null && UseAutoProvision != value) 
                 {
-                    // The setter stores the literal text "true" or "false", replacing any custom
-                    // expression.
+                    // When the value differs from the current result, the setter stores the literal
+                    // text "true" or "false", replacing any custom expression.
                     if (value) mapping.Expression = "true";
                     else mapping.Expression = "false";
                 }
