@@ -8,7 +8,7 @@ namespace RenreLin.Models
 		{
 			string[] suffix = { "Bytes", "KB", "MB", "GB", "TB", "PB" };
 			int i = 0;
-			decimal dblSByte = bytes.Value;
+			decimal dblSByte = bytes ?? 0;
 			while (Math.Round(dblSByte / 1024) >= 1)
 			{
 				dblSByte = dblSByte / 1024;
