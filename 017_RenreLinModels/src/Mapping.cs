@@ -760,7 +760,7 @@ namespace RenreLin.Models
                 {
                     // The Identity rule is summarised by its candidate count instead of an
                     // expression, for example "10 identity expressions...".
-                    return string.Format("{0} identity expressions...", this.Identities.Count);
+                    return string.Format("{0} identity expressions...", this.Identities?.Count ?? 0);
                 }
                 if (HasConditions)
                 {
@@ -906,10 +906,14 @@ namespace RenreLin.Models
                 }
                 
                 // Suggestions are always read from the "pro" form of the user type. Any source
-                // other than "pro" gets the Ready suggestions. A missing property makes the
-                // attribute lookup throw.
+                // other than "pro" gets the Ready suggestions. A missing property gives no
+                // suggestions.
                 PropertyInfo property = user.GetType().GetProperty(LDAPAttribute.Replace("-", "_"));
                 List<SuggestedExpression> results = new List<SuggestedExpression>();
+                if (property == null)
+                {
+                    return results;
+                }
                 if (SourceType == "pro")
                 {
                   results = property.GetCustomAttributes(typeof(TALMENEXProSuggestedExpression), true).Cast<SuggestedExpression>().ToList();
