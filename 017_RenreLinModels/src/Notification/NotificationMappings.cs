@@ -56,12 +56,12 @@ namespace RenreLin.Models.Notification
 
 
         /// <summary>
-        /// Prefix matching makes this rule also match the From, To, CC, Subject and Body rows, so
-        /// the result depends on list order. Keep the bare condition row before the others.
+        /// Prefix matching would also match the From, To, CC, Subject and Body rows, so those
+        /// rows are excluded here.
         /// </summary>
         public Mapping ConditionMapping 
         {
-            get { return Mappings.Where(x => x.LDAPAttribute.StartsWith(Type + "Notification")).FirstOrDefault(); }
+            get { return Mappings.Where(x => x.LDAPAttribute.StartsWith(Type + "Notification") && !new[] { "From", "To", "CC", "Subject", "Body" }.Any(s => x.LDAPAttribute.StartsWith(Type + "Notification" + s))).FirstOrDefault(); }
         }
 
         public Mapping FromMapping
@@ -85,12 +85,12 @@ namespace RenreLin.Models.Notification
         }
 
         /// <summary>
-        /// "NotificationBody" is also a prefix of "NotificationBodyType", so the body-type row can
-        /// be returned here if it comes first.
+        /// "NotificationBody" is also a prefix of "NotificationBodyType", so the body-type row is
+        /// excluded here.
         /// </summary>
         public Mapping BodyMapping
         {
-            get { return Mappings.Where(x => x.LDAPAttribute.StartsWith(Type + "NotificationBody")).FirstOrDefault(); }
+            get { return Mappings.Where(x => x.LDAPAttribute.StartsWith(Type + "NotificationBody") && !x.LDAPAttribute.StartsWith(Type + "NotificationBodyType")).FirstOrDefault(); }
         }
 
         public Mapping BodyTypeMapping
