@@ -60,7 +60,7 @@ namespace RenreLin.Models.Source.Pro
         [Display(Name = "Cellular Phone Extension",
             Description = "Cellular Phone extension (CEL)")]
         [Selectable]
-        public string CellularPhoneExtension => (string)this.FirstOrDefault(x => x.Value.EmployeeId == EmployeeId && x.Value.PhoneTypeCode == "CEL").Value?.PhoneExtension;
+        public string CellularPhoneExtension => this.FirstOrDefault(x => x.Value.EmployeeId == EmployeeId && x.Value.PhoneTypeCode == "CEL").Value?.PhoneExtension?.ToString();
 
         /// <summary>
         /// Cellular phone is private
@@ -114,7 +114,7 @@ namespace RenreLin.Models.Source.Pro
         [Display(Name = "Work Phone Extension",
             Description = "Work phone extension (WRK)")]
         [Selectable]
-        public string WorkPhoneExtension => (string)this.FirstOrDefault(x => x.Value.EmployeeId == EmployeeId && x.Value.PhoneTypeCode == "WRK").Value?.PhoneExtension;
+        public string WorkPhoneExtension => this.FirstOrDefault(x => x.Value.EmployeeId == EmployeeId && x.Value.PhoneTypeCode == "WRK").Value?.PhoneExtension?.ToString();
 
         /// <summary>
         /// Work phone is private
@@ -168,7 +168,7 @@ namespace RenreLin.Models.Source.Pro
         [Display(Name = "Fax Extension",
             Description = "Fax extension (FAX)")]
         [Selectable]
-        public string FaxPhoneExtension => (string)this.FirstOrDefault(x => x.Value.EmployeeId == EmployeeId && x.Value.PhoneTypeCode == "FAX").Value?.PhoneExtension;
+        public string FaxPhoneExtension => this.FirstOrDefault(x => x.Value.EmployeeId == EmployeeId && x.Value.PhoneTypeCode == "FAX").Value?.PhoneExtension?.ToString();
 
         /// <summary>
         /// Fax phone is private
@@ -222,7 +222,7 @@ namespace RenreLin.Models.Source.Pro
         [Display(Name = "Home Phone Extension",
             Description = "Home phone extension (HOM)")]
         [Selectable]
-        public string HomePhoneExtension => (string)this.FirstOrDefault(x => x.Value.EmployeeId == EmployeeId && x.Value.PhoneTypeCode == "HOM").Value?.PhoneExtension;
+        public string HomePhoneExtension => this.FirstOrDefault(x => x.Value.EmployeeId == EmployeeId && x.Value.PhoneTypeCode == "HOM").Value?.PhoneExtension?.ToString();
 
         /// <summary>
         /// Home phone is private
@@ -275,7 +275,7 @@ namespace RenreLin.Models.Source.Pro
         [Display(Name = "None Phone Extension",
             Description = "None phone extension (Z)")]
         [Selectable]
-        public string NonePhoneExtension => (string)this.FirstOrDefault(x => x.Value.EmployeeId == EmployeeId && x.Value.PhoneTypeCode == "Z").Value?.PhoneExtension;
+        public string NonePhoneExtension => this.FirstOrDefault(x => x.Value.EmployeeId == EmployeeId && x.Value.PhoneTypeCode == "Z").Value?.PhoneExtension?.ToString();
 
         /// <summary>
         /// None phone is private
