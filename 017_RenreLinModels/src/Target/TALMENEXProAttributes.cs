@@ -142,7 +142,7 @@ namespace RenreLin.Models.Target
     public TALMENEXProSuggestedExpressionOrgLevel2CodeDescription()
     {
       Description = "Org Level 2 code and description.";
-      Expression = "OrgLevel2Code + \" - \" + OrgLevel2.Description";
+      Expression = "OrgLevel2.Code + \" - \" + OrgLevel2.Description";
     }
   }
 
@@ -151,7 +151,7 @@ namespace RenreLin.Models.Target
     public TALMENEXProSuggestedExpressionOrgLevel3CodeDescription()
     {
       Description = "Org Level 3 code and description.";
-      Expression = "OrgLevel3Code + \" - \" + OrgLevel3.Description";
+      Expression = "OrgLevel3.Code + \" - \" + OrgLevel3.Description";
     }
   }
 
@@ -160,7 +160,7 @@ namespace RenreLin.Models.Target
     public TALMENEXProSuggestedExpressionOrgLevel4CodeDescription()
     {
       Description = "Org Level 4 code and description.";
-      Expression = "OrgLevel4Code + \" - \" + OrgLevel4.Description";
+      Expression = "OrgLevel4.Code + \" - \" + OrgLevel4.Description";
     }
   }
 
