@@ -162,7 +162,7 @@ namespace RenreLin.Models.Target
         /// The suggested suffix includes the leading '@', so prefix + suffix forms a full
         /// userPrincipalName.
         /// </summary>
-        [TALMENEXProSuggestedExpression(Expression = "@example.com", Description = "Email domain")]
+        [TALMENEXProSuggestedExpression(Expression = "\"@example.com\"", Description = "Email domain")]
 
         [Selectable]
         [Display(Name = "User Principal Name Suffix", Description = "User userPrincipalName attribute suffix", ShortName = "User logon name suffix", Order = 2104)]
