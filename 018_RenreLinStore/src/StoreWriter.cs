@@ -244,14 +244,15 @@ namespace RenreLin.Store
             catch (SQLiteException x)
             {
                 // The unique-description failure is recognised only by its message text. Any other
-                // SQLite error returns null without being logged.
+                // SQLite error is logged and rethrown.
                 if (x.Message.Contains("UNIQUE constraint failed: Environment.Description"))
                 {
                     throw new Exception("The environment description must be unique and " + environment.Description + " has already been used.");
                 }
                 else
                 {
-                    return null;
+                    Log.ForContext("schema", "databaseLog").Error<string>(x.Message, sql);
+                    throw;
                 }
             }
             catch (Exception x)
@@ -389,19 +390,28 @@ namespace RenreLin.Store
                                     // The identity-match rows are replaced as a whole, delete then
                                     // reinsert, so the stored set always equals
                                     // IdentityMatchExpressions.
-                                    conn.Execute(string.Format("DELETE FROM IdentityMatchMapping WHERE MappingId = {0}", mapping.Id));
+                                    if (conn.State != ConnectionState.Open)
+                                    {
+                                        conn.Open();
+                                    }
+                                    using (IDbTransaction matchTransaction = conn.BeginTransaction())
+                                    {
+                                    conn.Execute(string.Format("DELETE FROM IdentityMatchMapping WHERE MappingId = {0}", mapping.Id), null, matchTransaction);
                                     foreach (IdentityMatchExpression identityMatchExpression in mapping.IdentityMatchExpressions)
                                     {
                                         string matchSql = string.Format("INSERT INTO IdentityMatchMapping (MappingId, LDAPAttribute, Expression) VALUES ({0}, @LDAPAttribute, @Expression)", mapping.Id);
                                         try
                                         {
-                                            conn.Execute(matchSql, identityMatchExpression); 
+                                            conn.Execute(matchSql, identityMatchExpression, matchTransaction); 
                                         }
                                         catch (Exception)
                                         {
+                                            throw;
 
                                         }
                                        
+                                    }
+                                    matchTransaction.Commit();
                                     }
                                     // The flag is cleared so the next save does not rewrite
                                     // unchanged rows.
@@ -412,19 +422,28 @@ namespace RenreLin.Store
                             {
                                 // Identity rows are rewritten on every save that has mapping
                                 // changes, whether or not they changed.
-                                conn.Execute(string.Format("DELETE FROM IdentityMapping WHERE MappingId = {0}", mapping.Id));
+                                if (conn.State != ConnectionState.Open)
+                                {
+                                    conn.Open();
+                                }
+                                using (IDbTransaction identityTransaction = conn.BeginTransaction())
+                                {
+                                conn.Execute(string.Format("DELETE FROM IdentityMapping WHERE MappingId = {0}", mapping.Id), null, identityTransaction);
                                 foreach (IdentityExpression identityExpression in mapping.Identities)
                                 {
                                     string identitySql = string.Format("INSERT INTO IdentityMapping (MappingId, Expression, Expression2, Expression3) VALUES ({0}, @Expression, @Expression2, @Expression3)", mapping.Id);
                                     try
                                     {
-                                        conn.Execute(identitySql, identityExpression);
+                                        conn.Execute(identitySql, identityExpression, identityTransaction);
                                     }
                                     catch (Exception)
                                     {
+                                        throw;
 
                                     }
                                     
+                                }
+                                identityTransaction.Commit();
                                 }
                             }
                         }
