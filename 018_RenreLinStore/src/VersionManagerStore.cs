@@ -168,9 +168,8 @@ namespace RenreLin.Store
                     // committed on its own with no wrapping transaction.
                     foreach (var migrationScript in migrationScripts)
                     {
-                        // A failing script is logged and skipped, its Migration row is not
-                        // written, and the loop goes on to the next script; the method can still
-                        // return true.
+                        // A failing script is logged, its Migration row is not written, and the
+                        // method returns false without running the remaining scripts.
                         try
                         {
                             //execute the script
@@ -198,6 +197,7 @@ namespace RenreLin.Store
                             {
                                 this.Logger.Error(ex.Message);
                             }
+                            return false;
                         }
                     }
                 }
