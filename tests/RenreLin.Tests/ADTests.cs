@@ -64,6 +64,19 @@ namespace RenreLin.Tests
         }
 
         [Fact]
+        public void GlobalCatalogLookupFindsTheUserByEmployeeId()
+        {
+            var environment = Directory("AdminPass1");
+            environment.TargetInfo.UseGC = environment.TargetInfo.SetGC = true;
+            environment.TargetInfo.GCDomain = environment.TargetInfo.Domain;
+            environment.TargetInfo.GCUserName = Admin;
+            environment.TargetInfo.GCPassword = "AdminPass1";
+            var user = (ADUser)new ADReaderService(environment, logger).GetGCUserByEmployeeId("1002");
+            Assert.Equal("1002", user.employeeID);
+            Assert.Contains(user.Groups.Values, g => g.Name == "Sales Team");
+        }
+
+        [Fact]
         public void PingSucceedsAndFailsWithAWrongPassword()
         {
             Assert.Equal(PingResultTypes.Success, new ADReaderService(Directory("AdminPass1"), logger).PingAsync().Result.Result);

@@ -1,8 +1,10 @@
 using System.Collections.Generic;
+using System.Linq;
 using RenreLin.Graph;
 using RenreLin.Helpers;
 using RenreLin.Models;
 using RenreLin.Models.Source;
+using RenreLin.Models.Target;
 using RenreLin.Models.Target.AD;
 using Xunit;
 using Pro = RenreLin.Models.Source.Pro;
@@ -85,6 +87,38 @@ namespace RenreLin.Tests
         {
             transformer.TransformMapping<Employee>(employee, Map("Company", "company", "Person.NoSuchField"));
             Assert.Null(User.company);
+        }
+
+        [Fact]
+        public void SeveralActiveEmploymentsOutsideThePersonsCompanyStillGiveAnActiveOne()
+        {
+            employee.Person.CompanyId = "C1";
+            employee.Employments = new List<IEmployment>
+            {
+                new Pro.Employment { CompanyID = "C1", EmployeeStatusCode = "T" },
+                new Pro.Employment { CompanyID = "C2", EmployeeStatusCode = "A" },
+                new Pro.Employment { CompanyID = "C3", EmployeeStatusCode = "A" }
+            };
+            Assert.Equal("A", employee.Employment.EmployeeStatusCode);
+        }
+
+        [Fact]
+        public void ChangesReportOfANewHireEncodesItsName()
+        {
+            employee.Person.LastName = "Lovelace & Co";
+            employee.AddAttributeChange("Title", "title", null, "Engineer");
+            Assert.Contains("Lovelace &amp; Co", employee.ChangesToHTMLReport);
+        }
+
+        [Fact]
+        public void SuggestedExpressionsValidate()
+        {
+            var sample = new Employee("pro", "onprem", true);
+            var suffix = new Mapping("pro", "onprem", "User Principal Name Suffix", "userPrincipalNameSuffix", null).SuggestedExpressions;
+            foreach (var suggestion in suffix.Concat(new SuggestedExpression[] { new TALMENEXProSuggestedExpressionOrgLevel2CodeDescription(), new TALMENEXProSuggestedExpressionOrgLevel3CodeDescription(), new TALMENEXProSuggestedExpressionOrgLevel4CodeDescription() }))
+            {
+                Assert.Equal(string.Empty, ExpressionHelper.IsValidStringExpression(suggestion.Expression, sample));
+            }
         }
     }
 }
