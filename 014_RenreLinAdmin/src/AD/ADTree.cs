@@ -25,9 +25,12 @@ namespace RenreLin.Admin.AD
             using (var searcher = new DirectorySearcher(rootContainer, "(|(objectClass=organizationalUnit)(objectClass=container))"))
             {
                 searcher.SearchScope = SearchScope.OneLevel;
-                foreach (SearchResult result in searcher.FindAll())
+                using (SearchResultCollection results = searcher.FindAll())
                 {
-                    ChildContainers.Add(new ADTree(result.GetDirectoryEntry()));
+                    foreach (SearchResult result in results)
+                    {
+                        ChildContainers.Add(new ADTree(result.GetDirectoryEntry()));
+                    }
                 }
             }
         }
