@@ -1,6 +1,6 @@
 #!/usr/bin/env python3
 # Stand-in for Microsoft Graph v1.0 (users, groups, managers, memberships) and the Microsoft identity
-# platform token endpoint (client credentials), as called by 016 RenreLin.EntraService
+# platform token endpoint (client credentials), as called by RenreLin.EntraService
 # (EntraReaderService, EntraWriterService) through the Graph SDK, Azure.Identity and MSAL.
 # Python 3 standard library only. Keeps its directory in memory, loaded from a JSON seed at start.
 #
@@ -382,7 +382,7 @@ class Handler(BaseHTTPRequestHandler):
                                                           "client-request-id": self.headers.get("client-request-id", str(uuid.uuid4()))}}})
 
     # GET /{tenant}/v2.0/.well-known/openid-configuration: the OpenID discovery document that names the
-    # token endpoint (read by 004 NotificationService before its XOAUTH2 login). Tokens are signed with a
+    # token endpoint (read by RenreLin.Service's NotificationService before its XOAUTH2 login). Tokens are signed with a
     # secret key, so the key set it names (/{tenant}/discovery/v2.0/keys) is empty.
     def discovery(self, tenant):
         if tenant != self.directory.tenant_id:

@@ -1,5 +1,5 @@
 #!/usr/bin/python3
-# Stand-in for the SMTP server that 004 RenreLin.Service.NotificationService sends the queued
+# Stand-in for the SMTP server that RenreLin.Service.NotificationService sends the queued
 # notifications to through MailKit (Connect without TLS, Authenticate with XOAUTH2 or not at all,
 # Send, Disconnect). Uses Debian's python3-aiosmtpd; saves each received message, as sent, to
 # DIR/<n>.eml. XOAUTH2 takes a bearer JWT that is unexpired (its issuer, the Graph stand-in's token

@@ -1,6 +1,6 @@
 # Stand-in for the TALMENEX Ready and TALMENEX Onboarding web services (hosted HR services, not reachable
-# from here): the routes that ReadyAPIReaderService and ReadyAPIWriterService (005_RenreLinTALMENEXService/src,
-# routes as in ReadyAPIRoutes) and OnboardingAPIReaderService (006_RenreLinTALMENEXServiceOnboardin/src, routes
+# from here): the routes that ReadyAPIReaderService and ReadyAPIWriterService (RenreLin.TALMENEXService/src,
+# routes as in ReadyAPIRoutes) and OnboardingAPIReaderService (RenreLin.TALMENEXService.Onboarding/src, routes
 # as in OnboardingAPIRoutes) call, answered from the "ready" and "onboarding" sections of the server's data
 # file (e.g. ready-seed.json, onboarding-seed.json). server.py hands each GET and POST to handle() first.
 #

@@ -1,6 +1,6 @@
 #!/usr/bin/env python3
 # Stand-in for the TALMENEX Pro web services (a hosted HR service, not reachable from here): the Pro
-# REST API that ProAPIReaderService reads (007_RenreLinTALMENEXServicePro/src/ProAPIReaderService.cs,
+# REST API that ProAPIReaderService reads (RenreLin.TALMENEXService.Pro/src/ProAPIReaderService.cs,
 # routes as in its ProAPIRoutes class), served over https on 127.0.0.1 from a JSON data file, and a
 # hook for the Pro SOAP services (POST /services/...) that ProAPIWriterService calls.
 #
@@ -14,8 +14,8 @@
 # type, className, keeps records whose field of that name, in any case, equals the value) and paged by
 # page/per_page. A route named in the data file's "fail" list or by --fail answers 500, for ever or,
 # with ":N", for its first N requests.
-# SOAP 1.2 (the WCF clients of 007 LoginService.cs, EmployeePersonService.cs, EmployeePhoneService.cs and
-# 009 Client.cs/DataContracts.cs): LoginService Authenticate checks the four credentials (client access
+# SOAP 1.2 (the WCF clients of RenreLin.TALMENEXService.Pro LoginService.cs, EmployeePersonService.cs, EmployeePhoneService.cs and
+# RenreLin.TALMENEXService.EmployeeGlobalNewHire Client.cs/DataContracts.cs): LoginService Authenticate checks the four credentials (client access
 # key = customerApiKey, user access key = userApiKey) and issues a token; EmployeePerson,
 # EmployeePhoneInformation and EmployeeGlobalNewHire need that token and the client access key in their
 # headers (else a SOAP Fault), find the employee by employeeNumber (and companyCode, when given) in

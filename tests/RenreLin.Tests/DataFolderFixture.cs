@@ -25,9 +25,9 @@ namespace RenreLin.Tests
                         root = Path.Combine(Path.GetTempPath(), "renrelin-tests-" + Guid.NewGuid().ToString("N"));
                         Directory.CreateDirectory(root);
                         System.Environment.SetEnvironmentVariable("RENRELIN_DATA", root);
-                        Create("config.db", "018_RenreLinStore/sql/config.sql");
-                        Create("notifications.db", "018_RenreLinStore/sql/notifications.sql");
-                        Create("process.db", "013_RenreLin/sql/process.sql");
+                        Create("config.db", "RenreLin.Store/sql/config.sql");
+                        Create("notifications.db", "RenreLin.Store/sql/notifications.sql");
+                        Create("process.db", "RenreLin/sql/process.sql");
                     }
                     return root;
                 }
