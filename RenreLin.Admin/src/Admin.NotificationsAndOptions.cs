@@ -643,7 +643,7 @@ namespace RenreLin.Admin
             ProcessesGridView.MasterTemplate.Refresh();
         }
 
-#if false // Refresh_Click of the Logs page is built from Admin.3.cs: it also recounts the pages.
+#if false // Refresh_Click of the Logs page is built from Admin.EnvironmentCommands.cs: it also recounts the pages.
         /// <summary>
         /// Always loads page 1.
         /// </summary>
