@@ -22,22 +22,22 @@ namespace RenreLin.ADService
         public static List<Group> GetGroups(TargetInfo targetInfo)
         {
             List<Group> grps = new List<Group>();
-            Group ig = new Group()
+            Group ignoreGroupMappings = new Group()
             {
                 GroupId = "Ignore Group Mappings",
                 Name = "Ignore Group Mappings",
                 DistinguishedName = "Ignore Group Mappings",
                 Type = GroupType.Acl
             };
-            grps.Add(ig);
-            Group ig2 = new Group()
+            grps.Add(ignoreGroupMappings);
+            Group removeFromAllGroups = new Group()
             {
                 GroupId = "Remove from All Groups",
                 Name = "Remove from All Groups",
                 DistinguishedName = "Remove from All Groups",
                 Type = GroupType.Acl
             };
-            grps.Add(ig2);
+            grps.Add(removeFromAllGroups);
             try
             {
                 DirectoryEntry searchRoot = DomainHelper.CreateSearchRoot(targetInfo, targetInfo.UseGC);

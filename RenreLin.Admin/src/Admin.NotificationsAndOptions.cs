@@ -34,89 +34,89 @@ namespace RenreLin.Admin
             // The mapping is read from CurrentCell rather than e.Row, so the double-clicked cell
             // must be the current one.
             var mapping = (NotificationMappings)OnInsertNotificationsGridView.CurrentCell.RowInfo.DataBoundItem;
-            var pupup = new Notification.Notification(mapping);
-            if (pupup.ShowDialog() == DialogResult.OK)
+            var popup = new Notification.Notification(mapping);
+            if (popup.ShowDialog() == DialogResult.OK)
             {
                 // A part holds either a condition list or a single expression. With conditions,
                 // only Conditions is replaced and the old Expression is left on the mapping.
-                if (pupup.ConditionMapping.HasConditions)
+                if (popup.ConditionMapping.HasConditions)
                 {
-                    mapping.ConditionMapping.Conditions = pupup.ConditionMapping.Conditions;
+                    mapping.ConditionMapping.Conditions = popup.ConditionMapping.Conditions;
                     mapping.ConditionMapping.ConditionsChanged = true;
                 }
                 else
                 {
                     // Without conditions, the expression is copied and Conditions is nulled so the
                     // stored list can't win over the new expression.
-                    mapping.ConditionMapping.Expression = pupup.ConditionMapping.Expression;
+                    mapping.ConditionMapping.Expression = popup.ConditionMapping.Expression;
                     mapping.ConditionMapping.Conditions = null;
                     // ConditionsChanged is set on both branches, so every part counts as changed
                     // after OK, even if nothing was edited.
                     mapping.ConditionMapping.ConditionsChanged = true;
                 }
-                if (pupup.FromMapping.HasConditions)
+                if (popup.FromMapping.HasConditions)
                 {
-                    mapping.FromMapping.Conditions = pupup.FromMapping.Conditions;
+                    mapping.FromMapping.Conditions = popup.FromMapping.Conditions;
                     mapping.FromMapping.ConditionsChanged = true;
                 }
                 else
                 {
-                    mapping.FromMapping.Expression = pupup.FromMapping.Expression;
+                    mapping.FromMapping.Expression = popup.FromMapping.Expression;
                     mapping.FromMapping.Conditions = null;
                     mapping.FromMapping.ConditionsChanged = true;
                 }
-                if (pupup.ToMapping.HasConditions)
+                if (popup.ToMapping.HasConditions)
                 {
-                    mapping.ToMapping.Conditions = pupup.ToMapping.Conditions;
+                    mapping.ToMapping.Conditions = popup.ToMapping.Conditions;
                     mapping.ToMapping.ConditionsChanged = true;
                 }
                 else
                 {
-                    mapping.ToMapping.Expression = pupup.ToMapping.Expression;
+                    mapping.ToMapping.Expression = popup.ToMapping.Expression;
                     mapping.ToMapping.Conditions = null;
                     mapping.ToMapping.ConditionsChanged = true;
                 }
-                if (pupup.CCMapping.HasConditions)
+                if (popup.CCMapping.HasConditions)
                 {
-                    mapping.CCMapping.Conditions = pupup.CCMapping.Conditions;
+                    mapping.CCMapping.Conditions = popup.CCMapping.Conditions;
                     mapping.CCMapping.ConditionsChanged = true;
                 }
                 else
                 {
-                    mapping.CCMapping.Expression = pupup.CCMapping.Expression;
+                    mapping.CCMapping.Expression = popup.CCMapping.Expression;
                     mapping.CCMapping.Conditions = null;
                     mapping.CCMapping.ConditionsChanged = true;
                 }
-                if (pupup.SubjectMapping.HasConditions)
+                if (popup.SubjectMapping.HasConditions)
                 {
-                    mapping.SubjectMapping.Conditions = pupup.SubjectMapping.Conditions;
+                    mapping.SubjectMapping.Conditions = popup.SubjectMapping.Conditions;
                     mapping.SubjectMapping.ConditionsChanged = true;
                 }
                 else
                 {
-                    mapping.SubjectMapping.Expression = pupup.SubjectMapping.Expression;
+                    mapping.SubjectMapping.Expression = popup.SubjectMapping.Expression;
                     mapping.SubjectMapping.Conditions = null;
                     mapping.SubjectMapping.ConditionsChanged = true;
                 }
-                if (pupup.BodyMapping.HasConditions)
+                if (popup.BodyMapping.HasConditions)
                 {
-                    mapping.BodyMapping.Conditions = pupup.BodyMapping.Conditions;
+                    mapping.BodyMapping.Conditions = popup.BodyMapping.Conditions;
                     mapping.BodyMapping.ConditionsChanged = true;
                 }
                 else
                 {
-                    mapping.BodyMapping.Expression = pupup.BodyMapping.Expression;
+                    mapping.BodyMapping.Expression = popup.BodyMapping.Expression;
                     mapping.BodyMapping.Conditions = null;
                     mapping.BodyMapping.ConditionsChanged = true;
                 }
-                if (pupup.BodyTypeMapping.HasConditions)
+                if (popup.BodyTypeMapping.HasConditions)
                 {
-                    mapping.BodyTypeMapping.Conditions = pupup.BodyTypeMapping.Conditions;
+                    mapping.BodyTypeMapping.Conditions = popup.BodyTypeMapping.Conditions;
                     mapping.BodyTypeMapping.ConditionsChanged = true;
                 }
                 else
                 {
-                    mapping.BodyTypeMapping.Expression = pupup.BodyTypeMapping.Expression;
+                    mapping.BodyTypeMapping.Expression = popup.BodyTypeMapping.Expression;
                     mapping.BodyTypeMapping.Conditions = null;
                     mapping.BodyTypeMapping.ConditionsChanged = true;
                 }
@@ -140,85 +140,85 @@ namespace RenreLin.Admin
         {
             if (e.Row.DataBoundItem == null) return;
             var mapping = (NotificationMappings)OnUpdateNotificationsGridView.CurrentCell.RowInfo.DataBoundItem;
-            var pupup = new Notification.Notification(mapping);
-            if (pupup.ShowDialog() == DialogResult.OK)
+            var popup = new Notification.Notification(mapping);
+            if (popup.ShowDialog() == DialogResult.OK)
             {
                 // Conditions win over Expression. Without conditions, Conditions is nulled so the
                 // expression is used.
-                if (pupup.ConditionMapping.HasConditions)
+                if (popup.ConditionMapping.HasConditions)
                 {
-                    mapping.ConditionMapping.Conditions = pupup.ConditionMapping.Conditions;
+                    mapping.ConditionMapping.Conditions = popup.ConditionMapping.Conditions;
                     mapping.ConditionMapping.ConditionsChanged = true;
                 }
                 else
                 {
-                    mapping.ConditionMapping.Expression = pupup.ConditionMapping.Expression;
+                    mapping.ConditionMapping.Expression = popup.ConditionMapping.Expression;
                     mapping.ConditionMapping.Conditions = null;
                     mapping.ConditionMapping.ConditionsChanged = true;
                 }
-                if (pupup.FromMapping.HasConditions)
+                if (popup.FromMapping.HasConditions)
                 {
-                    mapping.FromMapping.Conditions = pupup.FromMapping.Conditions;
+                    mapping.FromMapping.Conditions = popup.FromMapping.Conditions;
                     mapping.FromMapping.ConditionsChanged = true;
                 }
                 else
                 {
-                    mapping.FromMapping.Expression = pupup.FromMapping.Expression;
+                    mapping.FromMapping.Expression = popup.FromMapping.Expression;
                     mapping.FromMapping.Conditions = null;
                     mapping.FromMapping.ConditionsChanged = true;
                 }
-                if (pupup.ToMapping.HasConditions)
+                if (popup.ToMapping.HasConditions)
                 {
-                    mapping.ToMapping.Conditions = pupup.ToMapping.Conditions;
+                    mapping.ToMapping.Conditions = popup.ToMapping.Conditions;
                     mapping.ToMapping.ConditionsChanged = true;
                 }
                 else
                 {
-                    mapping.ToMapping.Expression = pupup.ToMapping.Expression;
+                    mapping.ToMapping.Expression = popup.ToMapping.Expression;
                     mapping.ToMapping.Conditions = null;
                     mapping.ToMapping.ConditionsChanged = true;
                 }
-                if (pupup.CCMapping.HasConditions)
+                if (popup.CCMapping.HasConditions)
                 {
-                    mapping.CCMapping.Conditions = pupup.CCMapping.Conditions;
+                    mapping.CCMapping.Conditions = popup.CCMapping.Conditions;
                     mapping.CCMapping.ConditionsChanged = true;
                 }
                 else
                 {
-                    mapping.CCMapping.Expression = pupup.CCMapping.Expression;
+                    mapping.CCMapping.Expression = popup.CCMapping.Expression;
                     mapping.CCMapping.Conditions = null;
                     mapping.CCMapping.ConditionsChanged = true;
                 }
-                if (pupup.SubjectMapping.HasConditions)
+                if (popup.SubjectMapping.HasConditions)
                 {
-                    mapping.SubjectMapping.Conditions = pupup.SubjectMapping.Conditions;
+                    mapping.SubjectMapping.Conditions = popup.SubjectMapping.Conditions;
                     mapping.SubjectMapping.ConditionsChanged = true;
                 }
                 else
                 {
-                    mapping.SubjectMapping.Expression = pupup.SubjectMapping.Expression;
+                    mapping.SubjectMapping.Expression = popup.SubjectMapping.Expression;
                     mapping.SubjectMapping.Conditions = null;
                     mapping.SubjectMapping.ConditionsChanged = true;
                 }
-                if (pupup.BodyMapping.HasConditions)
+                if (popup.BodyMapping.HasConditions)
                 {
-                    mapping.BodyMapping.Conditions = pupup.BodyMapping.Conditions;
+                    mapping.BodyMapping.Conditions = popup.BodyMapping.Conditions;
                     mapping.BodyMapping.ConditionsChanged = true;
                 }
                 else
                 {
-                    mapping.BodyMapping.Expression = pupup.BodyMapping.Expression;
+                    mapping.BodyMapping.Expression = popup.BodyMapping.Expression;
                     mapping.BodyMapping.Conditions = null;
                     mapping.BodyMapping.ConditionsChanged = true;
                 }
-                if (pupup.BodyTypeMapping.HasConditions)
+                if (popup.BodyTypeMapping.HasConditions)
                 {
-                    mapping.BodyTypeMapping.Conditions = pupup.BodyTypeMapping.Conditions;
+                    mapping.BodyTypeMapping.Conditions = popup.BodyTypeMapping.Conditions;
                     mapping.BodyTypeMapping.ConditionsChanged = true;
                 }
                 else
                 {
-                    mapping.BodyTypeMapping.Expression = pupup.BodyTypeMapping.Expression;
+                    mapping.BodyTypeMapping.Expression = popup.BodyTypeMapping.Expression;
                     mapping.BodyTypeMapping.Conditions = null;
                     mapping.BodyTypeMapping.ConditionsChanged = true;
                 }

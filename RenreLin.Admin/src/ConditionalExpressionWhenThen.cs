@@ -203,7 +203,7 @@ namespace RenreLin.Admin
             string message = string.Empty;
 
             //Siple condition
-            Condition ct = new Condition(this.When, this.Then);
+            Condition condition = new Condition(this.When, this.Then);
 
             // Check the condition expression
             object o = Globals.Employee;
@@ -214,19 +214,19 @@ namespace RenreLin.Admin
 
             if (this.Mapping.ExpressionResultType == ExpressionResultTypes.String)
             {
-                message = ExpressionHelper.IsValidStringExpression(ct.ToTernary(this.Then), o);
+                message = ExpressionHelper.IsValidStringExpression(condition.ToTernary(this.Then), o);
             }
             else if (this.Mapping.ExpressionResultType == ExpressionResultTypes.Bool)
             {
-                message = ExpressionHelper.IsValidBoolExpression(ct.ToTernary(this.Then), o);
+                message = ExpressionHelper.IsValidBoolExpression(condition.ToTernary(this.Then), o);
             }
             else if (this.Mapping.ExpressionResultType == ExpressionResultTypes.DateTime)
             {
-                message = ExpressionHelper.IsValidDateTimeExpression(ct.ToTernary(this.Then), o);
+                message = ExpressionHelper.IsValidDateTimeExpression(condition.ToTernary(this.Then), o);
             }
             else if (this.Mapping.ExpressionResultType == ExpressionResultTypes.Int || this.Mapping.ExpressionResultType == ExpressionResultTypes.Long)
             {
-                message = ExpressionHelper.IsValidNumericExpression(ct.ToTernary(this.Then), o);
+                message = ExpressionHelper.IsValidNumericExpression(condition.ToTernary(this.Then), o);
             }
 
 

@@ -86,68 +86,68 @@ namespace RenreLin.Admin
       if (SourceType == "pro")
       {
         dataType = "Pro";
-        var t1 = new RenreLin.Models.Source.Pro.Person();
-        var properties1 = t1.GetType().GetProperties().
+        var person = new RenreLin.Models.Source.Pro.Person();
+        var personProperties = person.GetType().GetProperties().
             Where(p => Attribute.IsDefined(p, typeof(Explorable)));
 
-        var t2 = new RenreLin.Models.Source.Pro.Employment();
-        var properties8 = t2.GetType().GetProperties().
+        var employment = new RenreLin.Models.Source.Pro.Employment();
+        var employmentProperties = employment.GetType().GetProperties().
             Where(p => Attribute.IsDefined(p, typeof(Explorable)));
 
-        var t3 = new RenreLin.Models.Source.Pro.OrgLevel1();
-        var properties3 = t3.GetType().GetProperties().
+        var orgLevel1 = new RenreLin.Models.Source.Pro.OrgLevel1();
+        var orgLevel1Properties = orgLevel1.GetType().GetProperties().
             Where(p => Attribute.IsDefined(p, typeof(Explorable)));
-        var t4 = new RenreLin.Models.Source.Pro.OrgLevel2();
-        var properties4 = t4.GetType().GetProperties().
-            Where(p => Attribute.IsDefined(p, typeof(Explorable)));
-
-        var t5 = new RenreLin.Models.Source.Pro.OrgLevel3();
-        var properties5 = t5.GetType().GetProperties().
+        var orgLevel2 = new RenreLin.Models.Source.Pro.OrgLevel2();
+        var orgLevel2Properties = orgLevel2.GetType().GetProperties().
             Where(p => Attribute.IsDefined(p, typeof(Explorable)));
 
-        var t6 = new RenreLin.Models.Source.Pro.OrgLevel4();
-        var properties6 = t6.GetType().GetProperties().
+        var orgLevel3 = new RenreLin.Models.Source.Pro.OrgLevel3();
+        var orgLevel3Properties = orgLevel3.GetType().GetProperties().
+            Where(p => Attribute.IsDefined(p, typeof(Explorable)));
+
+        var orgLevel4 = new RenreLin.Models.Source.Pro.OrgLevel4();
+        var orgLevel4Properties = orgLevel4.GetType().GetProperties().
           Where(p => Attribute.IsDefined(p, typeof(Explorable)));
 
-        var t7 = new RenreLin.Models.Source.Pro.Location();
-        var properties7 = t7.GetType().GetProperties().
+        var location = new RenreLin.Models.Source.Pro.Location();
+        var locationProperties = location.GetType().GetProperties().
     Where(p => Attribute.IsDefined(p, typeof(Explorable)));
 
-        properties = properties1.Union(properties8).Union(
-            properties3).Union(properties4).Union(properties5).Union(properties6).Union(properties7).ToList();
+        properties = personProperties.Union(employmentProperties).Union(
+            orgLevel1Properties).Union(orgLevel2Properties).Union(orgLevel3Properties).Union(orgLevel4Properties).Union(locationProperties).ToList();
       }
       else if (SourceType == "ready")
       {
         dataType = "Ready";
-        var t1 = new RenreLin.Models.Source.Ready.Person();
-        var properties1 = t1.GetType().GetProperties().
+        var person = new RenreLin.Models.Source.Ready.Person();
+        var personProperties = person.GetType().GetProperties().
     Where(p => Attribute.IsDefined(p, typeof(Explorable)));
 
-        var t2 = new RenreLin.Models.Source.Ready.Employment();
-        var properties2 = t2.GetType().GetProperties().
+        var employment = new RenreLin.Models.Source.Ready.Employment();
+        var employmentProperties = employment.GetType().GetProperties().
     Where(p => Attribute.IsDefined(p, typeof(Explorable)));
 
-        var t3 = new RenreLin.Models.Source.Ready.Company();
-        var properties3 = t3.GetType().GetProperties().
+        var company = new RenreLin.Models.Source.Ready.Company();
+        var companyProperties = company.GetType().GetProperties().
   Where(p => Attribute.IsDefined(p, typeof(Explorable)));
 
 
-        properties = properties1.Union(properties2).Union(properties3).ToList();
+        properties = personProperties.Union(employmentProperties).Union(companyProperties).ToList();
 
       }
       else if (SourceType == "onboarding")
       {
         dataType = "Onboarding";
 
-        var t1 = new RenreLin.Models.Source.Onboarding.Person();
-        var properties1 = t1.GetType().GetProperties().
+        var person = new RenreLin.Models.Source.Onboarding.Person();
+        var personProperties = person.GetType().GetProperties().
            Where(p => Attribute.IsDefined(p, typeof(Explorable)));
 
-        var t2 = new RenreLin.Models.Source.Onboarding.Employment();
-        var properties2 = t2.GetType().GetProperties().
+        var employment = new RenreLin.Models.Source.Onboarding.Employment();
+        var employmentProperties = employment.GetType().GetProperties().
             Where(p => Attribute.IsDefined(p, typeof(Explorable)));
 
-        properties = properties1.Union(properties2).ToList();
+        properties = personProperties.Union(employmentProperties).ToList();
 
       }
 
@@ -169,7 +169,7 @@ namespace RenreLin.Admin
         // property. The name cases in ProcessValidationMessagesGridView_CellFormatting depend on
         // this exact form, so renaming a class or property stops the mismatch highlighting.
         string name = "Employee." + dataType + property.DeclaringType.Name + "." + property.Name;
-        string filedName = name;
+        string fieldName = name;
         string displayText = displayAttribute.Name;
         if (!string.IsNullOrWhiteSpace(propertyAttribute.HeaderText))
         {
@@ -182,31 +182,31 @@ namespace RenreLin.Admin
         // order among the other columns.
         if (property.ReflectedType.Name == "OrgLevel1" && property.Name == "Description")
         {
-          name = filedName = "Employee." + property.ReflectedType.Name + "." + property.Name;
+          name = fieldName = "Employee." + property.ReflectedType.Name + "." + property.Name;
           displayText = "Org Level 1";
           sortOrder = 101;
         }
         else if (property.ReflectedType.Name == "OrgLevel2" && property.Name == "Description")
         {
-          name = filedName = "Employee." + property.ReflectedType.Name + "." + property.Name;
+          name = fieldName = "Employee." + property.ReflectedType.Name + "." + property.Name;
           displayText = "Org Level 2";
           sortOrder = 201;
         }
         else if (property.ReflectedType.Name == "OrgLevel3" && property.Name == "Description")
         {
-          name = filedName = "Employee." + property.ReflectedType.Name + "." + property.Name;
+          name = fieldName = "Employee." + property.ReflectedType.Name + "." + property.Name;
           displayText = "Org Level 3";
           sortOrder = 301;
         }
         else if (property.ReflectedType.Name == "OrgLevel4" && property.Name == "Description")
         {
-          name = filedName = "Employee." + property.ReflectedType.Name + "." + property.Name;
+          name = fieldName = "Employee." + property.ReflectedType.Name + "." + property.Name;
           displayText = "Org Level 4";
           sortOrder = 401;
         }
         else if (property.ReflectedType.Name == "Location")
         {
-          name = filedName = "Employee." + property.DeclaringType.Name + "." + property.Name;
+          name = fieldName = "Employee." + property.DeclaringType.Name + "." + property.Name;
         }
 
         // Only string, DateTime and bool properties, including their nullable forms, get a column.
@@ -216,7 +216,7 @@ namespace RenreLin.Admin
           column = new GridViewTextBoxColumn
           {
             Name = name,
-            FieldName = filedName,
+            FieldName = fieldName,
             HeaderText = displayText
           };
         }

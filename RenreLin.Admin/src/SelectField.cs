@@ -43,26 +43,26 @@ namespace RenreLin.Admin
                         {
                             // "XXX" is the placeholder argument when no code was chosen, so the
                             // expression still has a parameter the user can edit.
-                            string value2 = "XXX";
+                            string getByCodeArgument = "XXX";
                             // hack: employee.SecondaryJobs.GetByCode() takes a paramter.  we're going to sneak it in here for the user
                             if (!string.IsNullOrWhiteSpace(fieldSelector1.SelectedCode))
-                                value2 = fieldSelector1.SelectedCode;
+                                getByCodeArgument = fieldSelector1.SelectedCode;
 
                             // With SelectedField "SecondaryJobs.GetByCode" and code "ABC", this
                             // returns SecondaryJobs.GetByCode("ABC")?.LongTitle, so a missing job
                             // yields null instead of throwing.
-                            return fieldSelector1.SelectedField + "(\"" + value2 + "\")?." + value; // this is a code
+                            return fieldSelector1.SelectedField + "(\"" + getByCodeArgument + "\")?." + value; // this is a code
                         }
                         if (fieldSelector1.SelectedField.Contains("HasCode"))
                         {
-                            string value3 = "XXX";
+                            string hasCodeArgument = "XXX";
                             // hack: employee.SecondaryJobs.HasCode() takes a paramter.  we're going to sneak it in here for the user
                             if (!string.IsNullOrWhiteSpace(fieldSelector1.SelectedCode))
-                                value3 = fieldSelector1.SelectedCode;
+                                hasCodeArgument = fieldSelector1.SelectedCode;
 
                             // HasCode yields a yes/no test, so no member is appended after the
                             // call.
-                            return fieldSelector1.SelectedField + "(\"" + value3 + "\")"; // this is a code
+                            return fieldSelector1.SelectedField + "(\"" + hasCodeArgument + "\")"; // this is a code
                         }
                         if (fieldSelector1.SelectedField.Contains("GetCodes"))
                         {

@@ -551,18 +551,18 @@ namespace RenreLin.EntraService
                                         // MobilePhoneSourceOfTruthValue.
                                         var mappingName = mapping.Name.RemoveWhiteSpace();
                                         // Find the conditional telephone number source of truth property
-                                        var conditionalMobilePhoneSourceOfTruthyType = userProperties.Where(x => x.Name == mappingName + "SourceOfTruth").FirstOrDefault();
+                                        var conditionalMobilePhoneSourceOfTruthType = userProperties.Where(x => x.Name == mappingName + "SourceOfTruth").FirstOrDefault();
 
                                         // Set a default in case the conditional logic evaluates to null
                                         var mobilePhoneSourceOfTruth = "Employment.WorkPhoneNumber";
                                         if (Environment.SourceType == "ready")
                                             mobilePhoneSourceOfTruth = "Person.WorkPhone";
 
-                                        if (conditionalMobilePhoneSourceOfTruthyType != null)
+                                        if (conditionalMobilePhoneSourceOfTruthType != null)
                                         {
                                             try
                                             {
-                                                mobilePhoneSourceOfTruth = conditionalMobilePhoneSourceOfTruthyType.GetValue(updateUser).ToString();
+                                                mobilePhoneSourceOfTruth = conditionalMobilePhoneSourceOfTruthType.GetValue(updateUser).ToString();
                                             }
                                             catch (NullReferenceException)
                                             {
@@ -1058,7 +1058,7 @@ namespace RenreLin.EntraService
             {
                 User requestBody = new User();
                 var userType = requestBody.GetType();
-                var pf = userType.GetProperty(entraUserPropertyName);
+                var requestProperty = userType.GetProperty(entraUserPropertyName);
 
                 if (propertyName == "businessPhones")
                 {
@@ -1101,18 +1101,18 @@ namespace RenreLin.EntraService
                     // These are strings in Graph SDK (1024-char limit each)
                     prop.SetValue(requestBody.OnPremisesExtensionAttributes, propertyValue?.ToString());
                 }
-                else if (pf?.PropertyType == typeof(DateTimeOffset?))
+                else if (requestProperty?.PropertyType == typeof(DateTimeOffset?))
                 {
                     // DateTime values are labelled as UTC without any conversion, so a local time
                     // is sent unchanged but marked as UTC. A null value throws here.
                     DateTimeOffset time = (DateTimeOffset)DateTime.SpecifyKind((DateTime)propertyValue, DateTimeKind.Utc);
-                    pf.SetValue(requestBody, time);
+                    requestProperty.SetValue(requestBody, time);
                 }
-                else if (pf != null)
+                else if (requestProperty != null)
                 {
                     // A property name that matches nothing on the Graph user leaves the request
                     // body empty, and that empty PATCH is still sent.
-                    pf.SetValue(requestBody, propertyValue);
+                    requestProperty.SetValue(requestBody, propertyValue);
                 }
 
                 // Need to parse object for inner classes to correct represent the object in the trace log

@@ -511,7 +511,7 @@ namespace RenreLin.Graph
             // and before the mappings are transformed.
             if (Environment.SourceType == "onboarding" && Environment.GetMapping("Manager") != null)
             {
-                SeachForOnboardingSupervisor(employee);
+                SearchForOnboardingSupervisor(employee);
             }
 
             if (employee.IsInsert || employee.IsUpdate)
@@ -590,7 +590,7 @@ namespace RenreLin.Graph
         /// expressions of the buddy Pro environment. It tries the Pro supervisor employee number
         /// first and the employee id second. If neither finds a user, Supervisor is left null.
         /// </summary>
-        private void SeachForOnboardingSupervisor(Employee employee)
+        private void SearchForOnboardingSupervisor(Employee employee)
         {
             try
             {

@@ -468,7 +468,7 @@ namespace RenreLin.Graph
         {
             try
             {
-                string notificatFrom = string.Empty;
+                string notificationFrom = string.Empty;
                 string notificationTo = string.Empty;
                 string notificationCC = string.Empty;
                 string notificationSubject = string.Empty;
@@ -483,7 +483,7 @@ namespace RenreLin.Graph
 
                 Type objType = user.GetType();
 
-                notificatFrom = (string)objType.GetProperty(onType + "NotificationFrom" + propNo).GetValue(user);
+                notificationFrom = (string)objType.GetProperty(onType + "NotificationFrom" + propNo).GetValue(user);
                 notificationTo = (string)objType.GetProperty(onType + "NotificationTo" + propNo).GetValue(user);
                 notificationCC = (string)objType.GetProperty(onType + "NotificationCC" + propNo).GetValue(user);
                 notificationSubject = (string)objType.GetProperty(onType + "NotificationSubject" + propNo).GetValue(user);
@@ -516,7 +516,7 @@ namespace RenreLin.Graph
                     CompanyId = employee.CompanyId,
                     EmployeeNumber = employee.Employment.EmployeeNumber,
                     CompanyCode = employee.Employment.CompanyCode,
-                    From = notificatFrom,
+                    From = notificationFrom,
                     To = notificationTo,
                     CC = notificationCC,
                     Subject = notificationSubject,

@@ -952,13 +952,13 @@ namespace RenreLin.Models
             {
                 // Status "L" employments are searched in all Employments, independent of the one
                 // Employment picks; the latest StatusStartDate wins. Employments must not be null.
-                var oLEEC = Employments.Where(x => x.EmployeeStatusCode == "L")
+                var latestOnLeaveEmployment = Employments.Where(x => x.EmployeeStatusCode == "L")
                             .OrderByDescending(o => o.StatusStartDate)
                             .FirstOrDefault();
 
-                if (oLEEC != null)
+                if (latestOnLeaveEmployment != null)
                 {
-                    return oLEEC;
+                    return latestOnLeaveEmployment;
                 }
 
                 return null;

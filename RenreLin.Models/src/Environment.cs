@@ -116,14 +116,14 @@ namespace RenreLin.Models
             {
                 try
                 {
-                    var mapping1 = GetMapping("Mail");
-                    var mapping2 = GetMapping("Telephone");
+                    var mailMapping = GetMapping("Mail");
+                    var telephoneMapping = GetMapping("Telephone");
                     // This returns false when neither mapping exists, and true when either one is
                     // set to Yes.
-                    if (mapping1 == null && mapping2 == null) return false;
-                    var a = (mapping1 != null && mapping1.SourceOfTruth == (int)SourceOfTruthMappings.Yes);
-                    var b = (mapping2 != null && mapping2.SourceOfTruth == (int)SourceOfTruthMappings.Yes);
-                    return a || b;
+                    if (mailMapping == null && telephoneMapping == null) return false;
+                    var mailIsSourceOfTruth = (mailMapping != null && mailMapping.SourceOfTruth == (int)SourceOfTruthMappings.Yes);
+                    var telephoneIsSourceOfTruth = (telephoneMapping != null && telephoneMapping.SourceOfTruth == (int)SourceOfTruthMappings.Yes);
+                    return mailIsSourceOfTruth || telephoneIsSourceOfTruth;
                 }
                 catch (Exception ex)
                 {
@@ -742,63 +742,63 @@ namespace RenreLin.Models
                 attribute = Enumerable.SingleOrDefault(Enumerable.Cast<Mappable>(typeof(Process).GetProperty(notificationType + "Notification" + suffix).GetCustomAttributes(typeof(Mappable), true)));
                 // The display name carries no slot number, so every slot of a type shows the same
                 // name and only LDAPAttribute tells them apart.
-                Mapping newMapping1 = new Mapping(this.SourceType, this.TargetType, notificationTypeDisplayName + " Notification", notificationType + "Notification" + suffix, attribute.DefaultExpression);
+                Mapping notificationMapping = new Mapping(this.SourceType, this.TargetType, notificationTypeDisplayName + " Notification", notificationType + "Notification" + suffix, attribute.DefaultExpression);
                 // Each new mapping goes straight into Mappings, so an exception partway through
                 // leaves the mappings added so far in place.
-                Mappings.Add(newMapping1);
+                Mappings.Add(notificationMapping);
                 attribute = Enumerable.SingleOrDefault(Enumerable.Cast<Mappable>(typeof(Process).GetProperty(notificationType + "NotificationFrom" + suffix).GetCustomAttributes(typeof(Mappable), true)));
-                Mapping newMapping2 = new Mapping(this.SourceType, this.TargetType, notificationTypeDisplayName + " Notification From", notificationType + "NotificationFrom" + suffix, attribute.DefaultExpression);
-                Mappings.Add(newMapping2);
+                Mapping fromMapping = new Mapping(this.SourceType, this.TargetType, notificationTypeDisplayName + " Notification From", notificationType + "NotificationFrom" + suffix, attribute.DefaultExpression);
+                Mappings.Add(fromMapping);
                 attribute = Enumerable.SingleOrDefault(Enumerable.Cast<Mappable>(typeof(Process).GetProperty(notificationType + "NotificationTo" + suffix).GetCustomAttributes(typeof(Mappable), true)));
-                Mapping newMapping3 = new Mapping(this.SourceType, this.TargetType, notificationTypeDisplayName + " Notification To", notificationType + "NotificationTo" + suffix, attribute.DefaultExpression);
-                Mappings.Add(newMapping3);
+                Mapping toMapping = new Mapping(this.SourceType, this.TargetType, notificationTypeDisplayName + " Notification To", notificationType + "NotificationTo" + suffix, attribute.DefaultExpression);
+                Mappings.Add(toMapping);
                 attribute = Enumerable.SingleOrDefault(Enumerable.Cast<Mappable>(typeof(Process).GetProperty(notificationType + "NotificationCC" + suffix).GetCustomAttributes(typeof(Mappable), true)));
-                Mapping newMapping4 = new Mapping(this.SourceType, this.TargetType, notificationTypeDisplayName + " Notification CC", notificationType + "NotificationCC" + suffix, attribute.DefaultExpression);
-                Mappings.Add(newMapping4);
+                Mapping ccMapping = new Mapping(this.SourceType, this.TargetType, notificationTypeDisplayName + " Notification CC", notificationType + "NotificationCC" + suffix, attribute.DefaultExpression);
+                Mappings.Add(ccMapping);
                 attribute = Enumerable.SingleOrDefault(Enumerable.Cast<Mappable>(typeof(Process).GetProperty(notificationType + "NotificationSubject" + suffix).GetCustomAttributes(typeof(Mappable), true)));
-                Mapping newMapping5 = new Mapping(this.SourceType, this.TargetType, notificationTypeDisplayName + " Notification Subject", notificationType + "NotificationSubject" + suffix, attribute.DefaultExpression);
-                Mappings.Add(newMapping5);
+                Mapping subjectMapping = new Mapping(this.SourceType, this.TargetType, notificationTypeDisplayName + " Notification Subject", notificationType + "NotificationSubject" + suffix, attribute.DefaultExpression);
+                Mappings.Add(subjectMapping);
                 attribute = Enumerable.SingleOrDefault(Enumerable.Cast<Mappable>(typeof(Process).GetProperty(notificationType + "NotificationBody" + suffix).GetCustomAttributes(typeof(Mappable), true)));
-                Mapping newMapping6 = new Mapping(this.SourceType, this.TargetType, notificationTypeDisplayName + " Notification Body", notificationType + "NotificationBody" + suffix, attribute.DefaultExpression);
-                Mappings.Add(newMapping6);
+                Mapping bodyMapping = new Mapping(this.SourceType, this.TargetType, notificationTypeDisplayName + " Notification Body", notificationType + "NotificationBody" + suffix, attribute.DefaultExpression);
+                Mappings.Add(bodyMapping);
                 attribute = Enumerable.SingleOrDefault(Enumerable.Cast<Mappable>(typeof(Process).GetProperty(notificationType + "NotificationBodyType" + suffix).GetCustomAttributes(typeof(Mappable), true)));
-                Mapping newMapping7 = new Mapping(this.SourceType, this.TargetType, notificationTypeDisplayName + " Notification Body Type", notificationType + "NotificationBodyType" + suffix, attribute.DefaultExpression);
-                Mappings.Add(newMapping7);
+                Mapping bodyTypeMapping = new Mapping(this.SourceType, this.TargetType, notificationTypeDisplayName + " Notification Body Type", notificationType + "NotificationBodyType" + suffix, attribute.DefaultExpression);
+                Mappings.Add(bodyTypeMapping);
             }
             else
             {
                 attribute = Enumerable.SingleOrDefault(Enumerable.Cast<Mappable>(typeof(User).GetProperty(notificationType + "Notification" + suffix).GetCustomAttributes(typeof(Mappable), true)));
-                Mapping newMapping1 = new Mapping(this.SourceType, this.TargetType, notificationTypeDisplayName + " Notification", notificationType + "Notification" + suffix, attribute.DefaultExpression);
-                Mappings.Add(newMapping1);
+                Mapping notificationMapping = new Mapping(this.SourceType, this.TargetType, notificationTypeDisplayName + " Notification", notificationType + "Notification" + suffix, attribute.DefaultExpression);
+                Mappings.Add(notificationMapping);
 
                 attribute = Enumerable.SingleOrDefault(Enumerable.Cast<Mappable>(typeof(User).GetProperty(notificationType + "NotificationFrom" + suffix).GetCustomAttributes(typeof(Mappable), true)));
-                Mapping newMapping2 = new Mapping(this.SourceType, this.TargetType, notificationTypeDisplayName + " Notification From", notificationType + "NotificationFrom" + suffix, attribute.DefaultExpression);
-                Mappings.Add(newMapping2);
+                Mapping fromMapping = new Mapping(this.SourceType, this.TargetType, notificationTypeDisplayName + " Notification From", notificationType + "NotificationFrom" + suffix, attribute.DefaultExpression);
+                Mappings.Add(fromMapping);
 
                 attribute = Enumerable.SingleOrDefault(Enumerable.Cast<Mappable>(typeof(User).GetProperty(notificationType + "NotificationTo" + suffix).GetCustomAttributes(typeof(Mappable), true)));
-                Mapping newMapping3 = new Mapping(this.SourceType, this.TargetType, notificationTypeDisplayName + " Notification To", notificationType + "NotificationTo" + suffix, attribute.DefaultExpression);
-                Mappings.Add(newMapping3);
+                Mapping toMapping = new Mapping(this.SourceType, this.TargetType, notificationTypeDisplayName + " Notification To", notificationType + "NotificationTo" + suffix, attribute.DefaultExpression);
+                Mappings.Add(toMapping);
 
                 attribute = Enumerable.SingleOrDefault(Enumerable.Cast<Mappable>(typeof(User).GetProperty(notificationType + "NotificationCC" + suffix).GetCustomAttributes(typeof(Mappable), true)));
-                Mapping newMapping4 = new Mapping(this.SourceType, this.TargetType, notificationTypeDisplayName + " Notification CC", notificationType + "NotificationCC" + suffix, attribute.DefaultExpression);
+                Mapping ccMapping = new Mapping(this.SourceType, this.TargetType, notificationTypeDisplayName + " Notification CC", notificationType + "NotificationCC" + suffix, attribute.DefaultExpression);
                 // In this branch the CC, Subject and Body mappings also run SetDefaultExpression
                 // after being built.
-                newMapping4.SetDefaultExpression();
-                Mappings.Add(newMapping4);
+                ccMapping.SetDefaultExpression();
+                Mappings.Add(ccMapping);
 
                 attribute = Enumerable.SingleOrDefault(Enumerable.Cast<Mappable>(typeof(User).GetProperty(notificationType + "NotificationSubject" + suffix).GetCustomAttributes(typeof(Mappable), true)));
-                Mapping newMapping5 = new Mapping(this.SourceType, this.TargetType, notificationTypeDisplayName + " Notification Subject", notificationType + "NotificationSubject" + suffix, attribute.DefaultExpression);
-                newMapping5.SetDefaultExpression();
-                Mappings.Add(newMapping5);
+                Mapping subjectMapping = new Mapping(this.SourceType, this.TargetType, notificationTypeDisplayName + " Notification Subject", notificationType + "NotificationSubject" + suffix, attribute.DefaultExpression);
+                subjectMapping.SetDefaultExpression();
+                Mappings.Add(subjectMapping);
 
                 attribute = Enumerable.SingleOrDefault(Enumerable.Cast<Mappable>(typeof(User).GetProperty(notificationType + "NotificationBody" + suffix).GetCustomAttributes(typeof(Mappable), true)));
-                Mapping newMapping6 = new Mapping(this.SourceType, this.TargetType, notificationTypeDisplayName + " Notification Body", notificationType + "NotificationBody" + suffix, attribute.DefaultExpression);
-                newMapping6.SetDefaultExpression();
-                Mappings.Add(newMapping6);
+                Mapping bodyMapping = new Mapping(this.SourceType, this.TargetType, notificationTypeDisplayName + " Notification Body", notificationType + "NotificationBody" + suffix, attribute.DefaultExpression);
+                bodyMapping.SetDefaultExpression();
+                Mappings.Add(bodyMapping);
 
                 attribute = Enumerable.SingleOrDefault(Enumerable.Cast<Mappable>(typeof(User).GetProperty(notificationType + "NotificationBodyType" + suffix).GetCustomAttributes(typeof(Mappable), true)));
-                Mapping newMapping7 = new Mapping(this.SourceType, this.TargetType, notificationTypeDisplayName + " Notification Body Type", notificationType + "NotificationBodyType" + suffix, attribute.DefaultExpression);
-                Mappings.Add(newMapping7);
+                Mapping bodyTypeMapping = new Mapping(this.SourceType, this.TargetType, notificationTypeDisplayName + " Notification Body Type", notificationType + "NotificationBodyType" + suffix, attribute.DefaultExpression);
+                Mappings.Add(bodyTypeMapping);
             }
             return true;
         }
@@ -1056,8 +1056,8 @@ namespace RenreLin.Models
             var removeFromAllGroups = Mappings.Where(x => x.AttributeType == AttributeTypes.Group && x.Name == "Remove from All Groups").FirstOrDefault();
             if (removeFromAllGroups != null) list.Add(removeFromAllGroups);
 
-            var list2 = Mappings.Where(x => x.AttributeType == AttributeTypes.Group && x.Name != "Remove from All Groups" && x.Name != "Ignore Group Mappings").OrderBy(x => x.Name).ToList();
-            list.AddRange(list2);
+            var otherGroupMappings = Mappings.Where(x => x.AttributeType == AttributeTypes.Group && x.Name != "Remove from All Groups" && x.Name != "Ignore Group Mappings").OrderBy(x => x.Name).ToList();
+            list.AddRange(otherGroupMappings);
             return new BindingList<Mapping>(list.ToList());
         }
 
@@ -1093,14 +1093,14 @@ namespace RenreLin.Models
             foreach (var mapping in Mappings.Where(x => x.AttributeType == AttributeTypes.Group).ToList()) Mappings.Remove(mapping);
 
             // Turn off notifications
-            var notification1 = Mappings.Where(x => x.LDAPAttribute == "OnInsertNotification").FirstOrDefault();
+            var onInsertNotification = Mappings.Where(x => x.LDAPAttribute == "OnInsertNotification").FirstOrDefault();
             // Only the unnumbered OnInsert, OnUpdate and OnDisable slots are turned off. Numbered
             // slots and OnComplete are left as they are.
-            if (notification1 != null) notification1.Expression = "false";
-            var notification2 = Mappings.Where(x => x.LDAPAttribute == "OnUpdateNotification").FirstOrDefault();
-            if (notification2 != null) notification2.Expression = "false";
-            var notification3 = Mappings.Where(x => x.LDAPAttribute == "OnDisableNotification").FirstOrDefault();
-            if (notification3 != null) notification3.Expression = "false";
+            if (onInsertNotification != null) onInsertNotification.Expression = "false";
+            var onUpdateNotification = Mappings.Where(x => x.LDAPAttribute == "OnUpdateNotification").FirstOrDefault();
+            if (onUpdateNotification != null) onUpdateNotification.Expression = "false";
+            var onDisableNotification = Mappings.Where(x => x.LDAPAttribute == "OnDisableNotification").FirstOrDefault();
+            if (onDisableNotification != null) onDisableNotification.Expression = "false";
         }
 
         /// <summary>
@@ -1175,10 +1175,10 @@ namespace RenreLin.Models
                     {
                         // Splitting on '.' cuts an argument that contains a dot, so only the part
                         // before the dot is read as the table name.
-                        var list2 = item.Expression.Split(new char[] { '.' }).Where(x => x.StartsWith("GetCodeDescription(")).ToList();
-                        if (list2.Count > 0)
+                        var codeDescriptionCalls = item.Expression.Split(new char[] { '.' }).Where(x => x.StartsWith("GetCodeDescription(")).ToList();
+                        if (codeDescriptionCalls.Count > 0)
                         {
-                            foreach (string codeTableCall in list2)
+                            foreach (string codeTableCall in codeDescriptionCalls)
                             {
                                 try
                                 {

@@ -8,13 +8,13 @@ namespace RenreLin.Models
 		{
 			string[] suffix = { "Bytes", "KB", "MB", "GB", "TB", "PB" };
 			int i = 0;
-			decimal dblSByte = bytes ?? 0;
-			while (Math.Round(dblSByte / 1024) >= 1)
+			decimal size = bytes ?? 0;
+			while (Math.Round(size / 1024) >= 1)
 			{
-				dblSByte = dblSByte / 1024;
+				size = size / 1024;
 				i++;
 			}
-			return String.Format("{0:n1}{1}", dblSByte, suffix[i]);
+			return String.Format("{0:n1}{1}", size, suffix[i]);
 		}
 	}
 }

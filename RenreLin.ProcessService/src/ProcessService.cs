@@ -138,13 +138,13 @@ namespace RenreLin.ProcessService
                 // Properties are looked up by name at run time; renaming a property on Process
                 // compiles fine but makes GetProperty return null, and the resulting exception is
                 // caught below and logged as a failed notification.
-                var ct = process.GetType();
-                from = (string)ct.GetProperty("OnCompleteNotificationFrom" + slotNoString).GetValue(process);
-                to = (string)ct.GetProperty("OnCompleteNotificationTo" + slotNoString).GetValue(process);
-                cc = (string)ct.GetProperty("OnCompleteNotificationCC" + slotNoString).GetValue(process);
-                subject = (string)ct.GetProperty("OnCompleteNotificationSubject" + slotNoString).GetValue(process);
-                body = (string)ct.GetProperty("OnCompleteNotificationBody" + slotNoString).GetValue(process);
-                bodyType = (string)ct.GetProperty("OnCompleteNotificationBodyType" + slotNoString).GetValue(process);
+                var processType = process.GetType();
+                from = (string)processType.GetProperty("OnCompleteNotificationFrom" + slotNoString).GetValue(process);
+                to = (string)processType.GetProperty("OnCompleteNotificationTo" + slotNoString).GetValue(process);
+                cc = (string)processType.GetProperty("OnCompleteNotificationCC" + slotNoString).GetValue(process);
+                subject = (string)processType.GetProperty("OnCompleteNotificationSubject" + slotNoString).GetValue(process);
+                body = (string)processType.GetProperty("OnCompleteNotificationBody" + slotNoString).GetValue(process);
+                bodyType = (string)processType.GetProperty("OnCompleteNotificationBodyType" + slotNoString).GetValue(process);
 
                 // A completion message has no employee behind it, so the environment stands in:
                 // its description fills the name and its Id fills both the employee id and the

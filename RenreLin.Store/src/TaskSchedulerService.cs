@@ -451,8 +451,8 @@ namespace RenreLin.Store
             if (Assembly.GetEntryAssembly() == null)
             {
                 // for integration tests
-                var uri2 = new UriBuilder(@"C:\Projects\RenreLin\working copy root\Admin\bin\Debug\Admin.exe");
-                return Path.GetDirectoryName(Uri.UnescapeDataString(uri2.Path));
+                var testHostPath = new UriBuilder(@"C:\Projects\RenreLin\working copy root\Admin\bin\Debug\Admin.exe");
+                return Path.GetDirectoryName(Uri.UnescapeDataString(testHostPath.Path));
             }
             var codeBase = Assembly.GetEntryAssembly().CodeBase;
             // When the code runs from a Tests output directory, the path is redirected to the

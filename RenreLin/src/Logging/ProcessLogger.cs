@@ -1004,12 +1004,12 @@ namespace RenreLin.Logging
         /// </summary>
         private static void ApplyRetentionPolicy(int retainFiles)
         {
-            DirectoryInfo keepingStore = new DirectoryInfo(Models.DataFolder.Combine("process", EnvironmentId.ToString()));
+            DirectoryInfo processFolder = new DirectoryInfo(Models.DataFolder.Combine("process", EnvironmentId.ToString()));
 
-            if (!keepingStore.Exists)
+            if (!processFolder.Exists)
                 return;
 
-            FileInfo[] files = keepingStore.GetFiles("*.db");
+            FileInfo[] files = processFolder.GetFiles("*.db");
 
             // With fewer files than the limit, pruning is skipped. When the count equals the
             // limit, the loop below also does nothing.
@@ -1021,7 +1021,7 @@ namespace RenreLin.Logging
             // count grows only when a delete fails. After 10 failures pruning stops and leaves
             // extra files in place. A limit of 0 or less deletes every run file, including the one
             // just created.
-            while (keepingStore.GetFiles("*.db").Count() > retainFiles && count < 10)
+            while (processFolder.GetFiles("*.db").Count() > retainFiles && count < 10)
             {
                 // files is refreshed only after a successful delete. After a failure, the same
                 // oldest file is tried again until the failure limit stops the loop.
@@ -1032,7 +1032,7 @@ namespace RenreLin.Logging
                     fileToDelete.Delete();
                     // Re-reading the folder drops the deleted file, so the next pass picks the
                     // next oldest.
-                    files = keepingStore.GetFiles("*.db");
+                    files = processFolder.GetFiles("*.db");
                 }
                 catch (Exception)
                 {
