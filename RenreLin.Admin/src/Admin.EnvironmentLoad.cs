@@ -345,7 +345,7 @@ namespace RenreLin.Admin
                     EnvironmentPageView.Pages["TALMENEXReadyConnectionPage"].Item.Visibility = ElementVisibility.Collapsed;
                     EnvironmentPageView.Pages["TALMENEXOnboardingConnectionPage"].Item.Visibility = ElementVisibility.Collapsed;
 
-                    LookbackDays.Value = (decimal)Globals.Environment.SourceInfo.SourceFilter.LookbackDays;
+                    LookbackDays.Value = Globals.Environment.SourceInfo.SourceFilter.LookbackDays;
                     APIInfoHost.Text = Globals.Environment.SourceInfo.Host;
                     APIInfoUserName.Text = Globals.Environment.SourceInfo.UserName;
                     APIInfoPassword.Text = Globals.Environment.SourceInfo.Password;
@@ -366,7 +366,7 @@ namespace RenreLin.Admin
                     EnvironmentPageView.Pages["TALMENEXReadyConnectionPage"].Item.Visibility = ElementVisibility.Visible;
                     EnvironmentPageView.Pages["TALMENEXOnboardingConnectionPage"].Item.Visibility = ElementVisibility.Collapsed;
 
-                    LookbackDays.Value = (decimal)Globals.Environment.SourceInfo.SourceFilter.LookbackDays;
+                    LookbackDays.Value = Globals.Environment.SourceInfo.SourceFilter.LookbackDays;
                     APIInfoReadyHost.Text = Globals.Environment.SourceInfo.Host;
                     APIInfoReadyUserName.Text = Globals.Environment.SourceInfo.UserName;
                     APIInfoReadyPassword.Text = Globals.Environment.SourceInfo.Password;
@@ -380,7 +380,7 @@ namespace RenreLin.Admin
                     EnvironmentPageView.Pages["TALMENEXReadyConnectionPage"].Item.Visibility = ElementVisibility.Collapsed;
                     EnvironmentPageView.Pages["TALMENEXOnboardingConnectionPage"].Item.Visibility = ElementVisibility.Visible;
 
-                    LookbackDays.Value = (decimal)Globals.Environment.SourceInfo.SourceFilter.LookbackDays;
+                    LookbackDays.Value = Globals.Environment.SourceInfo.SourceFilter.LookbackDays;
                     APIInfoOnboardingHost.Text = Globals.Environment.SourceInfo.Host;
                     APIInfoOnboardingClientID.Text = Globals.Environment.SourceInfo.ClientID;
                     APIInfoOnboardingClientSecret.Text = Globals.Environment.SourceInfo.ClientSecret;

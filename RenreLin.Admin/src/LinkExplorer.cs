@@ -158,10 +158,10 @@ namespace RenreLin.Admin
         // Every Explorable property needs a DisplayAttribute, or reading displayAttribute.Name
         // throws. A property carrying more than one of either attribute makes SingleOrDefault
         // throw.
-        var propertyAttribute = (Explorable)property.GetCustomAttributes(
+        var propertyAttribute = property.GetCustomAttributes(
       typeof(Explorable), true).Cast<Explorable>().SingleOrDefault();
 
-        var displayAttribute = (DisplayAttribute)property.GetCustomAttributes(
+        var displayAttribute = property.GetCustomAttributes(
     typeof(DisplayAttribute), true).Cast<DisplayAttribute>().SingleOrDefault();
 
         GridViewDataColumn column = null;
@@ -561,7 +561,7 @@ namespace RenreLin.Admin
         }
         catch (Exception exc)
         {
-          MessageBox.Show(this, (string)exc.Message, "An error occurred while exporting the data to the CSV (Comma delimited) file.",
+          MessageBox.Show(this, exc.Message, "An error occurred while exporting the data to the CSV (Comma delimited) file.",
             MessageBoxButtons.OK, MessageBoxIcon.Hand);
         }
       }

@@ -1105,7 +1105,7 @@ namespace RenreLin.EntraService
                 {
                     // DateTime values are labelled as UTC without any conversion, so a local time
                     // is sent unchanged but marked as UTC. A null value throws here.
-                    DateTimeOffset time = (DateTimeOffset)DateTime.SpecifyKind((DateTime)propertyValue, DateTimeKind.Utc);
+                    DateTimeOffset time = DateTime.SpecifyKind((DateTime)propertyValue, DateTimeKind.Utc);
                     requestProperty.SetValue(requestBody, time);
                 }
                 else if (requestProperty != null)

@@ -606,9 +606,7 @@ namespace RenreLin.Graph
                 // The lookback in days is passed to the target reader. The employee-number
                 // attribute resolved above is what the target uses to tie changed users back to
                 // employees.
-                var delaUsers = await targetService.GetDeltaUsersAsync(Environment.SourceInfo.SourceFilter.LookbackDays, employeeNumberTargetMappingAttribute);
-
-                return delaUsers;
+                return await targetService.GetDeltaUsersAsync(Environment.SourceInfo.SourceFilter.LookbackDays, employeeNumberTargetMappingAttribute);
 
 
                 }

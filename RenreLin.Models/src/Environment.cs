@@ -79,8 +79,7 @@ namespace RenreLin.Models
                     if (string.IsNullOrWhiteSpace(mapping.Expression)) return true;
                     // The expression is run as code with Z.Expressions. Any error while running it
                     // counts as off.
-                    var result = ctx.Execute<bool>(mapping.Expression);
-                    return result;
+                    return ctx.Execute<bool>(mapping.Expression);
                 }
                 catch (Exception ex)
                 {
@@ -272,8 +271,7 @@ namespace RenreLin.Models
         public Mapping GetMapping(string name)
         {
             if (Mappings == null) return null;
-            var mapping = Mappings.Where(x => x.Name == name).FirstOrDefault();
-            return mapping;
+            return Mappings.Where(x => x.Name == name).FirstOrDefault();
         }
 
         /// <summary>
@@ -284,8 +282,7 @@ namespace RenreLin.Models
         public Mapping GetMappingByLDAPAttribute(string ldapAttribute)
         {
             if (Mappings == null) return null;
-            var mapping = Mappings.Where(x => x.LDAPAttribute == ldapAttribute).FirstOrDefault();
-            return mapping;
+            return Mappings.Where(x => x.LDAPAttribute == ldapAttribute).FirstOrDefault();
         }
 
         /// <summary>
@@ -301,13 +298,11 @@ namespace RenreLin.Models
             // "OnInsertNotification3" is slot 3. A null type at slot 0 matches the attribute "".
             if (index == 0)
             {
-                var mapping = Mappings.Where(x => x.LDAPAttribute == (type ?? "")).FirstOrDefault();
-                return mapping;
+                return Mappings.Where(x => x.LDAPAttribute == (type ?? "")).FirstOrDefault();
             }
             else
             {
-                var mapping = Mappings.Where(x => x.LDAPAttribute == string.Format("{0}{1}", type, index)).FirstOrDefault();
-                return mapping;
+                return Mappings.Where(x => x.LDAPAttribute == string.Format("{0}{1}", type, index)).FirstOrDefault();
             }
         }
 

@@ -71,7 +71,7 @@ namespace RenreLin.Models
                 }
 
                 // SingleOrDefault throws if a property carries more than one Mappable attribute.
-                Mappable mappable = (Mappable)property.GetCustomAttributes(typeof(Mappable), true).Cast<Mappable>().SingleOrDefault();
+                Mappable mappable = property.GetCustomAttributes(typeof(Mappable), true).Cast<Mappable>().SingleOrDefault();
 
                 if (mappable == null)
                 {
@@ -229,7 +229,7 @@ namespace RenreLin.Models
                 {
                     Process process = new Process();
                     PropertyInfo propertyInfo = process.GetType().GetProperty(LDAPAttribute.Replace("-", "_"));
-                    Mappable mappable = (Mappable)propertyInfo.GetCustomAttributes(typeof(Mappable), true).Cast<Mappable>().SingleOrDefault();
+                    Mappable mappable = propertyInfo.GetCustomAttributes(typeof(Mappable), true).Cast<Mappable>().SingleOrDefault();
                     return mappable.ExpressionResultType;
                 }
 
@@ -249,7 +249,7 @@ namespace RenreLin.Models
                     // Attributes with no known property or metadata are treated as strings.
                     return ExpressionResultTypes.StringResult;
                 }
-                Mappable mappable2 = (Mappable)property.GetCustomAttributes(typeof(Mappable), true).Cast<Mappable>().SingleOrDefault();
+                Mappable mappable2 = property.GetCustomAttributes(typeof(Mappable), true).Cast<Mappable>().SingleOrDefault();
                 if (mappable2 == null)
                 {
                     return ExpressionResultTypes.StringResult;
@@ -293,7 +293,7 @@ namespace RenreLin.Models
                     return false;
                 }
 
-                Mappable mappable = (Mappable)property.GetCustomAttributes(typeof(Mappable), true).Cast<Mappable>().SingleOrDefault();
+                Mappable mappable = property.GetCustomAttributes(typeof(Mappable), true).Cast<Mappable>().SingleOrDefault();
                 if (mappable == null)
                 {
                     return false;
@@ -331,7 +331,7 @@ namespace RenreLin.Models
                     return AttributeTypes.Field;
                 }
 
-                Mappable mappable = (Mappable)property.GetCustomAttributes(typeof(Mappable), true).Cast<Mappable>().SingleOrDefault();
+                Mappable mappable = property.GetCustomAttributes(typeof(Mappable), true).Cast<Mappable>().SingleOrDefault();
                 if (mappable == null)
                 {
                     return AttributeTypes.Field;
@@ -369,7 +369,7 @@ namespace RenreLin.Models
                     return false;
                 }
 
-                Mappable mappable = (Mappable)property.GetCustomAttributes(typeof(Mappable), true).Cast<Mappable>().SingleOrDefault();
+                Mappable mappable = property.GetCustomAttributes(typeof(Mappable), true).Cast<Mappable>().SingleOrDefault();
                 if (mappable == null)
                 {
                     return false;
@@ -405,7 +405,7 @@ namespace RenreLin.Models
                     return false;
                 }
 
-                Mappable mappable = (Mappable)property.GetCustomAttributes(typeof(Mappable), true).Cast<Mappable>().SingleOrDefault();
+                Mappable mappable = property.GetCustomAttributes(typeof(Mappable), true).Cast<Mappable>().SingleOrDefault();
                 if (mappable == null)
                 {
                     return false;
@@ -436,7 +436,7 @@ namespace RenreLin.Models
                 {
                     return false;
                 }
-                Mappable mappable = (Mappable)property.GetCustomAttributes(typeof(Mappable), true).Cast<Mappable>().SingleOrDefault();
+                Mappable mappable = property.GetCustomAttributes(typeof(Mappable), true).Cast<Mappable>().SingleOrDefault();
                 if (mappable == null)
                 {
                     return false;
@@ -477,7 +477,7 @@ namespace RenreLin.Models
                 {
                     return false;
                 }
-                Mappable mappable = (Mappable)property.GetCustomAttributes(typeof(Mappable), true).Cast<Mappable>().SingleOrDefault();
+                Mappable mappable = property.GetCustomAttributes(typeof(Mappable), true).Cast<Mappable>().SingleOrDefault();
                 if (mappable == null)
                 {
                     return false;
@@ -537,7 +537,7 @@ namespace RenreLin.Models
                 {
                     return false;
                 }
-                Mappable mappable = (Mappable)property.GetCustomAttributes(typeof(Mappable), true).Cast<Mappable>().SingleOrDefault();
+                Mappable mappable = property.GetCustomAttributes(typeof(Mappable), true).Cast<Mappable>().SingleOrDefault();
                 if (mappable == null)
                 {
                     return false;
@@ -574,7 +574,7 @@ namespace RenreLin.Models
                 {
                     return false;
                 }
-                Mappable mappable = (Mappable)property.GetCustomAttributes(typeof(Mappable), true).Cast<Mappable>().SingleOrDefault();
+                Mappable mappable = property.GetCustomAttributes(typeof(Mappable), true).Cast<Mappable>().SingleOrDefault();
                 if (mappable == null)
                 {
                     return false;
@@ -595,7 +595,7 @@ namespace RenreLin.Models
                 {
                     Process process = new Process();
                     PropertyInfo propertyInfo = process.GetType().GetProperty(LDAPAttribute.Replace("-", "_"));
-                    Mappable mappable = (Mappable)propertyInfo.GetCustomAttributes(typeof(Mappable), true).Cast<Mappable>().SingleOrDefault();
+                    Mappable mappable = propertyInfo.GetCustomAttributes(typeof(Mappable), true).Cast<Mappable>().SingleOrDefault();
                     return mappable.EmptyExpressionDefaultValue;
                 }
                 
@@ -644,7 +644,7 @@ namespace RenreLin.Models
                         return null;
                     }
                 }
-                Mappable mappable2 = (Mappable)property.GetCustomAttributes(typeof(Mappable), true).Cast<Mappable>().SingleOrDefault();
+                Mappable mappable2 = property.GetCustomAttributes(typeof(Mappable), true).Cast<Mappable>().SingleOrDefault();
                 if (mappable2 == null)
                 {
                     return null;
@@ -681,7 +681,7 @@ namespace RenreLin.Models
                 {
                     return false;
                 }
-                Mappable mappable = (Mappable)property.GetCustomAttributes(typeof(Mappable), true).Cast<Mappable>().SingleOrDefault();
+                Mappable mappable = property.GetCustomAttributes(typeof(Mappable), true).Cast<Mappable>().SingleOrDefault();
                 if (mappable == null)
                 {
                     return false;
@@ -718,7 +718,7 @@ namespace RenreLin.Models
                 {
                     return 0;
                 }
-                Mappable mappable = (Mappable)property.GetCustomAttributes(typeof(Mappable), true).Cast<Mappable>().SingleOrDefault();
+                Mappable mappable = property.GetCustomAttributes(typeof(Mappable), true).Cast<Mappable>().SingleOrDefault();
                 if (mappable == null)
                 {
                     return 0;
@@ -1064,7 +1064,7 @@ namespace RenreLin.Models
                     // loop below then has nothing to iterate.
                     if (expressions == null || expressions.Count == 0)
                     {
-                        Mappable mappable = (Mappable)property.GetCustomAttributes(typeof(Mappable), true).Cast<Mappable>().SingleOrDefault();
+                        Mappable mappable = property.GetCustomAttributes(typeof(Mappable), true).Cast<Mappable>().SingleOrDefault();
                         this.Expression = mappable.DefaultExpression;
                     }
                     foreach (TALMENEXProDefaultExpression expression in expressions)
@@ -1097,7 +1097,7 @@ namespace RenreLin.Models
                     List<TALMENEXReadyDefaultExpression> expressions = property.GetCustomAttributes(typeof(TALMENEXReadyDefaultExpression), true).Cast<TALMENEXReadyDefaultExpression>().ToList();
                     if (expressions == null || expressions.Count == 0)
                     {
-                        Mappable mappable = (Mappable)property.GetCustomAttributes(typeof(Mappable), true).Cast<Mappable>().SingleOrDefault();
+                        Mappable mappable = property.GetCustomAttributes(typeof(Mappable), true).Cast<Mappable>().SingleOrDefault();
                         this.Expression = mappable.DefaultExpression;
                     }
                     foreach (TALMENEXReadyDefaultExpression expression in expressions)
@@ -1125,7 +1125,7 @@ namespace RenreLin.Models
                     List<TALMENEXOnboardingDefaultExpression> expressions = property.GetCustomAttributes(typeof(TALMENEXOnboardingDefaultExpression), true).Cast<TALMENEXOnboardingDefaultExpression>().ToList();
                     if (expressions == null || expressions.Count == 0)
                     {
-                        Mappable mappable = (Mappable)property.GetCustomAttributes(typeof(Mappable), true).Cast<Mappable>().SingleOrDefault();
+                        Mappable mappable = property.GetCustomAttributes(typeof(Mappable), true).Cast<Mappable>().SingleOrDefault();
                         this.Expression = mappable.DefaultExpression;
                     }
                     foreach (TALMENEXOnboardingDefaultExpression expression in expressions)
