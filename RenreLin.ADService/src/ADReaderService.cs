@@ -675,10 +675,10 @@ namespace RenreLin.ADService
                     try
                     {
                         var userAccountControl = Convert.ToInt32(searchResult.Properties["userAccountControl"][0]);
-                        user.Enabled = !Convert.ToBoolean(userAccountControl & 0x2);
+                        user.Enabled = !Convert.ToBoolean(userAccountControl & ADWriterService.AccountDisable);
                         // The 0x10000 flag is the don't-expire-password bit. Any account with
                         // that flag set gets passwordNeverExpires, whatever other bits are set.
-                        if ((userAccountControl & 0x10000) != 0)
+                        if ((userAccountControl & ADWriterService.DontExpirePassword) != 0)
                         {
                             user.passwordNeverExpires = true;
                         }

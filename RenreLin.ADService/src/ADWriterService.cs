@@ -39,9 +39,9 @@ namespace RenreLin.ADService
         #endregion
 
         // userAccountControl flags: account disabled, normal user account, password never expires.
-        private const int AccountDisable = 0x2;
+        internal const int AccountDisable = 0x2;
         private const int NormalAccount = 0x200;
-        private const int DontExpirePassword = 0x10000;
+        internal const int DontExpirePassword = 0x10000;
 
         // The user's entry, opened once for all the attribute writes of ProcessUserProperties.
         private DirectoryEntry userEntry;

@@ -521,7 +521,7 @@ namespace RenreLin.Admin
                 {
                     // A SourceOfTruth of 0 gets the plain icon. Any other value gets the
                     // source-of-truth variant.
-                    if (mapping.SourceOfTruth == 0)
+                    if (mapping.SourceOfTruth == (int)SourceOfTruthMappings.No)
                     {
                         row.Cells["Image"].Value = Properties.Resources.mail;
                     }
@@ -542,7 +542,7 @@ namespace RenreLin.Admin
                 }
                 else if (mapping.IsTelephoneNumberSourceOfTruth == true)
                 {
-                    if (mapping.SourceOfTruth == 0)
+                    if (mapping.SourceOfTruth == (int)SourceOfTruthMappings.No)
                     {
                         row.Cells["Image"].Value = Properties.Resources.phone;
                     }

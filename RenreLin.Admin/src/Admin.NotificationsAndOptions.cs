@@ -347,8 +347,8 @@ namespace RenreLin.Admin
                 else if (message.Type == "complete") row.Cells["Image"].Value = Properties.Resources.notification_message_complete24;
                 // State 1 shows a check and 2 or 99 show a warning. Any other state leaves
                 // StateImage unset.
-                if (message.State == 1) row.Cells["StateImage"].Value = Properties.Resources.check_green24;
-                if (message.State == 2 || message.State == 99) row.Cells["StateImage"].Value = Properties.Resources.log_warn;
+                if (message.State == MessageState.Sent) row.Cells["StateImage"].Value = Properties.Resources.check_green24;
+                if (message.State == MessageState.Failed || message.State == 99) row.Cells["StateImage"].Value = Properties.Resources.log_warn;
             }
         }
 

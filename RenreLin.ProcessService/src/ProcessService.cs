@@ -165,7 +165,7 @@ namespace RenreLin.ProcessService
                     Subject = subject,
                     Body = body,
                     BodyType = bodyType,
-                    State = 0,
+                    State = Models.Notification.MessageState.Queued,
                     CreatedOn = DateTime.Now
                 };
                 new RenreLin.Store.NotificationStore().InsertMessage(message);
