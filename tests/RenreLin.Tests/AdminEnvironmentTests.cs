@@ -93,7 +93,7 @@ namespace RenreLin.Tests
         public void NewEnvironmentIsStoredAndSelectedAndAnEmptyOrUsedNameIsRefused()
         {
             _ = DataFolderFixture.Root;
-            var first = StoreWriter.InsertEnvironment(new Models.Environment { Description = "admin10 first", SourceType = "pro", TargetType = "onprem" });
+            var first = StoreWriter.InsertEnvironment(new Models.Environment { Description = "environment first", SourceType = "pro", TargetType = "onprem" });
             using (var dialogs = new Dialogs())
             using (var admin = Open(first.Id))
             {
@@ -105,16 +105,16 @@ namespace RenreLin.Tests
                     }),
                     f => f is NewEnvironment && Click(f, "OK"),
                     f => Reply(f, DialogResult.OK),
-                    f => f is NewEnvironment && Later(f, () => { Field<RadTextBox>(f, "Description").Text = "admin10 created"; Click(f, "OK"); }),
+                    f => f is NewEnvironment && Later(f, () => { Field<RadTextBox>(f, "Description").Text = "environment created"; Click(f, "OK"); }),
                     f => Reply(f, DialogResult.OK));
                 Call(admin, "NewEnvironment_Click");
 
                 dialogs.Answer(f => f is SelectSourceTarget && Click(f, "OK"),
-                    f => f is NewEnvironment && Later(f, () => { Field<RadTextBox>(f, "Description").Text = "admin10 created"; Click(f, "OK"); }),
+                    f => f is NewEnvironment && Later(f, () => { Field<RadTextBox>(f, "Description").Text = "environment created"; Click(f, "OK"); }),
                     f => Reply(f, DialogResult.OK));
                 Call(admin, "NewEnvironment_Click");
 
-                var created = StoreReader.GetEnvironments().Where(x => x.Description == "admin10 created").ToList();
+                var created = StoreReader.GetEnvironments().Where(x => x.Description == "environment created").ToList();
                 Assert.Single(created);
                 Assert.Equal("ready", created[0].SourceType);
                 Assert.Equal("entra", created[0].TargetType);
@@ -129,13 +129,13 @@ namespace RenreLin.Tests
         public void EditedPagesAreSavedAndShownAgainOnReload()
         {
             _ = DataFolderFixture.Root;
-            var edited = StoreWriter.InsertEnvironment(new Models.Environment { Description = "admin10 edit", SourceType = "pro", TargetType = "onprem" });
+            var edited = StoreWriter.InsertEnvironment(new Models.Environment { Description = "environment edit", SourceType = "pro", TargetType = "onprem" });
             edited.Enabled = true;
             StoreWriter.UpdateEnvironment(edited);
             using (var dialogs = new Dialogs())
             using (var admin = Open(edited.Id))
             {
-                Field<RadTextBox>(admin, "Description").Text = "admin10 edited";
+                Field<RadTextBox>(admin, "Description").Text = "environment edited";
                 Field<RadDropDownList>(admin, "LoggingMode").SelectedIndex = 0;
                 Field<RadSpinEditor>(admin, "LookbackDays").Value = 21;
                 Field<RadTextBox>(admin, "APIInfoHost").Text = "https://127.0.0.1:1";
@@ -153,7 +153,7 @@ namespace RenreLin.Tests
             }
 
             var stored = StoreReader.GetEnvironment(edited.Id);
-            Assert.Equal("admin10 edited", stored.Description);
+            Assert.Equal("environment edited", stored.Description);
             Assert.Equal("Information", stored.LoggingMode);
             Assert.Equal(21, stored.SourceInfo.SourceFilter.LookbackDays);
             Assert.Equal("https://127.0.0.1:1", stored.SourceInfo.Host);
@@ -166,7 +166,7 @@ namespace RenreLin.Tests
             using (var dialogs = new Dialogs())
             using (var admin = Open(edited.Id))
             {
-                Assert.Equal("admin10 edited", Field<RadTextBox>(admin, "Description").Text);
+                Assert.Equal("environment edited", Field<RadTextBox>(admin, "Description").Text);
                 Assert.Equal("Information", Field<RadDropDownList>(admin, "LoggingMode").SelectedValue);
                 Assert.Equal(21m, Field<RadSpinEditor>(admin, "LookbackDays").Value);
                 Assert.Equal("1,000", Field<RadDropDownList>(admin, "UsePaging").SelectedItem.Text);
@@ -183,16 +183,16 @@ namespace RenreLin.Tests
         public void SwitchingWithUnsavedChangesSavesThemOnYesAndLoadsTheChosenEnvironment()
         {
             _ = DataFolderFixture.Root;
-            var renamed = StoreWriter.InsertEnvironment(new Models.Environment { Description = "admin10 switch a", SourceType = "pro", TargetType = "onprem" });
-            var chosen = StoreWriter.InsertEnvironment(new Models.Environment { Description = "admin10 switch b", SourceType = "pro", TargetType = "onprem" });
+            var renamed = StoreWriter.InsertEnvironment(new Models.Environment { Description = "environment switch a", SourceType = "pro", TargetType = "onprem" });
+            var chosen = StoreWriter.InsertEnvironment(new Models.Environment { Description = "environment switch b", SourceType = "pro", TargetType = "onprem" });
             using (var dialogs = new Dialogs())
             using (var admin = Open(renamed.Id))
             {
                 var list = Field<RadDropDownList>(admin, "EnvironmentList");
-                Field<RadTextBox>(admin, "Description").Text = "admin10 switch a2";
+                Field<RadTextBox>(admin, "Description").Text = "environment switch a2";
                 dialogs.Answer(f => Reply(f, DialogResult.Yes));
                 list.SelectedValue = chosen.Id;
-                Assert.Equal("admin10 switch a2", StoreReader.GetEnvironment(renamed.Id).Description);
+                Assert.Equal("environment switch a2", StoreReader.GetEnvironment(renamed.Id).Description);
                 Assert.Equal(chosen.Id, Globals.Environment.Id);
                 Assert.Equal(chosen.Id, list.SelectedValue);
 
@@ -206,13 +206,13 @@ namespace RenreLin.Tests
         public void DeleteRemovesTheConfirmedEnvironmentAfterABackup()
         {
             _ = DataFolderFixture.Root;
-            var doomed = StoreWriter.InsertEnvironment(new Models.Environment { Description = "admin10 delete", SourceType = "onboarding", TargetType = "onprem" });
+            var doomed = StoreWriter.InsertEnvironment(new Models.Environment { Description = "environment delete", SourceType = "onboarding", TargetType = "onprem" });
             using (var dialogs = new Dialogs())
             using (var admin = Open(doomed.Id))
             {
                 dialogs.Answer(f => f is ConfirmDeleteEnvironment && Later(f, () =>
                 {
-                    Field<RadTextBox>(f, "ConfirmEnvironmentName").Text = " Admin10 Delete ";
+                    Field<RadTextBox>(f, "ConfirmEnvironmentName").Text = " Environment Delete ";
                     ((Button)f.Controls.Find("Delete", true)[0]).PerformClick();
                 }));
                 Call(admin, "DeleteEnvironment_Click");
@@ -229,7 +229,7 @@ namespace RenreLin.Tests
         {
             _ = DataFolderFixture.Root;
             int port = StandIns.StartPython("talmenex/server.py", $"\"{Path.Combine(StandIns.Repo, "stubs", "talmenex", "pro-seed.json")}\"");
-            var environment = StoreWriter.InsertEnvironment(new Models.Environment { Description = "admin10 pro check", SourceType = "pro", TargetType = "onprem" });
+            var environment = StoreWriter.InsertEnvironment(new Models.Environment { Description = "environment pro check", SourceType = "pro", TargetType = "onprem" });
             using (var dialogs = new Dialogs())
             using (var admin = Open(environment.Id))
             {
@@ -260,7 +260,7 @@ namespace RenreLin.Tests
         {
             _ = DataFolderFixture.Root;
             int port = StandIns.StartDirectory();
-            var environment = StoreWriter.InsertEnvironment(new Models.Environment { Description = "admin10 ad check", SourceType = "pro", TargetType = "onprem" });
+            var environment = StoreWriter.InsertEnvironment(new Models.Environment { Description = "environment ad check", SourceType = "pro", TargetType = "onprem" });
             using (var dialogs = new Dialogs())
             using (var admin = Open(environment.Id))
             {
@@ -281,7 +281,7 @@ namespace RenreLin.Tests
         public void EntraCheckWithoutStoredValuesShowsAFailedRow()
         {
             _ = DataFolderFixture.Root;
-            var environment = StoreWriter.InsertEnvironment(new Models.Environment { Description = "admin17 entra check", SourceType = "pro", TargetType = "entra" });
+            var environment = StoreWriter.InsertEnvironment(new Models.Environment { Description = "entra check", SourceType = "pro", TargetType = "entra" });
             using (var dialogs = new Dialogs())
             using (var admin = Open(environment.Id))
             {

@@ -124,7 +124,7 @@ namespace RenreLin.Tests
         public void FieldMappingIsAddedAndEditedWhereAnInvalidExpressionKeepsTheEditorOpen()
         {
             _ = DataFolderFixture.Root;
-            var environment = NewEnvironment("admin11 field");
+            var environment = NewEnvironment("mapping field");
             using (var admin = Open(environment.Id))
             {
                 using (new Dialogs(f => f is AddMapping && Later(f, () => { Field<RadDropDownList>(f, "UserFields").SelectedValue = "l"; Click(f, "Apply"); })))
@@ -151,7 +151,7 @@ namespace RenreLin.Tests
         {
             _ = DataFolderFixture.Root;
             int port = StandIns.StartDirectory();
-            var environment = NewEnvironment("admin11 group", x =>
+            var environment = NewEnvironment("mapping group", x =>
             {
                 x.TargetInfo.Domain = $"LDAP://127.0.0.1:{port}/DC=example,DC=com";
                 x.TargetInfo.UserName = "CN=Administrator,CN=Users,DC=example,DC=com";
@@ -194,7 +194,7 @@ namespace RenreLin.Tests
         public void IdentityMatchExpressionIsAddedEditedAndTheOldOneRemoved()
         {
             _ = DataFolderFixture.Root;
-            var environment = NewEnvironment("admin11 identity match");
+            var environment = NewEnvironment("mapping identity match");
             using (var admin = Open(environment.Id))
             {
                 var old = Globals.Environment.GetIdentityMatchMapping().IdentityMatchExpressions.Single();
@@ -225,7 +225,7 @@ namespace RenreLin.Tests
         public void NotificationRuleIsAddedAndItsPartsEditedInTheNotificationDialog()
         {
             _ = DataFolderFixture.Root;
-            var environment = NewEnvironment("admin11 notification");
+            var environment = NewEnvironment("mapping notification");
             using (var admin = Open(environment.Id))
             {
                 Call(admin, "AddOnInsertNotification_Click");
@@ -253,7 +253,7 @@ namespace RenreLin.Tests
         public void MessageQueueIsListedInPagesAndMessagesAreDeletedOneOrAll()
         {
             _ = DataFolderFixture.Root;
-            var environment = NewEnvironment("admin11 queue");
+            var environment = NewEnvironment("mapping queue");
             var store = new NotificationStore();
             for (int i = 1; i <= 105; i++)
             {
@@ -297,7 +297,7 @@ namespace RenreLin.Tests
         {
             _ = DataFolderFixture.Root;
             int port = StandIns.StartPython("talmenex/server.py", $"\"{Path.Combine(StandIns.Repo, "stubs", "talmenex", "pro-seed.json")}\"");
-            Globals.Environment = NewEnvironment("admin11 field picker", x =>
+            Globals.Environment = NewEnvironment("mapping field picker", x =>
             {
                 x.SourceInfo.Host = "https://127.0.0.1:" + port;
                 x.SourceInfo.UserName = "svc-renrelin";
