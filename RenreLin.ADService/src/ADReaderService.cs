@@ -151,18 +151,10 @@ namespace RenreLin.ADService
                 return null;
             }
 
-            string attributePredicate = string.Empty;
-            // All the match expressions are ANDed together. Each value is escaped so that
-            // characters like '*' or '(' can't change the filter.
-            foreach (IdentityMatchExpression identityMatchExpression in identityMatchExpressions)
-            {
-                attributePredicate += "(" + identityMatchExpression.LDAPAttribute + "=" + EscapeLdapFilterValue(Convert.ToString(identityMatchExpression.ExpressionResult)) + ")";
-            }
             SearchResultCollection users = null;
             try
             {
-                // Only person objects that are users or contacts are matched.
-                DirectorySearcher.Filter = "(&(&(objectCategory=Person)(|(objectClass=user)(objectClass=contact)))" + attributePredicate + ")";
+                DirectorySearcher.Filter = PersonFilter(identityMatchExpressions);
                 string attributeDescription = "user/contact";
 
                 // This flag changes only the log wording and whether the global catalog is tried
@@ -248,6 +240,21 @@ namespace RenreLin.ADService
             {
                 users?.Dispose();
             }
+        }
+
+        /// <summary>
+        /// Only person objects that are users or contacts are matched, and all the match expressions
+        /// are ANDed together. Each value is escaped so that characters like '*' or '(' can't change
+        /// the filter.
+        /// </summary>
+        private static string PersonFilter(BindingList<IdentityMatchExpression> identityMatchExpressions)
+        {
+            string attributePredicate = string.Empty;
+            foreach (IdentityMatchExpression identityMatchExpression in identityMatchExpressions)
+            {
+                attributePredicate += "(" + identityMatchExpression.LDAPAttribute + "=" + EscapeLdapFilterValue(Convert.ToString(identityMatchExpression.ExpressionResult)) + ")";
+            }
+            return "(&(&(objectCategory=Person)(|(objectClass=user)(objectClass=contact)))" + attributePredicate + ")";
         }
 
         /// <summary>
@@ -399,8 +406,7 @@ namespace RenreLin.ADService
             identityMatchExpression.ExpressionResult = employeeId;
             identityMatchExpressions.Add(identityMatchExpression);
 
-            // The filter matches person objects that are users or contacts with this employeeID.
-            var users = GetUsersFromGC(employeeId, employeeId, "(&(&(objectCategory=Person)(|(objectClass=user)(objectClass=contact)))(employeeID=" + EscapeLdapFilterValue(employeeId) + "))");
+            var users = GetUsersFromGC(employeeId, employeeId, PersonFilter(identityMatchExpressions));
 
             if (users == null)
             {
