@@ -400,15 +400,7 @@ namespace RenreLin.Store
                                     foreach (IdentityMatchExpression identityMatchExpression in mapping.IdentityMatchExpressions)
                                     {
                                         string matchSql = string.Format("INSERT INTO IdentityMatchMapping (MappingId, LDAPAttribute, Expression) VALUES ({0}, @LDAPAttribute, @Expression)", mapping.Id);
-                                        try
-                                        {
-                                            conn.Execute(matchSql, identityMatchExpression, matchTransaction); 
-                                        }
-                                        catch (Exception)
-                                        {
-                                            throw;
-
-                                        }
+                                        conn.Execute(matchSql, identityMatchExpression, matchTransaction);
                                        
                                     }
                                     matchTransaction.Commit();
@@ -432,15 +424,7 @@ namespace RenreLin.Store
                                 foreach (IdentityExpression identityExpression in mapping.Identities)
                                 {
                                     string identitySql = string.Format("INSERT INTO IdentityMapping (MappingId, Expression, Expression2, Expression3) VALUES ({0}, @Expression, @Expression2, @Expression3)", mapping.Id);
-                                    try
-                                    {
-                                        conn.Execute(identitySql, identityExpression, identityTransaction);
-                                    }
-                                    catch (Exception)
-                                    {
-                                        throw;
-
-                                    }
+                                    conn.Execute(identitySql, identityExpression, identityTransaction);
                                     
                                 }
                                 identityTransaction.Commit();
