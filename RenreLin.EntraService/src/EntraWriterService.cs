@@ -919,7 +919,7 @@ namespace RenreLin.EntraService
         {
             try
             {
-                Logger.EmployeeLogVerbose(employee.EmployeeId, $"Attempt to update property {propertyName} to {(propertyName == "Reset Password" && !Environment.ShowUserPasswordInLogs ? "<password>" : newValue)}");
+                Logger.EmployeeLogVerbose(employee.EmployeeId, $"Attempt to update property {propertyName} to {(propertyName == "ResetPassword" && !Environment.ShowUserPasswordInLogs ? "<password>" : newValue)}");
 
 
                 await UpdateUser(employee, employee.User.userPrincipalName, propertyName, newValue, entraUserPropertyName);
@@ -928,7 +928,7 @@ namespace RenreLin.EntraService
                 // When passwords are hidden from logs, the change log records "<password>", and
                 // the new password is kept only on the in-memory user. When passwords are shown,
                 // neither of those user fields is updated.
-                if (propertyName == "Reset Password" && !Environment.ShowUserPasswordInLogs)
+                if (propertyName == "ResetPassword" && !Environment.ShowUserPasswordInLogs)
                 {
                     ProcessLogger.AddEmployeeChange(employee.EmployeeId, mappingName, "property", propertyName, currentValue, "<password>");
                     ((EntraUser)employee.User).password = (string)newValue;
@@ -953,7 +953,7 @@ namespace RenreLin.EntraService
                 }
                 else
                 {
-                    if (propertyName == "Reset Password" && !Environment.ShowUserPasswordInLogs)
+                    if (propertyName == "ResetPassword" && !Environment.ShowUserPasswordInLogs)
                     {
                         Logger.EmployeeLogInfo(employee.EmployeeId, $"The {propertyName} property has been updated");
                     }

@@ -5,8 +5,10 @@ using RenreLin.EntraService;
 using RenreLin.Models;
 using RenreLin.Models.Target;
 using RenreLin.Models.Target.Entra;
+using RenreLin.ProcessLogging;
 using Xunit;
 using Environment = RenreLin.Models.Environment;
+using Pro = RenreLin.Models.Source.Pro;
 
 namespace RenreLin.Tests
 {
@@ -85,18 +87,40 @@ namespace RenreLin.Tests
         [Fact]
         public void UpdateChangesDisablesAndAddsTheGroup()
         {
-            var reader = new EntraReaderService(environment, logger);
-            var bob = (EntraUser)reader.GetUsers("1002", "1002", By("employeeID", "1002")).Single();
-            var employee = new Employee("pro", "entra") { Person = new Models.Source.Pro.Person { EmployeeId = "1002", FirstName = "Bob", LastName = "Ray" }, Users = new List<IUser> { bob } };
-            var update = new EntraUpdateUser(bob, "pro") { Employee = employee, department = "Operations", EnableAccount = false };
+            var employee = Bob(out var update);
+            update.department = "Operations";
+            update.EnableAccount = false;
             update.AddGroupResult(SalesTeam, null, "Sales Team", true);
-            employee.UpdateUser = update;
             Assert.True(new EntraWriterService(environment, logger).UpdateUser(employee, environment.Mappings));
 
-            var after = (EntraUser)reader.GetUsers("1002", "1002", By("employeeID", "1002")).Single();
+            var after = (EntraUser)new EntraReaderService(environment, logger).GetUsers("1002", "1002", By("employeeID", "1002")).Single();
             Assert.Equal("Operations", after.department);
             Assert.False(after.Enabled);
             Assert.True(after.Groups.ContainsKey(SalesTeam));
+        }
+
+        Employee Bob(out EntraUpdateUser update)
+        {
+            var bob = (EntraUser)new EntraReaderService(environment, logger).GetUsers("1002", "1002", By("employeeID", "1002")).Single();
+            var employee = new Employee("pro", "entra") { Person = new Pro.Person { EmployeeId = "1002", FirstName = "Bob", LastName = "Ray" }, Users = new List<IUser> { bob } };
+            employee.UpdateUser = update = new EntraUpdateUser(bob, "pro") { Employee = employee };
+            return employee;
+        }
+
+        [Fact]
+        public void ResetPasswordIsMaskedInTheChangeLog()
+        {
+            var stored = Store.StoreWriter.InsertEnvironment(new Environment { Description = "entra password", SourceType = "pro", TargetType = "entra" });
+            Logging.ProcessLogger.Start(stored.Id, stored.Description, "Sync", "link", "filter", "auto", 1, 1, 0, 0, 0, 1, 7, 50);
+            Logging.ProcessLogger.AddEmployee(new Models.ProcessLogging.Employee { EmployeeId = "1002" });
+            environment.Mappings.Add(new Mapping("pro", "entra", "Reset Password", "ResetPassword", "x"));
+            var employee = Bob(out var update);
+            update.ResetPassword = "N3w-Passw0rd!";
+            Assert.True(new EntraWriterService(environment, logger).UpdateUser(employee, environment.Mappings));
+            Logging.ProcessLogger.End();
+
+            var change = new ProcessReader(stored).GetProcess(Logging.ProcessLogger.ProcessId).Employees.Single().EmployeeChanges.Single(x => x.Name == "ResetPassword");
+            Assert.Equal("<password>", change.NewValue);
         }
     }
 }
