@@ -383,9 +383,7 @@ namespace RenreLin.EntraService
                                 {
                                     // Has the value changed - only update if the value has changed
                                     bool valueHasChanged = false;
-                                    // This is assumed to reach a supervisor user; it dereferences
-                                    // Supervisor.User with no null check.
-                                    if (employee.Employment.Supervisor.User.userPrincipalName != null)
+                                    if (currentValue != null)
                                     {
                                         valueHasChanged = true;
                                     }
@@ -480,7 +478,7 @@ namespace RenreLin.EntraService
                                     }
 
                                     // Get the conditional logic MailSourceOfTruthValue to perform the comparison against
-                                    string entraMail = userProperties.Where(x => x.Name == "MailSourceOfTruthValue").FirstOrDefault().GetValue(updateUser).ToString().Trim();
+                                    string entraMail = userProperties.Where(x => x.Name == "MailSourceOfTruthValue").FirstOrDefault().GetValue(updateUser)?.ToString().Trim();
                                     if (entraMail == null)
                                     {
                                         // Ignore the update because the value of mail is not available to update the email address in TALMENEX

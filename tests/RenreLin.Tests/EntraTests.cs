@@ -122,5 +122,24 @@ namespace RenreLin.Tests
             var change = new ProcessReader(stored).GetProcess(Logging.ProcessLogger.ProcessId).Employees.Single().EmployeeChanges.Single(x => x.Name == "ResetPassword");
             Assert.Equal("<password>", change.NewValue);
         }
+
+        [Fact]
+        public void UpdateGoesOnPastAMissingWriteBackAddressAndRemovesTheManagerOfAnEmployeeWithoutASupervisor()
+        {
+            environment.Mappings.Add(new Mapping("pro", "entra", "Email", "mail", "x") { SourceOfTruth = SourceOfTruthTypes.Target });
+            environment.Mappings.Add(new Mapping("pro", "entra", "Job Title", "jobTitle", "x"));
+            environment.Mappings.Add(new Mapping("pro", "entra", "Manager", "manager", "x"));
+            var employee = Bob(out var update);
+            employee.Employments = new List<Models.Source.IEmployment> { new Pro.Employment { EmployeeNumber = "1002" } };
+            ((EntraUser)employee.User).manager = "ann.lee@contoso.example";
+            update.MailSourceOfTruth = "Person.EmailAddress";
+            update.MailSourceOfTruthValue = null;
+            update.jobTitle = "Senior Accountant";
+            update.manager = null;
+            Assert.True(new EntraWriterService(environment, logger).UpdateUser(employee, environment.Mappings));
+
+            Assert.True(employee.AttributeChangedTo("jobTitle", "Senior Accountant"));
+            Assert.True(employee.AttributeChangedTo("manager", null));
+        }
     }
 }
