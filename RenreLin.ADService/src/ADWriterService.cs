@@ -660,7 +660,8 @@ namespace RenreLin.ADService
             string countryCode = null;
             if (!isMail)
             {
-                // For pro, "+44 20 7946 0000" gives the ISO3 country of "+44" and the number after the first space.
+                // For pro, "+44 20 7946 0000" gives the ISO3 country of "+44" and the number after the first space;
+                // "+442079460000" gives the number after its calling code, the shortest prefix that is a known one.
                 if (Environment.SourceType == "pro" && directoryValue.FirstChars(1) == "+")
                 {
                     countryCode = directoryValue.Split(' ')[0].CountryCallingCodeToIso3();
@@ -668,7 +669,12 @@ namespace RenreLin.ADService
                     {
                         countryCode = null;
                     }
-                    directoryValue = directoryValue.Substring(directoryValue.IndexOf(' ') + 1);
+                    int numberStart = directoryValue.IndexOf(' ') + 1;
+                    if (numberStart == 0)
+                    {
+                        numberStart = Enumerable.Range(2, 3).FirstOrDefault(length => directoryValue.FirstChars(length).CountryCallingCodeToIso3() != "Invalid");
+                    }
+                    directoryValue = directoryValue.Substring(numberStart);
                 }
                 directoryValue = string.IsNullOrWhiteSpace(directoryValue) ? null : directoryValue.RemoveWhiteSpaceSpecialCharactersDiacritics();
                 talmenexValue = string.IsNullOrWhiteSpace(talmenexValue) ? null : talmenexValue.RemoveWhiteSpaceSpecialCharactersDiacritics();

@@ -651,10 +651,13 @@ namespace RenreLin.EntraService
                                                 if (extractedCountryCode == "Invalid")
                                                     extractedCountryCode = null;
 
-                                                // If the number has no space, IndexOf returns -1 and
-                                                // the whole number, including the country prefix, is
-                                                // kept.
-                                                entraTelephoneNumber = entraTelephoneNumber.Substring(entraTelephoneNumber.IndexOf(' ') + 1);
+                                                // A number with no space, such as "+16175550100",
+                                                // starts after its calling code, the shortest prefix
+                                                // that is a known one.
+                                                int numberStart = entraTelephoneNumber.IndexOf(' ') + 1;
+                                                if (numberStart == 0)
+                                                    numberStart = Enumerable.Range(2, 3).FirstOrDefault(length => entraTelephoneNumber.FirstChars(length).CountryCallingCodeToIso3() != "Invalid");
+                                                entraTelephoneNumber = entraTelephoneNumber.Substring(numberStart);
 
                                             }
                                         }

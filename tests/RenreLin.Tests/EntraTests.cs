@@ -6,6 +6,7 @@ using RenreLin.Models;
 using RenreLin.Models.Target;
 using RenreLin.Models.Target.Entra;
 using RenreLin.ProcessLogging;
+using RenreLin.TALMENEXService.Pro;
 using Xunit;
 using Environment = RenreLin.Models.Environment;
 using Pro = RenreLin.Models.Source.Pro;
@@ -140,6 +141,21 @@ namespace RenreLin.Tests
 
             Assert.True(employee.AttributeChangedTo("jobTitle", "Senior Accountant"));
             Assert.True(employee.AttributeChangedTo("manager", null));
+        }
+
+        [Fact]
+        public void PhoneStoredWithItsCallingCodeAndNoSpaceEqualsTheHRNumber()
+        {
+            environment.SourceInfo = ProTests.ProEnvironment(ProTests.Port).SourceInfo;
+            environment.Mappings.Add(new Mapping("pro", "entra", "Mobile Phone", "mobilePhone", "x") { SourceOfTruth = SourceOfTruthTypes.Target });
+            var employee = Bob(out var update);
+            employee.Employments = new List<Models.Source.IEmployment> { new Pro.Employment { EmployeeNumber = "1001", CompanyCode = "ACM", WorkPhoneNumber = "6175550100", WorkPhoneCountry = "USA" } };
+            update.MobilePhoneSourceOfTruth = "Employment.WorkPhoneNumber";
+            update.MobilePhoneSourceOfTruthValue = "+16175550100";
+            Assert.True(new EntraWriterService(environment, logger).UpdateUser(employee, environment.Mappings));
+
+            var employees = new ProAPIReaderService(ProTests.ProEnvironment(ProTests.Port)).GetEmployeesAsync(false).Result;
+            Assert.Equal("6175550100", ((Pro.Employment)employees.Single(x => x.EmployeeId == "E001").Employment).WorkPhoneNumber);
         }
     }
 }

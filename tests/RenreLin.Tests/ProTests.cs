@@ -14,14 +14,14 @@ namespace RenreLin.Tests
         static readonly string Seed = Path.Combine(StandIns.Repo, "stubs", "talmenex", "pro-seed.json");
         static int port;
 
-        static Models.Environment ProEnvironment(int serverPort, int usePaging = 0)
+        internal static Models.Environment ProEnvironment(int serverPort, int usePaging = 0)
         {
             var sourceInfo = new SourceInfo(1, "https://127.0.0.1:" + serverPort, "svc-renrelin", "Secret-123", "CUST-1001", "USER-2002") { UsePaging = usePaging, IncludeAlternatePhones = true };
             sourceInfo.SourceFilter.LookbackDays = 10000;
             return new Models.Environment { Id = 1, SourceType = "pro", TargetType = "onprem", SourceInfo = sourceInfo };
         }
 
-        static int Port
+        internal static int Port
         {
             get { return port == 0 ? port = StandIns.StartPython("talmenex/server.py", $"\"{Seed}\"") : port; }
         }
