@@ -118,5 +118,22 @@ namespace RenreLin.Tests
             Assert.Contains("ou=disabled users", updated.distinguishedName.ToLowerInvariant());
             Assert.Contains(updated.Groups.Values, g => g.Name == "VPN Users");
         }
+
+        [Fact]
+        public void PhoneStoredWithItsCallingCodeAndNoSpaceEqualsTheHRNumber()
+        {
+            var environment = Directory("AdminPass1");
+            environment.SourceInfo = ProTests.ProEnvironment(ProTests.Port).SourceInfo;
+            environment.Mappings.Add(new Mapping("pro", "onprem", "Mobile", "mobile", "x") { SourceOfTruth = SourceOfTruthTypes.Target });
+            var user = (ADUser)new ADReaderService(environment, logger).GetUsers("1002", "1002", ByEmployeeId("1002")).Single();
+            var employee = new Employee("pro", "onprem") { Person = new Pro.Person { EmployeeId = "1002" }, Users = new List<IUser> { user } };
+            logger.Employees.Add(new Logging.Employee("1002"));
+            employee.Employments = new List<IEmployment> { new Pro.Employment { EmployeeNumber = "1001", CompanyCode = "ACM", WorkPhoneNumber = "6175550100", WorkPhoneCountry = "USA" } };
+            employee.UpdateUser = new ADUpdateUser(user, "pro") { Employee = employee, MobileSourceOfTruth = "Employment.WorkPhoneNumber", MobileSourceOfTruthValue = "+16175550100" };
+            Assert.True(new ADWriterService(environment, logger).UpdateUser(employee, environment.Mappings));
+
+            var employees = new TALMENEXService.Pro.ProAPIReaderService(ProTests.ProEnvironment(ProTests.Port)).GetEmployeesAsync(false).Result;
+            Assert.Equal("6175550100", ((Pro.Employment)employees.Single(x => x.EmployeeId == "E001").Employment).WorkPhoneNumber);
+        }
     }
 }
