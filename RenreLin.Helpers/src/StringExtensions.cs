@@ -73,10 +73,8 @@ namespace RenreLin.Helpers
                 // character by the encoder, and accented Latin letters may come out as their base
                 // letter.
                 byte[] bytes = Encoding.GetEncoding("ISO-8859-8").GetBytes(text);
-                // The bytes are read back as UTF-8; that only matches the encoding for ASCII
-                // bytes, so anything the first step left above ASCII may become a replacement
-                // character.
-                text = Encoding.UTF8.GetString(bytes);
+                // The bytes are read back with the same code page, so Hebrew letters are kept.
+                text = Encoding.GetEncoding("ISO-8859-8").GetString(bytes);
                 return text;
             }
             catch (Exception ex)

@@ -46,6 +46,14 @@ namespace RenreLin.Tests
         }
 
         [Fact]
+        public void RemoveDiacriticsKeepsAHebrewName()
+        {
+            employee.Person = new Pro.Person { EmployeeId = "E1", FirstName = "שרה", LastName = "Lovelace" };
+            transformer.TransformMapping<Employee>(employee, Map("Display Name", "displayName", "(Person.FirstName + ' ' + Person.LastName).RemoveDiacritics()"));
+            Assert.Equal("שרה Lovelace", User.displayName);
+        }
+
+        [Fact]
         public void ExpressionValidationReportsAnUnknownField()
         {
             Assert.Equal(string.Empty, ExpressionHelper.IsValidStringExpression("Person.LastName.ToUpper()", employee));
