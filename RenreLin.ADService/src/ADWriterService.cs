@@ -661,7 +661,7 @@ namespace RenreLin.ADService
             if (!isMail)
             {
                 // For pro, "+44 20 7946 0000" gives the ISO3 country of "+44" and the number after the first space;
-                // "+442079460000" gives the number after its calling code, the shortest prefix that is a known one.
+                // "+442079460000" gives the number after its calling code.
                 if (Environment.SourceType == "pro" && directoryValue.FirstChars(1) == "+")
                 {
                     countryCode = directoryValue.Split(' ')[0].CountryCallingCodeToIso3();
@@ -669,12 +669,7 @@ namespace RenreLin.ADService
                     {
                         countryCode = null;
                     }
-                    int numberStart = directoryValue.IndexOf(' ') + 1;
-                    if (numberStart == 0)
-                    {
-                        numberStart = Enumerable.Range(2, 3).FirstOrDefault(length => directoryValue.FirstChars(length).CountryCallingCodeToIso3() != "Invalid");
-                    }
-                    directoryValue = directoryValue.Substring(numberStart);
+                    directoryValue = directoryValue.WithoutCallingCode();
                 }
                 directoryValue = string.IsNullOrWhiteSpace(directoryValue) ? null : directoryValue.RemoveWhiteSpaceSpecialCharactersDiacritics();
                 talmenexValue = string.IsNullOrWhiteSpace(talmenexValue) ? null : talmenexValue.RemoveWhiteSpaceSpecialCharactersDiacritics();

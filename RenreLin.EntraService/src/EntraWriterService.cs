@@ -652,12 +652,8 @@ namespace RenreLin.EntraService
                                                     extractedCountryCode = null;
 
                                                 // A number with no space, such as "+16175550100",
-                                                // starts after its calling code, the shortest prefix
-                                                // that is a known one.
-                                                int numberStart = entraTelephoneNumber.IndexOf(' ') + 1;
-                                                if (numberStart == 0)
-                                                    numberStart = Enumerable.Range(2, 3).FirstOrDefault(length => entraTelephoneNumber.FirstChars(length).CountryCallingCodeToIso3() != "Invalid");
-                                                entraTelephoneNumber = entraTelephoneNumber.Substring(numberStart);
+                                                // starts after its calling code.
+                                                entraTelephoneNumber = entraTelephoneNumber.WithoutCallingCode();
 
                                             }
                                         }

@@ -687,5 +687,20 @@ namespace RenreLin.Helpers
                 return "Invalid"; // Could not translate!
             }
         }
+
+        /// <summary>
+        /// The number after the calling code of a telephone number stored with its country: after the
+        /// first space of "+44 20 7946 0000", or, with no space, after the shortest prefix that is a
+        /// known calling code ("+442079460000" gives "2079460000"). No known prefix keeps the whole number.
+        /// </summary>
+        public static string WithoutCallingCode(this string number)
+        {
+            int numberStart = number.IndexOf(' ') + 1;
+            if (numberStart == 0)
+            {
+                numberStart = Enumerable.Range(2, 3).FirstOrDefault(length => number.FirstChars(length).CountryCallingCodeToIso3() != "Invalid");
+            }
+            return number.Substring(numberStart);
+        }
     }
 }
